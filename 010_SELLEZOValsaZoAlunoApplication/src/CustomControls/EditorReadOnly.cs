@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+
+namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
+{
+    /// <summary>
+    /// Adds no members to Editor.
+    /// </summary>
+    public class EditorReadOnly : Editor
+    {
+        public EditorReadOnly()
+            :base()
+        {
+        }
+    }
+}

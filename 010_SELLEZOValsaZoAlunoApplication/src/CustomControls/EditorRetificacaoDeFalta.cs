@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
+{
+    /// <summary>
+    /// Adds no members to Editor.
+    /// </summary>
+    public class EditorRetificacaoDeFalta : Editor
+    {
+        public EditorRetificacaoDeFalta() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace SELLEZO.ValsaZo.Aluno.Services.Helpers
+{
+    public partial class ComunicacaoFakeStringHelper
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using SELLEZO.Framework.Mobile.UI.Pages.Base;
+using SELLEZO.ValsaZo.Institucional.Application.Interface.Page;
+using Xamarin.Forms.Xaml;
+
+namespace SELLEZO.ValsaZo.Institucional.Application.Page.Configuracao
+{
+    [XamlFilePath("Page\\Configuracao\\ConfiguracaoInstituicaoPage.xaml")]
+    public partial class ConfiguracaoInstituicaoPage : SELLEZOBaseContentPage, IConfiguracaoInstituicaoPage
+    {
+        public ConfiguracaoInstituicaoPage()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            // Set before tracking, because the tracked page name is built from Title.
+            Title = "Configurações";
+            // The page is tracked as "Configurações-Institucional".
+            EnableAnalyticsTrackingCurrentPage(Title + "-" + "Institucional");
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel.InputModel
+{
+    /// <summary>
+    /// Start screen content.
+    /// </summary>
+    public class InicioInputModel : InstitucionalConteudoBase
+    {
+    }
+}

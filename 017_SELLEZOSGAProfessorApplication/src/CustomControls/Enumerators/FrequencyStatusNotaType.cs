@@ -1,0 +1,11 @@
+namespace SELLEZO.SGAProfessor.Application.CustomControls.Enumerators
+{
+    /// <summary>
+    /// Grade result status.
+    /// </summary>
+    public enum FrequencyStatusNotaType
+    {
+        Reprovado,
+        Aprovado
+    }
+}

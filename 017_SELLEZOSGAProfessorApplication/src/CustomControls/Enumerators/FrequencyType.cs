@@ -1,0 +1,11 @@
+namespace SELLEZO.SGAProfessor.Application.CustomControls.Enumerators
+{
+    /// <summary>
+    /// Applies an action to one student or to all.
+    /// </summary>
+    public enum FrequencyType
+    {
+        Single,
+        All
+    }
+}

@@ -1,0 +1,42 @@
+using SELLEZO.Framework.Mobile.Model.Enumerators;
+using SELLEZO.Framework.Mobile.Model.Interface;
+using SELLEZO.SGAProfessor.Domain.DomainServices;
+using SELLEZO.SGAProfessor.Domain.DomainServices.Interfaces;
+
+namespace SELLEZO.SGAProfessor.Domain.IoC
+{
+    /// <summary>
+    /// Módulo de inversão de controle da camada Domain
+    /// </summary>
+    public class DomainModule : ISMCContainerModule
+    {
+        /// <summary>
+        /// Stub para acessar o container da aplicação
+        /// </summary>
+        public static ISMCIocContainer Container { get; private set; }
+
+        /// <summary>
+        /// Metodo de registro de dependencias da camada de dominio
+        /// </summary>
+        /// <param name="container">Container de injeção da aplicação</param>
+        public void Configure(ISMCIocContainer container)
+        {
+            // Stored before any registration so code reading DomainModule.Container can resolve
+            // the services registered here once Configure has run; it stays null until then and is
+            // replaced if Configure runs again.
+            Container = container;
+            // Every domain service is registered as transient, so each resolve gets a new
+            // instance. Nothing here holds state that must be shared between callers.
+            container.Register<IUsuarioDomainService, UsuarioDomainService>(Lifestyle.Transistent, false);
+            container.Register<ITurmaDomainService, TurmaDomainService>(Lifestyle.Transistent, false);
+            container.Register<IAlunoDomainService, AlunoDomainService>(Lifestyle.Transistent, false);
+            container.Register<IAvaliacaoDomainService, AvaliacaoDomainService>(Lifestyle.Transistent, false);
+            container.Register<IHorarioDomainService, HorarioDomainService>(Lifestyle.Transistent, false);
+            container.Register<ITurmaFrequenciaDomainService, TurmaFrequenciaDomainService>(Lifestyle.Transistent, false);
+            container.Register<IGradeDomainService, GradeDomainService>(Lifestyle.Transistent, false);
+            container.Register<IMensagemDomainService, MensagemDomainService>(Lifestyle.Transistent, false);
+            container.Register<IProfessorDomainService, ProfessorDomainService>(Lifestyle.Transistent, false);
+            container.Register<IApuracaoDomainService, ApuracaoDomainService>(Lifestyle.Transistent, false);
+        }
+    }
+}

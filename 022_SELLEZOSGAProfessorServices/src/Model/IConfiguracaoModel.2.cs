@@ -1,0 +1,11 @@
+namespace SELLEZO.SGAProfessor.Services.Model
+{
+    /// <summary>
+    /// Year and semester are held as strings, not numbers.
+    /// </summary>
+    public interface IConfiguracaoModel
+    {
+        string Ano { get; set; }
+        string Semestre { get; set; }
+    }
+}
