@@ -7,7 +7,6 @@ using SELLEZO.ValsaZo.Aluno.Services.DTO;
 using Newtonsoft.Json;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.Base;
 using SELLEZO.ValsaZo.Aluno.Services.Exceptions;
-using SELLEZO.ValsaZo.Aluno.Services.Exceptions.Base;
 using SELLEZO.ValsaZo.Aluno.Services.Helpers;
 using SELLEZO.ValsaZo.Aluno.Services.Base;
 using System.Net.Http;

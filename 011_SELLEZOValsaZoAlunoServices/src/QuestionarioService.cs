@@ -4,7 +4,6 @@ using SELLEZO.ValsaZo.Aluno.Services.DTO;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.Base;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.Graduacao.Questionarios;
 using SELLEZO.ValsaZo.Aluno.Services.Exceptions;
-using SELLEZO.ValsaZo.Aluno.Services.Exceptions.Base;
 using SELLEZO.ValsaZo.Aluno.Services.Helpers;
 using SELLEZO.ValsaZo.Aluno.Services.Interface;
 using SELLEZO.ValsaZo.Aluno.Services.Services;
@@ -12,7 +11,6 @@ using SELLEZO.Framework.Security.Portable;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static SELLEZO.ValsaZo.Aluno.Services.Constantes;
 
 namespace SELLEZO.ValsaZo.Aluno.Services
 {

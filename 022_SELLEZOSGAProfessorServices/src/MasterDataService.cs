@@ -94,7 +94,7 @@ namespace SELLEZO.SGAProfessor.Services
             }
         }
 
-        public async Task<IEnumerable<Services.Model.Interface.IAvaliacaoDoProfessorModel>> ProcessaApuracaoPorAlunoTurma(string token, ApuracaoParametroDTO parametro)
+        public async Task<IEnumerable<Model.Interface.IAvaliacaoDoProfessorModel>> ProcessaApuracaoPorAlunoTurma(string token, ApuracaoParametroDTO parametro)
         {
             try
             {
@@ -135,7 +135,7 @@ namespace SELLEZO.SGAProfessor.Services
             }
         }
 
-        public async Task<Services.Model.ConfiguracaoModel> RecuperaConfiguracao(string token)
+        public async Task<Model.ConfiguracaoModel> RecuperaConfiguracao(string token)
         {
             try
             {
@@ -152,7 +152,7 @@ namespace SELLEZO.SGAProfessor.Services
         /// Same call as RecuperaConfiguracao, but returns null after logging instead of throwing,
         /// so callers must check for null.
         /// </summary>
-        public async Task<Services.Model.ConfiguracaoModel> RecuperaConfiguracaoTratado(string token)
+        public async Task<Model.ConfiguracaoModel> RecuperaConfiguracaoTratado(string token)
         {
             try
             {

@@ -4,7 +4,6 @@ using System.Text;
 using System.Threading.Tasks;
 using SELLEZO.SGAProfessor.Domain.Repositories.Interfaces;
 using SELLEZO.SGAProfessor.Services.DTO;
-using SELLEZO.SGAProfessor.Domain.Models;
 using Newtonsoft.Json;
 using SELLEZO.SGAProfessor.Services.Base;
 using SELLEZO.SGAProfessor.Services.Interface;
@@ -114,7 +113,7 @@ namespace SELLEZO.SGAProfessor.Services
                 }
                 else if (teste?.Resultado != null)
                 {
-                    throw new Services.Exceptions.ServiceException(teste?.Resultado.Mensagem.ToString());
+                    throw new ServiceException(teste?.Resultado.Mensagem.ToString());
                 }
 
                 // Reached when the envelope has no Resultado at all; callers must handle a null
@@ -187,7 +186,7 @@ namespace SELLEZO.SGAProfessor.Services
                     }
                     else if (!string.IsNullOrEmpty(teste.Valor))
                     {
-                        throw new Services.Exceptions.ServiceException(teste?.Valor);
+                        throw new ServiceException(teste?.Valor);
                     }
 
                     return false;
@@ -246,7 +245,7 @@ namespace SELLEZO.SGAProfessor.Services
         {
             try
             {
-                var parametro = new Services.DTO.AvaliacaoDTO {
+                var parametro = new DTO.AvaliacaoDTO {
                                      SeqAvaliacao = SeqAvaliacao
                                  };
 
@@ -285,7 +284,7 @@ namespace SELLEZO.SGAProfessor.Services
         {
             try
             {
-                var parametro = new Services.DTO.AvaliacaoDTO
+                var parametro = new DTO.AvaliacaoDTO
                 {
                     SeqAvaliacao = SeqAvaliacao,
                     CodPessoaProfessor = codPessoaProfessor
@@ -325,7 +324,7 @@ namespace SELLEZO.SGAProfessor.Services
         {
             try
             {
-                var parametro = new Services.DTO.AvaliacaoDTO
+                var parametro = new DTO.AvaliacaoDTO
                 {
                     AnoTurma = anoTurma,
                     SemestreTurma = semestreTurma,
@@ -367,7 +366,7 @@ namespace SELLEZO.SGAProfessor.Services
         {
             try
             {
-                var parametro = new Services.DTO.FecharDiarioDTO
+                var parametro = new DTO.FecharDiarioDTO
                 {
                     AnoTurma = anoTurma,
                     SemestreTurma = semestreTurma,
@@ -387,12 +386,12 @@ namespace SELLEZO.SGAProfessor.Services
                 var retorno = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
                 if (!retorno.Resultado.Sucesso)
                 {
-                    throw new Exceptions.ServiceException(retorno.Resultado?.Mensagem?.ToString());
+                    throw new ServiceException(retorno.Resultado?.Mensagem?.ToString());
                 }
 
                 return retorno.Valor;
             }
-            catch (Services.Exceptions.ServiceException e)
+            catch (ServiceException e)
             {
                 throw e;
             }

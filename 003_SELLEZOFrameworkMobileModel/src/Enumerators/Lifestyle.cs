@@ -7,6 +7,10 @@ namespace SELLEZO.Framework.Mobile.Model.Enumerators
     {
         Transient,
         Singleton,
-        Scoped
+        Scoped,
+        PerScope,
+        PerWebRequest,
+        Request,
+        Unique
     }
 }

@@ -69,13 +69,13 @@ namespace SELLEZO.Framework.Mobile.Service.SAS
             string newToken = string.Empty;
             // The token is built from the credentials and the current UTC time, with tenant "0"
             // and isolated login "1" passed as fixed values.
-            newToken = SELLEZOSecTokenHelper.GenerateTokenV2(user: model.UserName,password: model.Password,
-                                                        ConsumerApplication: model.Application,
+            newToken = SELLEZOSecTokenHelper.GenerateTokenV2(login: model.UserName,password: model.Password,
+                                                        siglaAplicacao: model.Application,
                                                         data: DateTime.UtcNow,
-                                                        loginType: model.TipoLogin,
-                                                        tenantId: "0",
-                                                        loginIsolado: "1",
-                                                        IdEntidade: "",
+                                                        tipoLogin: model.TipoLogin,
+                                                        seq: "0",
+                                                        identificao: "1",
+                                                        ip: "",
                                                         tipoPessoa: string.IsNullOrEmpty(model.TipoPessoa) ? string.Empty: model.TipoPessoa);
             try
             {

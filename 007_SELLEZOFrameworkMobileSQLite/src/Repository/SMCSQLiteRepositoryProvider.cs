@@ -32,6 +32,11 @@ namespace SELLEZO.Framework.Mobile.SQLite.Repository
             _context = context;
         }
 
+        public virtual async Task<int> Count()
+        {
+            return await Db.Table<T>().CountAsync().ConfigureAwait(false);
+        }
+
         public virtual async Task DeleteAllAsync(IEnumerable<Type> collection)
         {
             foreach (var item in collection)

@@ -1,6 +1,5 @@
 using SELLEZO.Framework.Mobile.Core.Extensions;
 using SELLEZO.Framework.Mobile.Core.Interfaces;
-using SELLEZO.Framework.Mobile.Core.Messages;
 using SELLEZO.Framework.Mobile.Resources;
 using SELLEZO.Framework.Mobile.UI.Collections;
 using SELLEZO.Framework.Mobile.UI.CustomControls;

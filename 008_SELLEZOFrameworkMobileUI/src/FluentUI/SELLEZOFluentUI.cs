@@ -19,7 +19,7 @@ namespace SELLEZO.Framework.Mobile.UI.FluentUI
         /// </summary>
         /// <param name="page">ChildPage.</param>
         /// <returns></returns>
-        public static SELLEZOBaseTabbedPage AddTabbedPage(SELLEZOBaseTabbedPage page)
+        public static SELLEZOBaseTabbedPage AddTabbedPage(this SELLEZOBaseTabbedPage page)
         {
             // Returns the given page unchanged and creates an empty tabbed page only when it is
             // null.
@@ -63,7 +63,7 @@ namespace SELLEZO.Framework.Mobile.UI.FluentUI
         /// <param name="contentPage">ContentPage</param>
         /// <param name="navPage">NavPage</param>
         /// <returns></returns>
-        public static SELLEZONavigationPage AddNavigationPage(SELLEZOBaseContentPage contentPage, SELLEZONavigationPage navPage = null)
+        public static SELLEZONavigationPage AddNavigationPage(this SELLEZOBaseContentPage contentPage, SELLEZONavigationPage navPage = null)
         {
             // When navPage is given, contentPage is ignored and is not pushed into it.
             return navPage ?? new SELLEZONavigationPage(contentPage);

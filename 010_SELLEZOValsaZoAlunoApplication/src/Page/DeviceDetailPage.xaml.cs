@@ -1,7 +1,7 @@
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Constants;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
-using SELLEZO.ValsaZo.SELLEZO.SGAProfessor.Core.Interface;
+using SELLEZO.SGAProfessor.Core.Interface;
 using SELLEZO.SGAProfessor.Core.Helpers;
 using System;
 using Xamarin.Essentials;

@@ -4,7 +4,6 @@ using SELLEZO.ValsaZo.Aluno.Services.Interface;
 using SELLEZO.ValsaZo.Aluno.Services.Interface.Graduacao;
 using SELLEZO.ValsaZo.Aluno.Services.Services;
 using SELLEZO.ValsaZo.Aluno.Services.Services.Graduacao;
-using SELLEZO.ValsaZo.Aluno.Services.Services.Graduacao.Configuracao;
 using SELLEZO.ValsaZo.Aluno.Services.Services.StrictoSensu;
 using StrictoSensuInterface = SELLEZO.ValsaZo.Aluno.Services.Interface.StrictoSensu;
 

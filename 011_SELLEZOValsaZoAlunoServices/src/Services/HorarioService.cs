@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using SELLEZO.ValsaZo.Aluno.Services.Base;
 using SELLEZO.ValsaZo.Aluno.Services.DTO;
 using SELLEZO.ValsaZo.Aluno.Services.Exceptions;
-using SELLEZO.ValsaZo.Aluno.Services.Exceptions.Base;
 using SELLEZO.ValsaZo.Aluno.Services.Helpers;
 using SELLEZO.ValsaZo.Aluno.Services.Interface;
 using System;

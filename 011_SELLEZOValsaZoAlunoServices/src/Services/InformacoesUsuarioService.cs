@@ -51,7 +51,7 @@ namespace SELLEZO.ValsaZo.Aluno.Services.Services
                 if (objetoResultado.Resultado.Sucesso)
                     return await Task.FromResult(objetoResultado?.Valor);
                 else
-                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem);
+                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem.ToString());
             }
             catch (UsuarioInvalidoException x)
             {
@@ -87,7 +87,7 @@ namespace SELLEZO.ValsaZo.Aluno.Services.Services
                 if (objetoResultado.Resultado.Sucesso)
                     return await Task.FromResult(objetoResultado?.Valor);
                 else
-                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem);
+                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem.ToString());
             }
             catch (UsuarioInvalidoException x)
             {
@@ -119,7 +119,7 @@ namespace SELLEZO.ValsaZo.Aluno.Services.Services
                 if (objetoResultado.Resultado.Sucesso)
                     return await Task.FromResult(objetoResultado?.Valor);
                 else
-                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem);
+                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem.ToString());
             }
             catch (UsuarioInvalidoException x)
             {
@@ -156,7 +156,7 @@ namespace SELLEZO.ValsaZo.Aluno.Services.Services
                 if (objetoResultado.Resultado.Sucesso)
                     return await Task.FromResult(objetoResultado?.Valor);
                 else
-                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem);
+                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem.ToString());
             }
             catch (System.Exception x)
             {
@@ -248,7 +248,7 @@ namespace SELLEZO.ValsaZo.Aluno.Services.Services
                 if (objetoResultado.Resultado.Sucesso)
                     return await Task.FromResult(objetoResultado?.Valor);
                 else
-                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem);
+                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem.ToString());
             }
             catch (Exception ex)
             {
@@ -275,7 +275,7 @@ namespace SELLEZO.ValsaZo.Aluno.Services.Services
                 if (objetoResultado.Resultado.Sucesso)
                     return await Task.FromResult(objetoResultado?.Valor?.OrderBy(c => c.Ordem).ToList());
                 else
-                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem);
+                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem.ToString());
             }
             catch (Exception ex)
             {
@@ -306,7 +306,7 @@ namespace SELLEZO.ValsaZo.Aluno.Services.Services
                 if (objetoResultado.Resultado.Sucesso)
                     return objetoResultado.Valor;
                 else
-                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem);
+                    throw ExceptionHelper.Create(objetoResultado.Resultado.Mensagem.ToString());
             }
             catch (Exception ex)
             {

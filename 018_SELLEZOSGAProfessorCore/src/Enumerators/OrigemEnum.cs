@@ -14,5 +14,23 @@ namespace SELLEZO.SGAProfessor.Core.Enumerators
         StrictoSensu = 20,
         OT =6,
         CEFAP = 9,
+
+        /// <summary>
+        /// Origins with no code of their own above: lato sensu (any other origin), the ECCP survey,
+        /// the teacher's survey from the news (Posgraduacao) and from the Mais menu (Mobile).
+        /// </summary>
+        LatoSensu = 3,
+        ECCP = 8,
+        Posgraduacao = 10,
+        Mobile = 11,
+
+        /// <summary>
+        /// Other names the callers use: the graduação student (Origem is compared with Graduacao's
+        /// number) and the stricto sensu student (Origem "20").
+        /// </summary>
+        Graducacao = Graduacao,
+        Diario = Graduacao,
+        Aluno = Graduacao,
+        UNILINKSTRICTO = StrictoSensu,
     }
 }

@@ -23,6 +23,14 @@ namespace SELLEZO.SGAProfessor.Core.PushNotification
         /// <summary>
         /// Notificação de Push do Aplicativo SELLEZO.SGAProfessor.Android
         /// </summary>
-        NOTIFICACAO_SGA_PROFESSOR = 3
+        NOTIFICACAO_SGA_PROFESSOR = 3,
+
+        /// <summary>
+        /// Names the app code uses for the same applications.
+        /// </summary>
+        ValsaZo = NOTIFICACAO_ZENDEREN_MOBILE,
+        Aluno = NOTIFICACAO_SGA_ALUNO,
+        ProfessorSGA = NOTIFICACAO_SGA_PROFESSOR,
+        Professor = NOTIFICACAO_SGA_PROFESSOR
     }
 }

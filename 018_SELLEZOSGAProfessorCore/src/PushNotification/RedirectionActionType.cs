@@ -14,5 +14,10 @@ namespace SELLEZO.SGAProfessor.Core.PushNotification
         /// Desabilita a forma de redirecionar o Usuário 
         /// </summary>
         Disabled = 1,
+
+        /// <summary>
+        /// Same as Enabled.
+        /// </summary>
+        Active = Enabled,
     }
 }

@@ -8,6 +8,11 @@ namespace SELLEZO.SGAProfessor.Domain.Enumerators
     {
         NaoLancada,
         NaoExecutada,
-        Executada
+        Executada,
+
+        /// <summary>
+        /// Same as NaoLancada: the roll call was not taken yet.
+        /// </summary>
+        NaoApurada = NaoLancada
     }
 }

@@ -27,16 +27,16 @@ namespace SELLEZO.SGAProfessor.Domain.IoC
             Container = container;
             // Every domain service is registered as transient, so each resolve gets a new
             // instance. Nothing here holds state that must be shared between callers.
-            container.Register<IUsuarioDomainService, UsuarioDomainService>(Lifestyle.Transistent, false);
-            container.Register<ITurmaDomainService, TurmaDomainService>(Lifestyle.Transistent, false);
-            container.Register<IAlunoDomainService, AlunoDomainService>(Lifestyle.Transistent, false);
-            container.Register<IAvaliacaoDomainService, AvaliacaoDomainService>(Lifestyle.Transistent, false);
-            container.Register<IHorarioDomainService, HorarioDomainService>(Lifestyle.Transistent, false);
-            container.Register<ITurmaFrequenciaDomainService, TurmaFrequenciaDomainService>(Lifestyle.Transistent, false);
-            container.Register<IGradeDomainService, GradeDomainService>(Lifestyle.Transistent, false);
-            container.Register<IMensagemDomainService, MensagemDomainService>(Lifestyle.Transistent, false);
-            container.Register<IProfessorDomainService, ProfessorDomainService>(Lifestyle.Transistent, false);
-            container.Register<IApuracaoDomainService, ApuracaoDomainService>(Lifestyle.Transistent, false);
+            container.Register<IUsuarioDomainService, UsuarioDomainService>(Lifestyle.Transient, false);
+            container.Register<ITurmaDomainService, TurmaDomainService>(Lifestyle.Transient, false);
+            container.Register<IAlunoDomainService, AlunoDomainService>(Lifestyle.Transient, false);
+            container.Register<IAvaliacaoDomainService, AvaliacaoDomainService>(Lifestyle.Transient, false);
+            container.Register<IHorarioDomainService, HorarioDomainService>(Lifestyle.Transient, false);
+            container.Register<ITurmaFrequenciaDomainService, TurmaFrequenciaDomainService>(Lifestyle.Transient, false);
+            container.Register<IGradeDomainService, GradeDomainService>(Lifestyle.Transient, false);
+            container.Register<IMensagemDomainService, MensagemDomainService>(Lifestyle.Transient, false);
+            container.Register<IProfessorDomainService, ProfessorDomainService>(Lifestyle.Transient, false);
+            container.Register<IApuracaoDomainService, ApuracaoDomainService>(Lifestyle.Transient, false);
         }
     }
 }

@@ -1,7 +1,6 @@
 using SELLEZO.SGAProfessor.Core.DTO;
 using SELLEZO.SGAProfessor.Services.Model.Interface;
 using SELLEZO.Framework;
-using SELLEZO.Framework.Security.Helper;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

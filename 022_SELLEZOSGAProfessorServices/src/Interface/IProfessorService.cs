@@ -1,5 +1,4 @@
 using SELLEZO.SGAProfessor.Core.DTO;
-using SELLEZO.SGAProfessor.Core.DTO.Acompanhamento;
 using SELLEZO.SGAProfessor.Services.DTO;
 using SELLEZO.SGAProfessor.Services.Model;
 using SELLEZO.SGAProfessor.Services.Model.Interface;

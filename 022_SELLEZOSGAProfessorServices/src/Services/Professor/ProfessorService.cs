@@ -144,7 +144,7 @@ namespace SELLEZO.SGAProfessor.Services.Services.Professor
 
                 if (!resultObj.Resultado.Sucesso)
                 {
-                    throw new Services.Exceptions.ServiceException(resultObj.Resultado.Mensagem.ToString());
+                    throw new ServiceException(resultObj.Resultado.Mensagem.ToString());
                 }
                 else
                 {
@@ -250,7 +250,7 @@ namespace SELLEZO.SGAProfessor.Services.Services.Professor
 
                 if (!resultObj.Resultado.Sucesso)
                 {
-                    throw new Services.Exceptions.ServiceException(resultObj.Resultado.Mensagem.ToString());
+                    throw new ServiceException(resultObj.Resultado.Mensagem.ToString());
                 }
                 else
                 {

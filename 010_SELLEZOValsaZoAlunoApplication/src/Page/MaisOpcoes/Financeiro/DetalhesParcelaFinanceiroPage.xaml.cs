@@ -1,7 +1,7 @@
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.Framework.Mobile.UI.Pages.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
-using SELLEZO.ValsaZo.SELLEZO.SGAProfessor.Core.Interface;
+using SELLEZO.SGAProfessor.Core.Interface;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-namespace SELLEZO.ValsaZo.SELLEZO.SGAProfessor.Core.Interface
+namespace SELLEZO.SGAProfessor.Core.Interface
 {
     /// <summary>
     /// Platform clipboard contract; reading is asynchronous while writing and the text check are

@@ -1,0 +1,9 @@
+namespace SELLEZO.Framework.Mobile.UI.Pages.Interfaces
+{
+    /// <summary>
+    /// Página de conteúdo do framework.
+    /// </summary>
+    public interface ISMCContentPage : ISMCPage
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace SELLEZO.ValsaZo.Tests
+{
+    public class ServicoTeste : IServicoTeste
+    {
+    }
+}
