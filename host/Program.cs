@@ -9,7 +9,7 @@ namespace SELLEZO.ValsaZo.Host
         {
             PlataformaHost.Init();
 
-            var aplicacao = new Application { MainPage = new ContentPage { Title = "teste", Content = new Label { Text = "ok" } } };
+            var aplicacao = new Xamarin.Forms.Application { MainPage = new ContentPage { Title = "teste", Content = new Label { Text = "ok" } } };
 
             PlataformaHost.ExecutarPendentes();
 

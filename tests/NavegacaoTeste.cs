@@ -17,7 +17,7 @@ namespace SELLEZO.ValsaZo.Tests
 
             AmbienteTeste.NaFilaPrincipal(() =>
             {
-                _ = new Application { MainPage = raiz };
+                _ = new Xamarin.Forms.Application { MainPage = raiz };
                 return Navegacao.PushAsync<PaginaTeste, ViewModelTeste>(vm => vm.Inicializado = true);
             });
 
@@ -41,7 +41,7 @@ namespace SELLEZO.ValsaZo.Tests
 
             AmbienteTeste.NaFilaPrincipal(() =>
             {
-                _ = new Application { MainPage = abas };
+                _ = new Xamarin.Forms.Application { MainPage = abas };
                 return Navegacao.PushAsync<PaginaTeste, ViewModelTeste>();
             });
 
@@ -56,7 +56,7 @@ namespace SELLEZO.ValsaZo.Tests
 
             AmbienteTeste.NaFilaPrincipal(() =>
             {
-                _ = new Application { MainPage = raiz };
+                _ = new Xamarin.Forms.Application { MainPage = raiz };
                 return Navegacao.PushModalAsync<PaginaTeste, ViewModelTeste>();
             });
 

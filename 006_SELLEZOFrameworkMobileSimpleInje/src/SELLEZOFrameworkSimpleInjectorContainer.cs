@@ -35,6 +35,9 @@ namespace SELLEZO.Framework.Mobile.SimpleInjector
             // Lets a later registration for the same service replace an earlier one instead of
             // throwing.
             this._container.Options.AllowOverridingRegistrations = true;
+            // A singleton may hold a shorter-lived dependency (the institutional repository holds
+            // its context), as the modules register them.
+            this._container.Options.SuppressLifestyleMismatchVerification = true;
             this.RegisterModules();
         }
 

@@ -6,7 +6,7 @@ using Xamarin.Forms;
 namespace SELLEZO.ValsaZo.Host
 {
     /// <summary>
-    /// Follows the pages of Application.Current as the Android renderers do: each page in the tree is
+    /// Follows the pages of Xamarin.Forms.Application.Current as the Android renderers do: each page in the tree is
     /// platform enabled (so its DisplayAlert and IsBusy reach the platform), and the pages on screen
     /// (top modal or MainPage, then the current page of each navigation or tabbed page) get Appearing
     /// when they come and Disappearing when they go.
@@ -15,7 +15,7 @@ namespace SELLEZO.ValsaZo.Host
     {
         #region Campos
 
-        private static Application _aplicacao;
+        private static Xamarin.Forms.Application _aplicacao;
         private static List<Page> _visiveis = new List<Page>();
 
         #endregion
@@ -49,14 +49,14 @@ namespace SELLEZO.ValsaZo.Host
         #region Métodos
 
         /// <summary>
-        /// Brings the pages' state up to date with Application.Current (run on the main thread, after
+        /// Brings the pages' state up to date with Xamarin.Forms.Application.Current (run on the main thread, after
         /// each run of the queue). A page shown by the Appearing of another is handled in the same call.
         /// </summary>
         public static void Atualizar()
         {
             for (var volta = 0; volta < 20; volta++)
             {
-                var aplicacao = Application.Current;
+                var aplicacao = Xamarin.Forms.Application.Current;
 
                 if (aplicacao != _aplicacao)
                 {
@@ -95,7 +95,7 @@ namespace SELLEZO.ValsaZo.Host
             }
         }
 
-        private static List<Page> CadeiaVisivel(Application aplicacao)
+        private static List<Page> CadeiaVisivel(Xamarin.Forms.Application aplicacao)
         {
             var cadeia = new List<Page>();
             var pagina = aplicacao.MainPage;
@@ -114,7 +114,7 @@ namespace SELLEZO.ValsaZo.Host
             return cadeia;
         }
 
-        private static void HabilitarPaginas(Application aplicacao)
+        private static void HabilitarPaginas(Xamarin.Forms.Application aplicacao)
         {
             var raizes = new List<Element> { aplicacao };
 

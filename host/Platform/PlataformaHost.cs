@@ -97,7 +97,7 @@ namespace SELLEZO.ValsaZo.Host
         /// What LoadApplication and the activity's start do on Android: starts the application's
         /// lifecycle (OnStart) and runs the queue, which shows its MainPage (Appearing).
         /// </summary>
-        public static void CarregarAplicacao(Application aplicacao)
+        public static void CarregarAplicacao(Xamarin.Forms.Application aplicacao)
         {
             aplicacao.SendStart();
             Fila.ExecutarPendentes();

@@ -47,7 +47,7 @@ namespace SELLEZO.ValsaZo.Institucional.Application.Page
 
             var toolbarItemRefresh = new ToolbarItem()
             {
-                Icon = ImageSource.FromFile("IconRefresh.png")
+                IconImageSource = ImageSource.FromFile("IconRefresh.png")
             };
 
             toolbarItemRefresh.SetBinding(MenuItem.CommandProperty, nameof(IInicioViewModel.AtualizarNoticiasCommand));

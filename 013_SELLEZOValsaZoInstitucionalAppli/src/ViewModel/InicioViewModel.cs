@@ -4,7 +4,6 @@ using SELLEZO.Framework.Mobile.Core.Interfaces;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.ValsaZo.Institucional.Application.Interface.Page;
 using SELLEZO.ValsaZo.Institucional.Application.Interface.ViewModel;
-using SELLEZO.ValsaZo.Institucional.I18N;
 using SELLEZO.ValsaZo.Institucional.Services.Model;
 using SELLEZO.SGAProfessor.Core.Enumerators;
 using SELLEZO.SGAProfessor.Core.Helpers;
@@ -15,7 +14,6 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using SELLEZO.SGAProfessor.Core.Util.Constants;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
 using SELLEZO.ValsaZo.Institucional.Services.Interface;
 using SELLEZO.ValsaZo.Institucional.Application.ViewModel.InputModel;
@@ -252,9 +250,9 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
                         await notificacoesService.AtualizarNotificacoes(null, Notificacao.New(
                                                                                             CommonProperties.OSToken,
                                                                                             CommonProperties.FirebaseToken,
-                                                                                            receberNoticacoes: true,
-                                                                                            receberNotificacoesGerais: CommonProperties.ReceberNotificacoesInstitucional,
-                                                                                            gcmTokenDesatualizado: false,
+                                                                                            permiteNotificacoes: true,
+                                                                                            notificacoesGerais: CommonProperties.ReceberNotificacoesInstitucional,
+                                                                                            notificacoesSGA: false,
                                                                                             nomeDispositivo: deviceInfo.DeviceName));
 
                         // Set only after the server update succeeds, so the first request sends

@@ -2,7 +2,6 @@ using SELLEZO.Framework.Mobile.Core;
 using SELLEZO.Framework.Mobile.Core.Interfaces;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.ValsaZo.Institucional.Application.Interface.Page;
-using SELLEZO.ValsaZo.Institucional.I18N;
 using SELLEZO.ValsaZo.Institucional.Services.Model;
 using System;
 using System.Collections.ObjectModel;

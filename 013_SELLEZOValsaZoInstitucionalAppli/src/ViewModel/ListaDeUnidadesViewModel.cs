@@ -5,7 +5,6 @@ using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.ValsaZo.Institucional.Application.Interface.Page;
 using SELLEZO.ValsaZo.Institucional.Application.Interface.ViewModel;
 using SELLEZO.ValsaZo.Institucional.Application.ViewModel.InputModel;
-using SELLEZO.ValsaZo.Institucional.I18N;
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;

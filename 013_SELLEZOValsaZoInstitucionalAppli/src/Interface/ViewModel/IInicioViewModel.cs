@@ -3,6 +3,7 @@ using SELLEZO.ValsaZo.Institucional.Application.ViewModel.InputModel;
 using SELLEZO.ValsaZo.Institucional.Services.Model;
 using System;
 using System.Collections.ObjectModel;
+using System.Windows.Input;
 
 namespace SELLEZO.ValsaZo.Institucional.Application.Interface.ViewModel
 {
@@ -15,5 +16,10 @@ namespace SELLEZO.ValsaZo.Institucional.Application.Interface.ViewModel
         /// null-safely.
         /// </summary>
         Action AjustaLayoutListView { get; set; }
+
+        /// <summary>
+        /// Recarrega as notícias (botão de atualizar da barra).
+        /// </summary>
+        ICommand AtualizarNoticiasCommand { get; }
     }
 }

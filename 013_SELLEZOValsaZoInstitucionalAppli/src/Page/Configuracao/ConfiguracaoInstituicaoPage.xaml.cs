@@ -1,10 +1,8 @@
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.ValsaZo.Institucional.Application.Interface.Page;
-using Xamarin.Forms.Xaml;
 
 namespace SELLEZO.ValsaZo.Institucional.Application.Page.Configuracao
 {
-    [XamlFilePath("Page\\Configuracao\\ConfiguracaoInstituicaoPage.xaml")]
     public partial class ConfiguracaoInstituicaoPage : SELLEZOBaseContentPage, IConfiguracaoInstituicaoPage
     {
         public ConfiguracaoInstituicaoPage()

@@ -2,11 +2,13 @@ using System;
 using SELLEZO.Framework.Mobile.Core.Interfaces;
 using SELLEZO.Framework.Mobile.UI.CustomControls;
 using SELLEZO.Framework.Mobile.UI.CustomControls.Modal;
+using SELLEZO.Framework.Mobile.UI.FluentUI;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.Framework.Mobile.UI.Pages.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Application.CustomControls;
 using SELLEZO.ValsaZo.Application;
 using SELLEZO.ValsaZo.Institucional.Application.Interface.Page;
+using SELLEZO.ValsaZo.Institucional.Application.Interface.ViewModel;
 using SELLEZO.ValsaZo.Institucional.Services.Interface;
 using SELLEZO.SGAProfessor.Services.IoC;
 using Xamarin.Forms;
@@ -61,6 +63,46 @@ namespace SELLEZO.ValsaZo.Institucional.Application.Page
 
         protected async void StartTabbedPage()
         {
+            // A ordem das abas importa: o Login fica no índice 1, que
+            // InstitucionalTabbedPage_CurrentPageChanged espera. A aba Login não tem conteúdo; ao
+            // ser escolhida abre a seleção de login. O nome de cada aba é o Title da sua
+            // NavigationPage (a página inicial mantém o seu próprio título).
+            this.AddTabbedPage()
+
+                     .AddChildren(SELLEZOFluentUI.AddContentPage<IInicioPage, IInicioViewModel>()
+                         .AddNavigationPage()
+                         .With(c => c.Title = "Início")   //Nome da Tab
+                         .With(c => c.Icon = "IconMenuHomeBranco.png")   // Icone da tab
+                         .With(c => c.BarTextColor = Color.White)  //Cor do texto da tabbar
+                     )
+
+                     .AddChildren(new SELLEZOBaseContentPage() { Title = "Login", Icon = "IconMenuLoginBranco.png" })
+
+                     .AddChildren(SELLEZOFluentUI.AddContentPage<IListaDeUnidadesPage, IListaDeUnidadesViewModel>()
+                                .With(c => c.Title = "Unidades") //Título da página
+                         .AddNavigationPage()
+                         .With(c => c.Title = "Unidades")   //Nome da Tab
+                         .With(c => c.Icon = "IconMenuUnidadesBranco.png")   // Icone da tab
+                         .With(c => c.BarTextColor = Color.White)  //Cor do texto da tabbar
+                     )
+
+                     .AddChildren(SELLEZOFluentUI.AddContentPage<IInformacoesPage, IInformacoesViewModel>()
+                                .With(c => c.Title = "Informações") //Título da página
+                         .AddNavigationPage()
+                         .With(c => c.Title = "Informações")   //Nome da Tab
+                         .With(c => c.Icon = "IconMenuInfoBranco.png")   // Icone da tab
+                         .With(c => c.BarTextColor = Color.White)  //Cor do texto da tabbar
+                     )
+
+                     .AddChildren(SELLEZOFluentUI.AddContentPage<IOpcoesInstitucionalPage, IOpcoesInstitucionalViewModel>()
+                                .With(c => c.Title = "Mais") //Título da página
+                         .AddNavigationPage()
+                         .With(c => c.Title = "Mais")   //Nome da Tab
+                         .With(c => c.Icon = "IconMenuMaisBranco.png")   // Icone da tab
+                         .With(c => c.BarTextColor = Color.White)  //Cor do texto da tabbar
+                     );
+
+            CurrentPageChanged += InstitucionalTabbedPage_CurrentPageChanged;
         }
 
         private void InstitucionalTabbedPage_CurrentPageChanged(object sender, EventArgs e)

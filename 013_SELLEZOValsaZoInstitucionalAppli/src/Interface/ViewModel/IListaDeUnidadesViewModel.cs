@@ -1,0 +1,11 @@
+using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
+
+namespace SELLEZO.ValsaZo.Institucional.Application.Interface.ViewModel
+{
+    /// <summary>
+    /// Modelo de visualização da lista de unidades.
+    /// </summary>
+    public interface IListaDeUnidadesViewModel : ISMCViewModel
+    {
+    }
+}
