@@ -1,26 +1,49 @@
+extern alias servidor;
+
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using SELLEZO.Framework.Mobile.Droid1.IoC.Module;
 using SELLEZO.Framework.Mobile.IoC;
 using SELLEZO.Framework.Mobile.IoC.Configuration;
+using SELLEZO.Framework.Mobile.Model.Interface;
+using SELLEZO.Framework.Mobile.Model.IoC;
+using SELLEZO.Framework.Mobile.Resources;
 using SELLEZO.Framework.Mobile.SimpleInjector;
 using SELLEZO.Framework.Mobile.UI.IoC.Module;
 using SELLEZO.Framework.Mobile.UI.Navigation;
+using SELLEZO.SGAProfessor.Core.IoC;
+using SELLEZO.SGAProfessor.Domain.IoC;
+using SELLEZO.SGAProfessor.Repository.IoC;
+using SELLEZO.SGAProfessor.Services.IoC;
+using SELLEZO.ValsaZo.Aluno.Services.IoC;
 using SELLEZO.ValsaZo.Host;
+using SELLEZO.ValsaZo.Institucional.Application;
+using Microsoft.AspNetCore.Builder;
+using ServidorStandIn = servidor::Server.ServidorStandIn;
 
 namespace SELLEZO.ValsaZo.Tests
 {
     /// <summary>
-    /// Once per process: a fresh data folder, the host's platform, and the container configured as the
-    /// app does (base modules, then the UI, platform and test modules). The container and its
-    /// registrations are write-once per process, so every module the tests need is listed here.
+    /// Once per process: the server stand-in on a loopback port, a fresh data folder, the host's
+    /// platform, and the container configured as the app does (base modules, then the UI, platform,
+    /// test and apps' modules). The container and its registrations are write-once per process, so
+    /// every module the tests need is listed here.
     /// </summary>
     public class AmbienteTeste
     {
+        /// <summary>
+        /// The server stand-in the app's services reach (VALSAZO_SERVER points at it).
+        /// </summary>
+        public static WebApplication Servidor { get; private set; }
+
         public AmbienteTeste()
         {
+            Servidor = ServidorStandIn.IniciarAsync().GetAwaiter().GetResult();
+            Environment.SetEnvironmentVariable("VALSAZO_SERVER", ServidorStandIn.Endereco(Servidor));
+
             var pasta = Path.Combine(AppContext.BaseDirectory, "dados-teste");
 
             if (Directory.Exists(pasta))
@@ -32,7 +55,19 @@ namespace SELLEZO.ValsaZo.Tests
 
             NaFilaPrincipal(() =>
             {
-                SELLEZOIoCConfiguration.Configure(SELLEZOFrameworkSimpleInjectorContainerFactory.Create(), new SELLEZOFrameworkMobileUIModule(), SELLEZOFrameworkMobileDroidModule.Create(), new ModuloTeste());
+                var modulos = SELLEZOContainerModuleCollection.New();
+                modulos.Add(new SELLEZOFrameworkMobileUIModule());
+                modulos.Add(SELLEZOFrameworkMobileDroidModule.Create());
+                modulos.Add(new ModuloTeste());
+                modulos.Add(new CommonModule());
+                modulos.Add(new DomainModule());
+                modulos.Add(new RepositoryModule());
+                modulos.Add(new ServicesModule());
+                modulos.Add(new AlunoServiceModule());
+                AppInstitucional.RegisterModules(modulos);
+
+                SELLEZOIoCConfiguration.Configure(SELLEZOFrameworkSimpleInjectorContainerFactory.Create(), new List<ISMCContainerModule>(modulos.Items).ToArray());
+                SELLEZOResourceManager.Register(new List<System.Reflection.Assembly> { typeof(AppInstitucional).Assembly });
                 SELLEZONavigationService.RegisterViewModels(SELLEZOIocContainer.Current);
                 return Task.CompletedTask;
             });
