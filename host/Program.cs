@@ -1,20 +1,38 @@
 using System;
 using Xamarin.Forms;
+#if APP
+using SELLEZO.Framework.Mobile.Droid1.IoC.Module;
+using SELLEZO.ValsaZo.Application;
+#endif
 
 namespace SELLEZO.ValsaZo.Host
 {
+    /// <summary>
+    /// O "aparelho": a plataforma do Xamarin.Forms, os passos de MainActivity, o aplicativo e o usuário
+    /// (comandos lidos da entrada; veja ComandosHost.Ajuda).
+    /// </summary>
     public class Program
     {
         public static int Main(string[] args)
         {
             PlataformaHost.Init();
+            AtividadePrincipalHost.Preparar();
 
-            var aplicacao = new Xamarin.Forms.Application { MainPage = new ContentPage { Title = "teste", Content = new Label { Text = "ok" } } };
+            // Com a parte 012 no build, o Host.csproj liga ComApp (constante APP): o aplicativo é o App.
+#if APP
+            App.ScreenSize = PlataformaHost.TamanhoTela;
+            var aplicacao = new App(SELLEZOFrameworkMobileDroidModule.Create());
+            MensageriaHost.AoReceberNotificacao = NotificacaoPushApp.Receber;
+#else
+            var aplicacao = new Xamarin.Forms.Application
+            {
+                MainPage = new NavigationPage(new ContentPage { Title = "ValsaZo", Content = new Label { Text = "O App (parte 012) ainda não está no build." } })
+            };
+#endif
 
-            PlataformaHost.ExecutarPendentes();
+            PlataformaHost.CarregarAplicacao(aplicacao);
 
-            Console.WriteLine(aplicacao.MainPage.Title);
-            return 0;
+            return new ComandosHost(Console.In, Console.Out).Executar();
         }
     }
 }
