@@ -51,9 +51,11 @@ namespace SELLEZO.Framework.Mobile.Resources
                     // Remove a parte de resources
                     int resourceIndex = resource.IndexOf(".resources");
                     // ResourceManager expects the base name without the suffix. For example,
-                    // "App.Strings.resources" becomes "App.Strings". A name with no ".resources",
-                    // or one starting with it, is used whole.
-                    String baseName = (resourceIndex > 0) ? resource.Substring(0, resourceIndex) : resource;
+                    // "App.Strings.resources" becomes "App.Strings". A name with no ".resources"
+                    // (a .xaml page, an image) is not a string table and is skipped.
+                    if (resourceIndex <= 0)
+                        continue;
+                    String baseName = resource.Substring(0, resourceIndex);
                     ResourceManager resourceManager = new ResourceManager(baseName, assembly);
 
                     // Pega o resource

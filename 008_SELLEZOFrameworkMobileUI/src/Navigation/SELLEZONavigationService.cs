@@ -68,8 +68,12 @@ namespace SELLEZO.Framework.Mobile.UI.Navigation
 
             viewModel.BeforeBinding();
             page.BindingContext = viewModel;
-            page.Appearing += (s, e) => viewModel.OnAppearing();
-            page.Disappearing += (s, e) => viewModel.OnDisappearing();
+            // Uma página registrada como singleton volta a passar por aqui: o mesmo manipulador é
+            // retirado antes de ser ligado, para a view model ser avisada uma vez só.
+            page.Appearing -= PaginaAparecendo;
+            page.Appearing += PaginaAparecendo;
+            page.Disappearing -= PaginaDesaparecendo;
+            page.Disappearing += PaginaDesaparecendo;
 
             var serviceViewModel = viewModel as ISMCBaseServiceViewModel;
             if (serviceViewModel != null && page is ISMCDialogService)
@@ -78,6 +82,16 @@ namespace SELLEZO.Framework.Mobile.UI.Navigation
             initializer?.Invoke(viewModel);
 
             return page;
+        }
+
+        private static void PaginaAparecendo(object sender, EventArgs e)
+        {
+            ((sender as BindableObject)?.BindingContext as ISMCViewModel)?.OnAppearing();
+        }
+
+        private static void PaginaDesaparecendo(object sender, EventArgs e)
+        {
+            ((sender as BindableObject)?.BindingContext as ISMCViewModel)?.OnDisappearing();
         }
 
         #endregion

@@ -28,6 +28,7 @@ namespace SELLEZO.SGAProfessor.Droid1.Native
 
             File.WriteAllBytes(caminho, bytes);
             Console.WriteLine("[arquivo] " + caminho);
+            MessagingCenter.Send("listaDeMaterialIsBusy", "listaDeMaterialIsBusy");
 
             return Task.FromResult(true);
         }
