@@ -201,7 +201,7 @@ namespace Server.Rotas
 
         /// <summary>
         /// POST BuscarDadosHorarios (corpo encriptado {CodigoDoAluno, DiaReferencia "/Date(ms)/"}): as aulas
-        /// da semana (segunda a domingo) do dia de referência, pelos horários semanais das disciplinas. O
+        /// da semana (domingo a sábado, como o aplicativo as mostra) do dia de referência, pelos horários semanais das disciplinas. O
         /// aplicativo não manda o token nesta chamada: o aluno é o CodigoDoAluno (matrícula) do corpo encriptado.
         /// </summary>
         private static async Task<IResult> BuscarDadosHorarios(Dados dados, HttpRequest request)
@@ -222,13 +222,13 @@ namespace Server.Rotas
                     return Resposta.Falha("Dia de referência inválido.");
                 }
 
-                DateTime segunda = referencia.Value.Date.AddDays(-(((int)referencia.Value.DayOfWeek + 6) % 7));
+                DateTime domingo = referencia.Value.Date.AddDays(-(int)referencia.Value.DayOfWeek);
 
                 var aulas = contexto.Aluno.Disciplinas
                     .SelectMany(d => d.Horarios.Select(h => new { Disciplina = d, Horario = h }))
                     .Select(a =>
                     {
-                        DateTime dia = segunda.AddDays(((int)a.Horario.DiaSemana + 6) % 7);
+                        DateTime dia = domingo.AddDays((int)a.Horario.DiaSemana);
                         return new
                         {
                             a.Disciplina.CodTurmaExibicao,
