@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using SELLEZO.SGAProfessor.Core.Helpers;
 using SELLEZO.SGAProfessor.Core.Util;
@@ -57,6 +58,9 @@ namespace SELLEZO.ValsaZo.Host
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("TZ")) && File.Exists(Path.Combine("/usr/share/zoneinfo", FusoHorario)))
             {
                 Environment.SetEnvironmentVariable("TZ", FusoHorario);
+                // O SQLite nativo lê o fuso do ambiente do processo ('localtime'), não o do .NET.
+                setenv("TZ", FusoHorario, 1);
+                tzset();
                 TimeZoneInfo.ClearCachedData();
             }
 
@@ -65,6 +69,12 @@ namespace SELLEZO.ValsaZo.Host
             Thread.CurrentThread.CurrentCulture = _cultura;
             Thread.CurrentThread.CurrentUICulture = _cultura;
         }
+
+        [DllImport("libc")]
+        private static extern int setenv(string name, string value, int overwrite);
+
+        [DllImport("libc")]
+        private static extern void tzset();
 
         private static void InitBadge()
         {

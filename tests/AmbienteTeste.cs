@@ -55,6 +55,9 @@ namespace SELLEZO.ValsaZo.Tests
 
             NaFilaPrincipal(() =>
             {
+                // What MainActivity does before LoadApplication (student token, Firebase, culture, time zone).
+                AtividadePrincipalHost.Preparar();
+
                 var modulos = SELLEZOContainerModuleCollection.New();
                 modulos.Add(new SELLEZOFrameworkMobileUIModule());
                 modulos.Add(SELLEZOFrameworkMobileDroidModule.Create());
@@ -85,11 +88,14 @@ namespace SELLEZO.ValsaZo.Tests
             try
             {
                 var tarefa = acao();
+                var relogio = System.Diagnostics.Stopwatch.StartNew();
                 PlataformaHost.ExecutarPendentes();
 
-                if (!tarefa.IsCompleted)
+                // An await on the network or a late timer can leave the queue idle for a while: keep
+                // draining until the task ends (at most 10 s).
+                while (!tarefa.IsCompleted && relogio.Elapsed < TimeSpan.FromSeconds(10))
                 {
-                    PlataformaHost.ExecutarAteOcioso(TimeSpan.FromMilliseconds(100), TimeSpan.FromSeconds(10));
+                    PlataformaHost.ExecutarAteOcioso(TimeSpan.FromMilliseconds(100), TimeSpan.FromSeconds(10) - relogio.Elapsed);
                 }
 
                 if (!tarefa.IsCompleted)
