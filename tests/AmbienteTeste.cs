@@ -12,7 +12,6 @@ using SELLEZO.Framework.Mobile.Model.Interface;
 using SELLEZO.Framework.Mobile.Model.IoC;
 using SELLEZO.Framework.Mobile.Resources;
 using SELLEZO.Framework.Mobile.SimpleInjector;
-using SELLEZO.Framework.Mobile.UI.IoC.Module;
 using SELLEZO.Framework.Mobile.UI.Navigation;
 using SELLEZO.SGAProfessor.Core.IoC;
 using SELLEZO.SGAProfessor.Domain.IoC;
@@ -59,7 +58,6 @@ namespace SELLEZO.ValsaZo.Tests
                 AtividadePrincipalHost.Preparar();
 
                 var modulos = SELLEZOContainerModuleCollection.New();
-                modulos.Add(new SELLEZOFrameworkMobileUIModule());
                 modulos.Add(SELLEZOFrameworkMobileDroidModule.Create());
                 modulos.Add(new ModuloTeste());
                 modulos.Add(new CommonModule());

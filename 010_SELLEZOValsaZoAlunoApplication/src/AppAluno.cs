@@ -1,10 +1,7 @@
-using SELLEZO.Framework.Mobile.CrossCutting;
 using SELLEZO.Framework.Mobile.IoC;
 using SELLEZO.Framework.Mobile.Model;
 using SELLEZO.Framework.Mobile.Model.Interface;
 using SELLEZO.Framework.Mobile.Model.IoC;
-using SELLEZO.Framework.Mobile.Security;
-using SELLEZO.Framework.Mobile.Security.Interface;
 using SELLEZO.Framework.Mobile.Service;
 using SELLEZO.Framework.Mobile.Service.Interface;
 using SELLEZO.ValsaZo.Aluno.Application.IoC;

@@ -95,6 +95,15 @@ namespace SELLEZO.ValsaZo.Aluno.Application
             get { return SELLEZOIocContainer.Current.Create<ISMCSettings>(); }
         }
 
+        /// <summary>
+        /// Endereço base dos serviços do aluno; sem "sistemas" as abas ficam vermelhas (servidor de
+        /// teste).
+        /// </summary>
+        public static string BaseAddress
+        {
+            get { return SELLEZO.ValsaZo.Aluno.Services.Settings.UrlIntegracao; }
+        }
+
         private const string TokenAlunoKey = "token_aluno_key";
         private static readonly string TokenAlunoDefault = "";
 

@@ -79,7 +79,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application
                 Helpers.ServiceToken.Value = TokenHelper.Renew(ApplicationAlunoProperties.UserNameAluno, ApplicationAlunoProperties.PasswordAluno, "1");
 
                 if (selectedOption)
-                    FirebaseTokenHelper.Refresh();
+                    FirebaseTokenHelper.Refresh(null);
 
                     // Only Refresh depends on selectedOption. This validity check and the server
                     // update run for both choices, so turning notifications off is also sent to

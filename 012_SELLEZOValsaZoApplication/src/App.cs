@@ -64,6 +64,7 @@ namespace SELLEZO.ValsaZo.Application
 
             SELLEZO.Framework.Mobile.IoC.Configuration.SELLEZOIoCConfiguration.Configure(SELLEZOFrameworkSimpleInjectorContainerFactory.Create(), Container.Items.ToArray());
             SELLEZONavigationService.RegisterViewModels(SELLEZOIocContainer.Current);
+            SELLEZO.Framework.Mobile.Resources.SELLEZOResourceManager.Register(new System.Collections.Generic.List<System.Reflection.Assembly> { typeof(App).Assembly });
 
             ConfigureGlobalSettings();
 

@@ -1,9 +1,7 @@
 using SELLEZO.Framework.Mobile.Core;
-using SELLEZO.Framework.Mobile.Core.NavigationArgs.Generics;
 using SELLEZO.Framework.Mobile.IoC;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
-using SELLEZO.ValsaZo.Application.Commands.AplicacaoCommand;
 using SELLEZO.ValsaZo.Application.Interface;
 using SELLEZO.ValsaZo.Aluno.Application.Page.Login;
 using SELLEZO.ValsaZo.Aluno.Application.Interface;

@@ -2,21 +2,16 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using SELLEZO.Framework.Mobile.Core;
-using SELLEZO.Framework.Mobile.Core.NavigationArgs.Generics;
 using SELLEZO.Framework.Mobile.Core.ViewModels.Login.Interface;
 using SELLEZO.Framework.Mobile.IoC;
 using SELLEZO.Framework.Mobile.UI.Commands;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
-using SELLEZO.ValsaZo.Application.Common;
 using SELLEZO.ValsaZo.Application.Interface;
-using SELLEZO.ValsaZo.Application.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Page.Login;
-using SELLEZO.ValsaZo.Aluno.Application.Providers.Interface;
 using SELLEZO.ValsaZo.Aluno.Application.Interface;
 using SELLEZO.ValsaZo.Institucional.Services.IoC;
 using SELLEZO.SGAProfessor.Application.Interface.Page;
-using SELLEZO.ValsaZo.Professor.Application.Interface;
 using Xamarin.Forms;
 
 namespace SELLEZO.ValsaZo.Application

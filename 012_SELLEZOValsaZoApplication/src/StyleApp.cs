@@ -4,12 +4,7 @@ using SELLEZO.ValsaZo.Professor.Application;
 using SELLEZO.ValsaZo.Institucional.Application.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Page;
 using SELLEZO.Framework.Mobile.UI.CustomControls;
-using SELLEZO.ValsaZo.Aluno.Application.CustomControls.CardDetalhe;
-using SELLEZO.ValsaZo.Aluno.Application.Page.Aluno;
 using SELLEZO.ValsaZo.Aluno.Application.CustomControls;
-using SELLEZO.ValsaZo.Aluno.Application.Page.InformativoIpad;
-using SELLEZO.ValsaZo.Aluno.Application.CustomControls.BoasVindasIndique;
-using SELLEZO.ValsaZo.Aluno.Application.Page.Faltas;
 
 namespace SELLEZO.ValsaZo.Application
 {

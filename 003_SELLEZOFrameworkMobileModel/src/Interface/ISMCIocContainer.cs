@@ -30,6 +30,10 @@ namespace SELLEZO.Framework.Mobile.Model.Interface
         void Register<TImplementation>(Lifestyle lifestyle, bool IsDependencyProxy = false) where TImplementation : class;
         void Register<TService>(Func<TService> instanceCreator, Lifestyle lifestyle, bool IsDependencyProxy = false) where TService : class;
         /// <summary>
+        /// Without a lifestyle, the factory registration is transient.
+        /// </summary>
+        void Register<TService>(Func<TService> instanceCreator, bool IsDependencyProxy = false) where TService : class;
+        /// <summary>
         /// Registers an existing object, which must be assignable to TService.
         /// </summary>
         void Register<TService>(object instance, Lifestyle lifestyle, bool IsDependencyProxy = false) where TService : class;

@@ -24,7 +24,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Constants
                     }
                 }
 
-                return $"{nameof(TOrigem.Aluno)} ";
+                return $"{nameof(OrigemEnum.Aluno)} ";
             }
         }
     }

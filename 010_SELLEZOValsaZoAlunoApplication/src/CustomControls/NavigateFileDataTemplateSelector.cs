@@ -18,6 +18,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
             switch (typed.NavigateItemType)
             {
                 case SELLEZONavigateFileItemType.Directory:
+                case SELLEZONavigateFileItemType.Folder:
                     return _directoryTemplate;
                 case SELLEZONavigateFileItemType.File:
                     return _fileTemplate;

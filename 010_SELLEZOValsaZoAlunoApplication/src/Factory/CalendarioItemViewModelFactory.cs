@@ -17,13 +17,18 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Factory
                 return null;
             }
 
-            return new CalendarioItemViewModel
+            var calendarioItemViewModel = new CalendarioItemViewModel
             {
                 Titulo = calendario.Titulo,
                 NomeDisciplina = calendario.NomeDisciplina,
                 Valor = calendario.Valor,
                 Data = calendario.Data
             };
+
+            // The key is the month the events are grouped by, so an event finds its group.
+            calendarioItemViewModel.Key = calendarioItemViewModel.Mes.ToString();
+
+            return calendarioItemViewModel;
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Factory
         {
             if (horario != null)
             {
-                return new HorarioViewModel
+                var horarioViewModel = new HorarioViewModel
                 {
                     CodTurmaExibicao = horario.CodTurmaExibicao,
                     DataFim = horario.DataFim,
@@ -21,6 +21,11 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Factory
                     NomeDisciplina = horario.NomeDisciplina,
                     LocalAula = horario.LocalAula
                 };
+
+                // The key is the day the sessions are grouped by, so a session finds its group.
+                horarioViewModel.Key = horarioViewModel.DataExtenso;
+
+                return horarioViewModel;
             }
             else
             {

@@ -1,3 +1,4 @@
+using SELLEZO.ValsaZo.Aluno.Application.Enumerators;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
 using SELLEZO.ValsaZo.Aluno.Services.DTO;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.StrictoSensu;
@@ -39,7 +40,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Factory
             {
                 CodMaterial = materialDidatico.Seq,
                 DataMaterial = materialDidatico.DataInclusao,
-                Tipo = materialDidatico.TipoMaterial == 3 ? TipoMaterialEnum.Apostila : TipoMaterialEnum.Arquivo,
+                Tipo = (int)(materialDidatico.TipoMaterial == 3 ? TipoMaterialEnum.Apostila : TipoMaterialEnum.Arquivo),
                 Titulo = materialDidatico.Descricao,              
             };
         }

@@ -1,4 +1,5 @@
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
+using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel.Financeiro;
 using SELLEZO.ValsaZo.Aluno.Services.DTO;
 using System.Collections.Generic;
 

@@ -33,9 +33,10 @@ using SELLEZO.SGAProfessor.Application.ViewModel.Opcoes;
 namespace SELLEZO.ValsaZo.Aluno.Application.IoC
 {
     /// <summary>
-    /// Wires every screen and its screen logic into the container. Every registration here uses
-    /// Lifestyle.Singleton, so resolving an interface always yields the same instance for as long
-    /// as the container lives.
+    /// Wires every screen and its screen logic into the container. Registrations use
+    /// Lifestyle.Singleton, so resolving an interface yields the same instance for as long as the
+    /// container lives; the pages shown in more than one place at once (class lists, Mais, material
+    /// lists) and the material list view models are Transient (see there).
     /// </summary>
     public class AlunoApplicationModule : ISMCContainerModule
     {
@@ -62,14 +63,18 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             // List screens are single instances, so returning to one shows the same object, with
             // whatever state it held when it was left.
             container.Register<IHorarioListPage, HorariosListPage>(Lifestyle.Singleton);
-            container.Register<IDisciplinaListPage, DisciplinaListPage>(Lifestyle.Singleton);
+            // The class list is a tab root and is also pushed from Mais (materials, teaching plan), and
+            // Mais is a tab root that is also pushed for the financial options: a page can have one
+            // parent only, so these two are built anew each time.
+            container.Register<IDisciplinaListPage, DisciplinaListPage>(Lifestyle.Transient);
             container.Register<INotasFrequenciaPage, NotasFrequenciaPage>(Lifestyle.Singleton);
             container.Register<ICalendarioListPage, CalendarioListPage>(Lifestyle.Singleton);
             // The tabbed screen is one shared instance like the rest, so there is one tab host per
             // container.
             container.Register<IAlunoTabbedPage, AlunoTabbedPage>(Lifestyle.Singleton);
-            container.Register<IMaisOpcoesPage, MaisOpcoesPage>(Lifestyle.Singleton);
-            container.Register<IMateriaisDidaticosListPage, MateriaisDidaticosListPage>(Lifestyle.Singleton);
+            container.Register<IMaisOpcoesPage, MaisOpcoesPage>(Lifestyle.Transient);
+            // Each folder level is a page of its own on the same stack, with its own level.
+            container.Register<IMateriaisDidaticosListPage, MateriaisDidaticosListPage>(Lifestyle.Transient);
             container.Register<IParcelasFinanceiroListPage, ParcelasFinanceiroListPage>(Lifestyle.Singleton);
 
             container.Register<IHtmlNoticiaPage, HtmlNoticiaPage>(Lifestyle.Singleton);
@@ -97,7 +102,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             container.Register<IDetalhesParcelaFinanceiroPage, DetalhesParcelaFinanceiroPage>(Lifestyle.Singleton);
 
             // Strito
-            container.Register<ITurmaStrictoSensuPage, TurmaStrictoSensuPage>(Lifestyle.Singleton);
+            // The stricto tabs Notas and Material are two pages of this kind, each with its own
+            // view model (IsMaterialDidatico), so these are made anew on each resolve.
+            container.Register<ITurmaStrictoSensuPage, TurmaStrictoSensuPage>(Lifestyle.Transient);
             container.Register<IDetalheDaNotaStrictoSensuPage, DetalheDaNotaStrictoSensuPage>(Lifestyle.Singleton);
             // The concrete name omits the "De" found in the interface name. The mapping depends
             // only on the types given here.
@@ -124,12 +131,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             container.Register<IParcelaNegociacaoListPage, ParcelaNegociacaoListPage>(Lifestyle.Singleton);
             container.Register<IResumoNegociacaoPage, ResumoNegociacaoPage>(Lifestyle.Singleton);
 
-            container.Register<IListaDeMaterialStrictoSensuPage, ListaDeMaterialStrictoSensuPage>(Lifestyle.Singleton);
+            // A material folder pushes another page of this kind over itself: one instance per page.
+            container.Register<IListaDeMaterialStrictoSensuPage, ListaDeMaterialStrictoSensuPage>(Lifestyle.Transient);
             container.Register<ICredencialDeAcessoPage, CredencialDeAcessoPage>(Lifestyle.Singleton);
             container.Register<IAlterarSenhaPage, AlterarSenhaPage>(Lifestyle.Singleton);
             container.Register<IGenericWebViewPage, GenericWebViewPage>(Lifestyle.Singleton);
             container.Register<IBannerPage, BannerPage>(Lifestyle.Singleton);
-            container.Register<IGenericWebViewPage, GenericWebViewPage>(Lifestyle.Singleton);
 
             // The interface spelling differs from the class spelling. Renaming either one requires
             // updating this line.
@@ -149,7 +156,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             container.Register<ICalendarioListViewModel, CalendarioListViewModel>(Lifestyle.Singleton);
             container.Register<IMaisOpcoesViewModel, MaisOpcoesViewModel>(Lifestyle.Singleton);
             container.Register<IMaisOpcoesStrictoSensuViewModel, MaisOpcoesStrictoSensuViewModel>(Lifestyle.Singleton);
-            container.Register<IMateriaisDidaticosListViewModel, MateriaisDidaticosListViewModel>(Lifestyle.Singleton);
+            container.Register<IMateriaisDidaticosListViewModel, MateriaisDidaticosListViewModel>(Lifestyle.Transient);
             container.Register<IParcelasFinanceiroListViewModel, ParcelasFinanceiroListViewModel>(Lifestyle.Singleton);
             container.Register<IConfiguracoesViewModel, ConfiguracoesViewModel>(Lifestyle.Singleton);
 
@@ -181,7 +188,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             container.Register<IAulaListViewModel, AulaListViewModel>(Lifestyle.Singleton);
 
             // Strito Sensu
-            container.Register<ITurmaStrictoSensuViewModel, TurmaStrictoSensuViewModel>(Lifestyle.Singleton);
+            container.Register<ITurmaStrictoSensuViewModel, TurmaStrictoSensuViewModel>(Lifestyle.Transient);
             container.Register<IDetalheDaNotaStrictoSensuViewModel, DetalheDaNotaStrictoSensuViewModel>(Lifestyle.Singleton);
             // As with its screen, the class name lacks the "De" of its interface. Keep both in
             // step when renaming.
@@ -211,7 +218,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             container.Register<IParcelaNegociacaoListViewModel, ParcelaNegociacaoListViewModel>(Lifestyle.Singleton);
             container.Register<IResumoNegociacaoViewModel, ResumoNegociacaoViewModel>(Lifestyle.Singleton);
 
-            container.Register<IListaDeMaterialStrictoSensuViewModel, ListaDeMaterialStrictoSensuViewModel>(Lifestyle.Singleton);
+            container.Register<IListaDeMaterialStrictoSensuViewModel, ListaDeMaterialStrictoSensuViewModel>(Lifestyle.Transient);
             // Credential and password-change logic are single instances, so anything typed into
             // them remains in memory for the container's lifetime unless cleared by their own
             // code.

@@ -1,23 +1,17 @@
 #region DiretivasCompilacao
 using SELLEZO.Framework.Mobile.UI;
 using SELLEZO.Framework.Mobile.UI.CustomControls;
-using SELLEZO.Framework.Mobile.UI.CustomControls.Buttons;
 using SELLEZO.Framework.Mobile.UI.FluentUI;
-using SELLEZO.Framework.Mobile.UI.Helpers;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.Framework.Mobile.UI.Pages.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
-using SELLEZO.Framework.UI.Mobile.CustomControls.Modal;
 using SELLEZO.ValsaZo.Aluno.Application.Helpers;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
-using SELLEZO.ValsaZo.Aluno.Application.Managers;
 using SELLEZO.ValsaZo.Aluno.Services;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.Graduacao.Questionarios;
-using SELLEZO.ValsaZo.Aluno.Services.ServiceAgents;
 using SELLEZO.SGAProfessor.Core.Enumerators;
 using SELLEZO.SGAProfessor.Core.Helpers;
-using SELLEZO.SGAProfessor.Services.DTOs;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -109,20 +103,21 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
 
         public static Framework.Mobile.UI.CustomControls.SELLEZONavigationPage Create()
         {
-            return new Framework.Mobile.UI.CustomControls.SELLEZONavigationPage(new AlunoTabbedPage());
+            return new Framework.Mobile.UI.CustomControls.SELLEZONavigationPage(new AlunoLatoSensuTabbedPage());
         }
 
         private Framework.Mobile.UI.CustomControls.SELLEZONavigationPage CreatePage<TPage, TViewModel>(string title, string icon)
             where TPage : class, ISMCPage
             where TViewModel : class, ISMCViewModel
         {
-            // Each tab gets its own navigation page, with the icon set on that page and white bar
-            // text.
+            // Each tab gets its own navigation page, with the title and icon set on that page and white
+            // bar text.
             return SELLEZOFluentUI.With(SELLEZOFluentUI
                             .AddNavigationPage(
                                 SELLEZOFluentUI.AddContentPage<TPage, TViewModel>()),
                             c => c.Icon = icon)
-                        .With(c => c.BarTextColor = Color.White);
+                        .With(c => c.BarTextColor = Color.White)
+                        .With(c => c.Title = title);
         }
     }
 }

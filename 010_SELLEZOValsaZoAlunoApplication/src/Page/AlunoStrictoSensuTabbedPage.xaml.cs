@@ -11,7 +11,6 @@ using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.Graduacao.Questionarios;
 using SELLEZO.SGAProfessor.Core.Enumerators;
 using SELLEZO.SGAProfessor.Core.Helpers;
-using SELLEZO.SGAProfessor.Core.Service;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

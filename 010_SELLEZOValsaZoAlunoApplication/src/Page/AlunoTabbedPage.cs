@@ -6,7 +6,6 @@ using SELLEZO.Framework.Mobile.UI.Pages.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Application.Constants;
 using SELLEZO.ValsaZo.Aluno.Application.CustomControls;
-using SELLEZO.ValsaZo.Aluno.Application.Extensions.FluentUI;
 using SELLEZO.ValsaZo.Aluno.Application.Helpers;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
@@ -44,7 +43,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
 
             // Any service URL that does not contain "sistemas" paints the bar red; only matching
             // URLs get the orange selected-tab colour.
-            if (!(ServiceReferenceConstants.GetUrl().Contains("sistemas")))
+            if (!(ApplicationAlunoProperties.BaseAddress.Contains("sistemas")))
             {
                 BarTextColor = Xamarin.Forms.Color.Red;
                 BarBackgroundColor = Xamarin.Forms.Color.Red;
@@ -117,8 +116,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
         #region Métodos
 
         /// <summary>
-        /// Wraps a resolved content page in its own navigation page with the tab icon and white bar
-        /// text.
+        /// Wraps a resolved content page in its own navigation page with the tab title, the tab icon
+        /// and white bar text.
         /// </summary>
         private SELLEZONavigationPage CreatePage<TPage, TViewModel>(string title, string icon)
             where TPage : class, ISMCPage
@@ -128,7 +127,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
                 .With(SELLEZOFluentUI
                     .AddContentPage<TPage, TViewModel>()
                     .AddNavigationPage(null), c => c.Icon = (FileImageSource)icon)
-                .With(c => c.BarTextColor = Color.White);
+                .With(c => c.BarTextColor = Color.White)
+                .With(c => c.Title = title);
         }
 
         #endregion

@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SELLEZO.ValsaZo.Aluno.Application.Constants;
-using SELLEZO.ValsaZo.Aluno.Application.Behavior;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;

@@ -4,7 +4,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
 {
     public partial class ConfiguracoesPage : SELLEZO.Framework.Mobile.UI.Pages.Base.SELLEZOBaseContentPage, Interface.Page.IConfiguracoesPage
     {
-        public ConfiguracoesPage(Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
+        public ConfiguracoesPage(Framework.Mobile.Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
         {
             InitializeComponent();
         }

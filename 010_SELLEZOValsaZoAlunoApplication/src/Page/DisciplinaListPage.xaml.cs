@@ -1,5 +1,4 @@
 using SELLEZO.Framework.Mobile.UI.FluentUI;
-using SELLEZO.Framework.Mobile.UI.Helpers;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Constants;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
@@ -8,11 +7,8 @@ using SELLEZO.SGAProfessor.Core.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel;
-using SELLEZO.SGAProfessor.Core.Builders;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
 using SELLEZO.Framework.Mobile.Core.Interfaces;
-using SELLEZO.Framework.Mobile.Core.Services.GoogleAnalytics.Enums;
-using SELLEZO.Framework.Mobile.UI.CustomControls.LazyListView;
 using Button = Xamarin.Forms.Button;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Page

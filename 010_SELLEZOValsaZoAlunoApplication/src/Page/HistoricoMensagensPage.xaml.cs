@@ -4,7 +4,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
 {
     public partial class HistoricoMensagensPage : SELLEZO.Framework.Mobile.UI.Pages.Base.SELLEZOBaseContentPage, Interface.Page.IHistoricoMensagensPage
     {
-        public HistoricoMensagensPage(Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
+        public HistoricoMensagensPage(Framework.Mobile.Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
         {
             InitializeComponent();
             SubscribeEventTo<ViewModel.InputModel.MensagemItemBase>(ListClass);

@@ -3,7 +3,6 @@ using SELLEZO.Framework.Mobile.Core.Interfaces;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Constants;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
-using SELLEZO.ValsaZo.Aluno.Application.Interface.Service;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
 using SELLEZO.ValsaZo.Aluno.Application.Resources;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel;

@@ -5,7 +5,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
     public partial class LerMensagemPage : SELLEZO.Framework.Mobile.UI.Pages.Base.SELLEZOBaseContentPage, Interface.Page.ILerMensagemPage
     {
 
-        public LerMensagemPage(Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
+        public LerMensagemPage(Framework.Mobile.Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
         {
             InitializeComponent();
         }

@@ -3,7 +3,6 @@ using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.Framework.Mobile.UI.Pages.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Application.Constants;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
-using SELLEZO.ValsaZo.Aluno.Application.Interface.Service;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
 using Xamarin.Forms;
 

@@ -2,7 +2,6 @@ using SELLEZO.Framework.Mobile.Core.Interfaces;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Constants;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
-using SELLEZO.ValsaZo.Aluno.Application.Interface.Service;
 using Xamarin.Forms;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Page
@@ -31,7 +30,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
             // in XAML is kept.
             if (materialList.ItemTemplate == null)
             {
-                materialList.ItemTemplate = new SELLEZO.Framework.Mobile.UI.Template.SELLEZONavigateFileDataTemplateSelector();
+                materialList.ItemTemplate = new CustomControls.NavigateFileDataTemplateSelector();
             }
          
         }

@@ -4,7 +4,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
 {
     public partial class MensagemResumoListPage : SELLEZO.Framework.Mobile.UI.Pages.Base.SELLEZOBaseContentPage, Interface.Page.IMensagemResumoListPage
     {
-        public MensagemResumoListPage(Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
+        public MensagemResumoListPage(Framework.Mobile.Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
         {
             InitializeComponent();
         }

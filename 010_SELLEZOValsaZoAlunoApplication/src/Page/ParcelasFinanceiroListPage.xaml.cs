@@ -4,12 +4,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
 {
     public partial class ParcelasFinanceiroListPage : SELLEZO.Framework.Mobile.UI.Pages.Base.SELLEZOBaseContentPage, Interface.Page.IParcelasFinanceiroListPage
     {
-        public ParcelasFinanceiroListPage(Core.Interfaces.ISMCGoogleAnalytics analytics):base(analytics)
+        public ParcelasFinanceiroListPage(Framework.Mobile.Core.Interfaces.ISMCGoogleAnalytics analytics):base(analytics)
         {
             InitializeComponent();
             // Tap handling for list rows is wired through the base page and typed to
             // ParcelaFinanceiroViewModel items.
-            SubscribeEventTo<ViewModel.InputModel.ParcelaFinanceiroViewModel>(ListClass);
+            SubscribeEventTo<ViewModel.InputModel.Financeiro.ParcelaFinanceiroViewModel>(ListClass);
         }
 
         protected override void OnAppearing()

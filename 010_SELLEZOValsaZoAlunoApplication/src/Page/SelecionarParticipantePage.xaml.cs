@@ -4,7 +4,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
 {
     public partial class SelecionarParticipantePage : SELLEZO.Framework.Mobile.UI.Pages.Base.SELLEZOBaseContentPage, Interface.Page.ISelecionarParticipantePage
     {
-        public SelecionarParticipantePage(Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
+        public SelecionarParticipantePage(Framework.Mobile.Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
         {
             InitializeComponent();
             // Forces the navigation bar back button to show, so the user can leave the participant

@@ -4,7 +4,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page
 {
     public partial class VerListaDestinatariosPage : SELLEZO.Framework.Mobile.UI.Pages.Base.SELLEZOBaseContentPage, Interface.Page.IVerListaDestinatariosPage
     {
-        public VerListaDestinatariosPage(Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
+        public VerListaDestinatariosPage(Framework.Mobile.Core.Interfaces.ISMCGoogleAnalytics analytics) : base(analytics)
         {
             InitializeComponent();
             

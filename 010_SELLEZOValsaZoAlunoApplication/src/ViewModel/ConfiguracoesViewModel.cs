@@ -7,7 +7,6 @@ using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
 using SELLEZO.ValsaZo.Aluno.Application.PropertiesApp;
 using SELLEZO.ValsaZo.Aluno.Application.PropertiesApp.Model;
 using SELLEZO.ValsaZo.Aluno.Application.PropertiesApp.TypeEnum;
-using SELLEZO.ValsaZo.Aluno.Application.Services;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
 using SELLEZO.ValsaZo.Aluno.Services.Exceptions;
 using SELLEZO.ValsaZo.Aluno.Services.Interface;

@@ -1,7 +1,6 @@
 using SELLEZO.Framework.Mobile.Core;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
-using SELLEZO.Framework.Service;
 using SELLEZO.ValsaZo.Aluno.Application.Factory;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
 using SELLEZO.ValsaZo.Aluno.Application.Resources;
@@ -18,7 +17,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using ApplicationAlunoProperties = SELLEZO.ValsaZo.Aluno.Application.CrossCutting.ApplicationAlunoProperties;
 using ApplicationMessages = SELLEZO.ValsaZo.Aluno.Application.Resources.ApplicationMessages;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
@@ -171,7 +169,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
             catch (Exception ex)
             {
                 IsCanceled = true;
-                ValidarMensagemDoServidor.ValidarMensagemEnvidaPeloServidor(Message, ex.Message);
+                Helpers.ValidarMensagemDoServidor.ValidarMensagemEnvidaPeloServidor(Message, ex.Message);
             }
             finally
             {

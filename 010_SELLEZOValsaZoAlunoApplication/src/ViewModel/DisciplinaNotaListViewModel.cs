@@ -6,7 +6,6 @@ using SELLEZO.ValsaZo.Aluno.Application.Resources;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
 using SELLEZO.ValsaZo.Aluno.Services.Interface;
 using SELLEZO.SGAProfessor.Core.PushNotification;
-using SELLEZO.SGAProfessor.Domain.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -118,12 +118,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                             }
                             else
                             {
-                                await Message.Show(_["SELLEZOAviso"], "Selecione pelo menos um destinatário para envio.", _["SMCOK"]);
+                                await Message.Show(this["SELLEZOAviso"], "Selecione pelo menos um destinatário para envio.", this["SMCOK"]);
                             }
                         }
                         else
                         {
-                            await Message.Show(_["SELLEZOAviso"], _["SELLEZORedeIndisponivel"], _["SMCOK"]);
+                            await Message.Show(this["SELLEZOAviso"], this["SELLEZORedeIndisponivel"], this["SMCOK"]);
                         }
                     });
                 return _enviarCommand;
@@ -161,7 +161,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                             }
                             else
                             {
-                                await Message.Show(_["SELLEZOAviso"], _["SELLEZORedeIndisponivel"], _["SMCOK"]);
+                                await Message.Show(this["SELLEZOAviso"], this["SELLEZORedeIndisponivel"], this["SMCOK"]);
                             }
                         }
                     });

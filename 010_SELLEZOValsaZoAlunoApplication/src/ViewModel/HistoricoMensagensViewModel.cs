@@ -5,7 +5,6 @@ using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
 using SELLEZO.ValsaZo.Aluno.Services.Interface;
 using SELLEZO.SGAProfessor.Core.DTO;
 using SELLEZO.SGAProfessor.Core.Enumerators;
-using SELLEZO.SGAProfessor.Core.Extensions;
 using SELLEZO.SGAProfessor.Core.Helpers;
 using SELLEZO.SGAProfessor.Core.PushNotification;
 using SELLEZO.SGAProfessor.Core.PushNotification.Interfaces;
@@ -780,6 +779,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                             c.CodigoParticipante = CodigoParticipante;
                             c.TipoNovaMensagem = TipoNovaMensagem.NovaMensagem;
                             c.TipoAplicacao = TipoAplicacao;
+                            c.User = User;
+                            c.Password = Password;
                         });
 
                     }, () => !IsBusy));

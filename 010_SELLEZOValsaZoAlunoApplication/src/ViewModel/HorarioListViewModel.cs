@@ -216,12 +216,13 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                                                                .ToList();
 
                     Horarios = new ObservableCollection<SELLEZOObservableGroupCollection<string, HorarioViewModel>>(agrupadoPorSemana);
+                    NaoHaItems = false;
                 }
                 else
                 {
-                    // The previous Horarios and NaoHaItems are never reset on success or failure,
-                    // so an empty week after a populated one keeps showing old data alongside the
-                    // empty-state flag.
+                    // An empty week clears the previous week's timetable.
+                    ViewmodelCollection = new List<HorarioViewModel>();
+                    Horarios = new ObservableCollection<SELLEZOObservableGroupCollection<string, HorarioViewModel>>();
                     NaoHaItems = true;
                 }
 

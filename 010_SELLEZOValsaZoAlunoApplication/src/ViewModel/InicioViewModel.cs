@@ -11,7 +11,6 @@ using SELLEZO.ValsaZo.Aluno.Application.Page.Login;
 using SELLEZO.ValsaZo.Aluno.Application.PropertiesApp;
 using SELLEZO.ValsaZo.Aluno.Application.PropertiesApp.TypeEnum;
 using SELLEZO.ValsaZo.Aluno.Application.Resources;
-using SELLEZO.ValsaZo.Aluno.Application.Services;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
 using SELLEZO.ValsaZo.Aluno.Services.DTO;
 using SELLEZO.ValsaZo.Aluno.Services.Exceptions;
@@ -141,7 +140,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                     {
                        IsPullToRefreshBusy = true;
 
-                        var newData = _sourceCollection.Skip(_paginator);
+                        // Next page of the loaded news, after the ones already shown.
+                        var newData = _sourceCollection.Skip(Items.Count).Take(_paginator);
 
                         Items = new ObservableCollection<NoticiaViewModel>(Items.AddRange(newData)
                                                                                                 .OrderByDescending(c => c.Data));
@@ -358,7 +358,11 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                 {
                     var noticiasCollection = NoticiaViewModelFactory.ToViewModelCollection(collectionNoticias.ToList());
 
-                    Items = new ObservableCollection<NoticiaViewModel>(noticiasCollection);
+                    // All the news are kept for MaisNoticiasCommand; the list starts with the
+                    // first page.
+                    _sourceCollection = noticiasCollection.OrderByDescending(c => c.Data);
+
+                    Items = new ObservableCollection<NoticiaViewModel>(_sourceCollection.Take(_paginator));
                 }
 
                 IsPullToRefreshBusy = false;
@@ -388,7 +392,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
             }
             catch (Exception e)
             {
-                ValidarMensagemDoServidor.ValidarMensagemEnvidaPeloServidor(base.Message, e.Message);
+                Helpers.ValidarMensagemDoServidor.ValidarMensagemEnvidaPeloServidor(base.Message, e.Message);
                 IsPullToRefreshBusy = false;
             }
         }

@@ -185,6 +185,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                                             x.MensagemDataViewModel = MensagemDataViewModel;
                                             x.CodigoParticipanteRemetente = codigoRemetente;
                                             x.TipoAplicacao = TipoAplicacao;
+                                            x.User = User;
+                                            x.Password = Password;
                                         });
                                  }
 
@@ -222,6 +224,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                                             x.TipoNovaMensagem = Application.Enumerators.TipoNovaMensagem.Encaminhar;
                                             x.MensagemDataViewModel = MensagemDataViewModel;
                                             x.TipoAplicacao = TipoAplicacao;
+                                            x.User = User;
+                                            x.Password = Password;
                                         });
                                  }
                                  else

@@ -5,6 +5,7 @@ using SELLEZO.Framework.Mobile.Core;
 using SELLEZO.Framework.Mobile.IoC;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Constants;
+using SELLEZO.ValsaZo.Aluno.Application.Enumerators;
 using SELLEZO.ValsaZo.Aluno.Application.Helpers;
 using SELLEZO.ValsaZo.Aluno.Application.Interface;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
@@ -14,7 +15,6 @@ using SELLEZO.ValsaZo.Aluno.Application.Resources;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.Graduacao;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.Graduacao.Questionarios;
-using SELLEZO.ValsaZo.Aluno.Services.DTO.Web;
 using SELLEZO.ValsaZo.Aluno.Services.Exceptions;
 using SELLEZO.ValsaZo.Aluno.Services.Interface;
 using SELLEZO.ValsaZo.Aluno.Services.Interface.Graduacao;
@@ -168,7 +168,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                             await Navigation.PushAsync<IGrupoMensagemListPage, IGrupoMensagemListViewModel>(vm =>
                             {
                                 vm.CodigoPessoa = ApplicationAlunoProperties.CodigoPessoa;
-                                vm.TipoAplicacao = TipoAplicacao.AplicacaoLogada;
+                                vm.TipoAplicacao = TipoAplicacaoHelper.AplicacaoLogada;
                                 vm.User = ApplicationAlunoProperties.UserNameAluno;
                                 vm.Password = ApplicationAlunoProperties.PasswordAluno;
                             });
@@ -326,7 +326,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                     {
                         // The modal is pushed on the application's main page navigation rather
                         // than on this view model's navigation service.
-                        await Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync(new Page.Graduacao.CPA.CPAPage(informacoesUsuario.UrlAvaliacaoCPA, TipoAplicacao.AplicacaoLogada, (OrigemEnum)informacoesUsuario.CodOrigem));
+                        await Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync(new Page.Graduacao.CPA.CPAPage(informacoesUsuario.UrlAvaliacaoCPA, TipoAplicacaoHelper.AplicacaoLogada, (OrigemEnum)informacoesUsuario.CodOrigem));
                     }
                 }
                 else
@@ -339,7 +339,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
 
                         var questionario = await QuestionarioHelper.RecuperarQuestionarioCPAStricto(usuarioCPA);
 
-                        await Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync(new Page.Graduacao.CPA.CPAPage(questionario.UrlAvaliacaoCPA, TipoAplicacao.AplicacaoLogada, OrigemEnum.LatoSensu));
+                        await Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync(new Page.Graduacao.CPA.CPAPage(questionario.UrlAvaliacaoCPA, TipoAplicacaoHelper.AplicacaoLogada, OrigemEnum.LatoSensu));
                     }
                 }
             }
@@ -467,7 +467,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                 vm.CodigoPessoa = ApplicationAlunoProperties.CodigoPessoa;
                 vm.User = ApplicationAlunoProperties.UserNameAluno;
                 vm.Password = ApplicationAlunoProperties.PasswordAluno;
-                vm.TipoAplicacao = TipoAplicacao.AplicacaoLogada;
+                vm.TipoAplicacao = TipoAplicacaoHelper.AplicacaoLogada;
 
                 // The message-group view model loads its source first, and only then receives the
                 // same notification data.

@@ -385,6 +385,31 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
             // holds.
             await CarregarMateriaisDidaticos();
         }
+
+        /// <summary>
+        /// The parameter is the class code; the class's root level is loaded.
+        /// </summary>
+        public async Task NavigateFromPushTo(object parameter)
+        {
+            CodigoTurma = Convert.ToInt64(parameter);
+
+            await CarregarMateriaisDidaticos();
+        }
+
+        /// <summary>
+        /// Loads the level this page shows, as the refresh command does.
+        /// </summary>
+        public async Task LoadSource()
+        {
+            if (CodigoMaterial == 0)
+            {
+                await CarregarMateriaisDidaticos();
+            }
+            else
+            {
+                await CarregarItensDaTurma();
+            }
+        }
         #endregion
     }
 }

@@ -4,17 +4,11 @@ using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Interface;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
-using SELLEZO.ValsaZo.Aluno.Services.DTO.PortalEducacional;
 using SELLEZO.ValsaZo.Aluno.Services.Exceptions;
 using SELLEZO.ValsaZo.Aluno.Services.Interface;
-using SELLEZOImageResourcesMenu = SELLEZO.ValsaZo.Aluno.Application.Helpers.ImageResources;
-using SELLEZOImagePluginGetResources = SELLEZO.Framework.Mobile.UI.Plugin.ImageLoader.SELLEZOImageLoader;
 using SELLEZO.ValsaZo.Aluno.Application.Helpers;
 using SELLEZO.ValsaZo.Aluno.Application.Factory;
-using SELLEZO.ValsaZo.Aluno.Application.Extentions;
 using System;
-using SELLEZO.ValsaZo.Aluno.Application.Filters;
-using GoogleAnalyticsExtentions = SELLEZO.Framework.Mobile.Core.Extentions.Plugin.GoogleAnalytics.SELLEZOGoogleAnalyticsExtentions;
 using SELLEZO.ValsaZo.Aluno.Application.PropertiesApp;
 using System.Linq;
 using System.Threading.Tasks;
@@ -27,11 +21,7 @@ using SELLEZO.Framework.Mobile.Core;
 using System.Collections.ObjectModel;
 using SELLEZO.SGAProfessor.Core.Helpers;
 using SELLEZO.ValsaZo.Aluno.Services;
-using SELLEZO.Framework.Mobile.IoC.Interfaces;
 using System.Windows.Input;
-using SELLEZO.ValsaZo.Aluno.Application.Mock;
-using SELLEZO.ValsaZo.Aluno.Application.Helpers.PositionHelper;
-using SELLEZO.ValsaZo.Aluno.Application.Interface.Base;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
 {
@@ -141,7 +131,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
             {
                 // Loads only once: after a successful load, coming back to the page does not
                 // refetch. LoadSource is the way to reload.
-                if (this.AlunoTurmaViewModel == null)
+                // The instance is shared by every class, so another class loads again.
+                if (this.AlunoTurmaViewModel == null || this.AlunoTurmaViewModel.CodTurma != DisciplinaSelecionada?.CodTurma)
                 {
                     await ExecutarServico();
                 }
@@ -173,7 +164,10 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                     var alunoTurma = await _alunoTurmaService.RecuperaAlunoTurma(TokenHelper.Renew(ApplicationAlunoProperties.UserNameAluno, ApplicationAlunoProperties.PasswordAluno, ApplicationAlunoProperties.Origem), DisciplinaSelecionada.CodTurma);
                     DescricaoDaDisciplina = DisciplinaSelecionada.NomeDisciplina;
                     alunoTurma.NomeDisciplina = DescricaoDaDisciplina;
-                    AlunoTurmaViewModel = AlunoTurmaViewModelFactory.Create(alunoTurma);
+                    var alunoTurmaViewModel = AlunoTurmaViewModelFactory.Create(alunoTurma);
+                    alunoTurmaViewModel.CodTurma = DisciplinaSelecionada.CodTurma;
+                    AlunoTurmaViewModel = alunoTurmaViewModel;
+                    IsEnabledRetificacaoDeFalta = false;
 
                     if (alunoTurma.Faltas > 0)
                     {
@@ -185,13 +179,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                             IsEnabledRetificacaoDeFalta = true;
                         }
                     }
-                    // With no activities Items is left unchanged and NaoHaItems is not set. Inside
-                    // this branch NaoHaItems always becomes false.
-                    if (alunoTurma.Atividades.Any())
-                    {
-                        base.Items = new ObservableCollection<AtividadeViewModel>(AtividadeViewModelFactory.ToViewModelCollection(alunoTurma.Atividades));
-                        NaoHaItems = !alunoTurma.Atividades.Any();
-                    }
+                    // A class without activities shows an empty list.
+                    base.Items = new ObservableCollection<AtividadeViewModel>(AtividadeViewModelFactory.ToViewModelCollection(alunoTurma.Atividades));
+                    NaoHaItems = !alunoTurma.Atividades.Any();
 
                 }
             }

@@ -2,22 +2,17 @@ using SELLEZO.Framework.Mobile.Core.Collections;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Helpers;
-using SELLEZO.ValsaZo.Aluno.Application.Interface.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
 using SELLEZO.ValsaZo.Aluno.Application.PropertiesApp;
 using SELLEZO.ValsaZo.Aluno.Application.PropertiesApp.Model;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel.Financeiro;
-using SELLEZO.ValsaZo.Aluno.Application.Extentions;
 using SELLEZO.ValsaZo.Aluno.Services;
 using SELLEZO.ValsaZo.Aluno.Services.DTO;
-using SELLEZO.ValsaZo.Aluno.Services.DTO.PortalEducacional;
 using SELLEZO.ValsaZo.Aluno.Services.Exceptions;
 using SELLEZO.ValsaZo.Aluno.Services.Interface;
 using SELLEZO.ValsaZo.Aluno.Services.Interface.Graduacao;
-using SELLEZOImagePluginGetResources = SELLEZO.Framework.Mobile.UI.Plugin.ImageLoader.SELLEZOImageLoader;
-using SELLEZOImage = SELLEZO.ValsaZo.Aluno.Application.Helpers.ImageResources;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -25,9 +20,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using GoogleAnalyticsExtentions = SELLEZO.Framework.Mobile.Core.Extentions.Plugin.GoogleAnalytics.SELLEZOGoogleAnalyticsExtentions;
 using SELLEZO.SGAProfessor.Core.Helpers;
-using SELLEZO.Framework.Security.Util;
 using SELLEZO.ValsaZo.Aluno.Application.Page.Login;
 using SELLEZO.SGAProfessor.Core.PushNotification.Interfaces;
 using SELLEZO.SGAProfessor.Core.PushNotification;
@@ -359,6 +352,14 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         }
 
         public async Task NavigateFromPushTo(NotificationDictionary nDictionary)
+        {
+            await PreencherListaDeParcelas();
+        }
+
+        /// <summary>
+        /// Carrega as parcelas em aberto, como ao abrir a página.
+        /// </summary>
+        public async Task LoadSource()
         {
             await PreencherListaDeParcelas();
         }

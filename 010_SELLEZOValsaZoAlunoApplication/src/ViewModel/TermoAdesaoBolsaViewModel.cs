@@ -1,5 +1,4 @@
 #region Usings
-using SELLEZO.Framework.Mobile.Core.Helpers;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;

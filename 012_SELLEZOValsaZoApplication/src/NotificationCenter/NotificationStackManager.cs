@@ -9,7 +9,6 @@ using SELLEZO.ValsaZo.Aluno.Application.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Page.Login;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Login;
 using SELLEZO.ValsaZo.Application.Interface;
-using SELLEZO.ValsaZo.Application.Page;
 using SELLEZO.SGAProfessor.Application.Interface.Page;
 using SELLEZO.SGAProfessor.Application.Interface.ViewModel;
 using SELLEZO.SGAProfessor.Application.Page;

@@ -85,14 +85,14 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
 
             // On iOS, losing focus re-raises the TipoAvaliacao change, so the selection is
             // re-synced from the bound code.
-            Device.OnPlatform(iOS: () =>
+            if (Device.RuntimePlatform == Device.iOS)
             {
                 if (propertyName == VisualElement.IsFocusedProperty.PropertyName)
                 {
                     if (!IsFocused)
                         OnPropertyChanged(TipoAvaliacaoProperty.PropertyName);
                 }
-            }, android: () => { }, windowsPhone: () => { });
+            }
 
             // Picking index 2 ("Trabalho") sets TipoAvaliacao to 5. That change comes back below
             // and selects index 2 again. An unchanged value raises no further change, so the two

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
+using DataTemplateSelector = SELLEZO.SGAProfessor.Application.CustomControls.Extensions.DataTemplateSelector;
 
 namespace SELLEZO.SGAProfessor.Application.CustomControls
 {

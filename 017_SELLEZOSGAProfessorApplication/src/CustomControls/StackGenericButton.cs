@@ -42,7 +42,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
             this.GestureRecognizers.Add(
                  new TapGestureRecognizer()
                  {
-                     Command = new Xamarin.Forms.Command(delegate { this.Command?.Execute(this.CommandParameter); })
+                     Command = new Xamarin.Forms.Command(delegate () { this.Command?.Execute(this.CommandParameter); })
                  });
         }
 

@@ -1,4 +1,3 @@
-using SELLEZO.SGAProfessor.Application.ViewModel.DetailModel;
 using SELLEZO.SGAProfessor.Application.ViewModel.InputModel;
 using SELLEZO.SGAProfessor.Services.Model;
 using SELLEZO.SGAProfessor.Services.Model.Interface;

@@ -30,7 +30,7 @@ namespace SELLEZO.SGAProfessor.Application.Page
 
         private void DefinirTamanhoImagem()
         {
-            var width = App.Current.MainPage.Width;
+            var width = Xamarin.Forms.Application.Current.MainPage.Width;
         }
 
         EventHandler<PositionSelectedEventArgs> handler;

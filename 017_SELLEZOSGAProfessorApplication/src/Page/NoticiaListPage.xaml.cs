@@ -1,6 +1,6 @@
 using SELLEZO.Framework.Mobile.Core.Interfaces;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
-using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
+using SELLEZO.SGAProfessor.Application.ViewModel.Noticias;
 using SELLEZO.SGAProfessor.Application.Interface.Page;
 using SELLEZO.SGAProfessor.Application.Page;
 using SELLEZO.SGAProfessor.Core.Helpers;

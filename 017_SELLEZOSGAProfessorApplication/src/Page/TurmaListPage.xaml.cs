@@ -1,7 +1,6 @@
 using SELLEZO.SGAProfessor.Application.Interface.Page;
 using SELLEZO.Framework.Mobile.Core.Interfaces;
 using SELLEZO.Framework.Mobile.UI.CustomControls;
-using SELLEZO.Framework.Mobile.UI.FormUI;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 
 using SELLEZO.SGAProfessor.Application.ViewModel.InputModel;

@@ -10,7 +10,6 @@ using SELLEZO.Framework.Security.Portable;
 using SELLEZO.SGAProfessor.Application.IoC;
 using SELLEZO.SGAProfessor.Application.MasterData;
 using SELLEZO.SGAProfessor.Application.Page;
-using SELLEZO.SGAProfessor.Application.Repository;
 using SELLEZO.SGAProfessor.Application.Resource;
 using SELLEZO.SGAProfessor.Application.Services.Interfaces;
 using SELLEZO.SGAProfessor.Core;

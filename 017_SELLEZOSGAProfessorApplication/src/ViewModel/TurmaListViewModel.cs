@@ -1,6 +1,5 @@
 using SELLEZO.Framework.Mobile.Core;
 using SELLEZO.Framework.Mobile.Core.Interfaces;
-using SELLEZO.Framework.Mobile.Core.Messages;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
 using SELLEZO.SGAProfessor.Application.Helpers;
 using SELLEZO.SGAProfessor.Application.Interface.Page;
@@ -169,7 +168,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel
                 {
                     // Registra no Google Analytics a atualização das aulas pela aplicação
                     Xamarin.Forms.DependencyService.Get<SELLEZO.Framework.Mobile.Core.Interfaces.ISMCGoogleAnalytics>()
-                                                   .TrackApplicationEvent(trackEvent: "professor", trackAction: "atualizar_aulas_button_click");
+                                                   .TrackApplicationEvent("professor", "atualizar_aulas_button_click");
                 }
 
                 if (_connectivity.IsConnected)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Services.DTO;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.InputModel.StrictoSensu;
-using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Metadata.StrictoSensu;
 using SELLEZO.Framework.Mobile.Core.Collections;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.InputModel.Graduacao;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;

@@ -1,6 +1,5 @@
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.InputModel.StrictoSensu;
-using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Metadata.StrictoSensu;
 using SELLEZO.Framework.Mobile.Core.Collections;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.InputModel.Graduacao;
 

@@ -1,5 +1,6 @@
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
+using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel.Financeiro;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel
 {

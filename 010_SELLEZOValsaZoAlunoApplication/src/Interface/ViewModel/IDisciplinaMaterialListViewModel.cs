@@ -2,7 +2,6 @@ using SELLEZO.Framework.Mobile.Core.Collections;
 using SELLEZO.Framework.Mobile.UI.Pages.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.InputModel.StrictoSensu;
-using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Metadata.StrictoSensu;
 using SELLEZO.ValsaZo.Aluno.Services.DTO;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel

@@ -1,6 +1,5 @@
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.SGAProfessor.Core.Enumerators;
-using SELLEZO.SGAProfessor.Core.ViewModel;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel
 {

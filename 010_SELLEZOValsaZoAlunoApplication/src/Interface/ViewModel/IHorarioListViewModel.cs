@@ -1,7 +1,6 @@
 using SELLEZO.Framework.Mobile.Core.Collections;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
-using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Metadata.StrictoSensu;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;

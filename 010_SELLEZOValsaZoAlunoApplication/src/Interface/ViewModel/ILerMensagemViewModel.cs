@@ -2,7 +2,6 @@ using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.StrictoSensu;
 using SELLEZO.SGAProfessor.Core.Enumerators;
 using SELLEZO.SGAProfessor.Core.PushNotification.Interfaces;
-using SELLEZO.SGAProfessor.Core.ViewModel;
 using System;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel

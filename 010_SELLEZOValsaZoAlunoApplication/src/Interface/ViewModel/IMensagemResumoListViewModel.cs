@@ -5,7 +5,6 @@ using SELLEZO.ValsaZo.Aluno.Services.DTO.Graduacao;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.StrictoSensu;
 using SELLEZO.SGAProfessor.Core.Enumerators;
 using SELLEZO.SGAProfessor.Core.PushNotification.Interfaces;
-using SELLEZO.SGAProfessor.Core.ViewModel;
 using System;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel

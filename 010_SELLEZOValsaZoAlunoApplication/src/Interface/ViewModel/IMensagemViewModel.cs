@@ -1,7 +1,6 @@
 using Newtonsoft.Json.Converters;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.SGAProfessor.Core.Enumerators;
-using SELLEZO.SGAProfessor.Services.DTO.StrictoSensu;
 using System;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel

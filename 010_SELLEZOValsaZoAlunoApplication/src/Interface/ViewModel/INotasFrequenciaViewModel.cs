@@ -1,7 +1,6 @@
 using SELLEZO.Framework.Mobile.Core.Collections;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
-using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Metadata.StrictoSensu;
 using SELLEZO.ValsaZo.Aluno.Services.DTO;
 using SELLEZO.SGAProfessor.Core.PushNotification.Interfaces;
 using System.Threading.Tasks;

@@ -1,10 +1,6 @@
 using System;
-using SELLEZO.Framework.Mobile.Core.Services;
-using SELLEZO.Framework.Mobile.Core.Utils;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
-using SELLEZO.Framework.Mobile.UI.Pages.Base.Modal;
 using SELLEZO.Framework.Mobile.UI.Pages.Interfaces;
-using SELLEZO.Framework.Mobile.UI.ViewModels.Parameter;
 using SELLEZO.ValsaZo.Aluno.Application.Constants;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;

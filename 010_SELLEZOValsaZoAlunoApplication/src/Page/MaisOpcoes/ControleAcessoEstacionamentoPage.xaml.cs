@@ -1,4 +1,3 @@
-using SELLEZO.Framework.Mobile.UI.Controls;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Converter;
 using SELLEZO.ValsaZo.Aluno.Application.Interface;

@@ -1,6 +1,5 @@
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
-using SELLEZO.ValsaZo.Aluno.Application.PropertiesApp.LocalMensagem;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,19 +1,12 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SELLEZO.Framework.Mobile.UI.Forms;
-using SELLEZO.Framework.Mobile.UI.Forms.Controls;
-using SELLEZO.Framework.Mobile.UI.Utils;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
-using SELLEZO.ValsaZo.Aluno.Application.Interface.Presentation;
 using SELLEZO.ValsaZo.Aluno.Application.Resources;
-using SELLEZO.ValsaZo.Aluno.Application.Util;
-using SELLEZO.ValsaZo.Aluno.Application.View.Estatico;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Page.StrictoSensu;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Page.StrictoSensu
 {
-    [XamlFilePath("Page\\StrictoSensu\\DetalheDaNotaStrictoSensuPage.xaml")]
     public partial class DetalheDaNotaStrictoSensuPage : SELLEZOBaseContentPage, IDetalheDaNotaStrictoSensuPage
     {
         #region Construtores

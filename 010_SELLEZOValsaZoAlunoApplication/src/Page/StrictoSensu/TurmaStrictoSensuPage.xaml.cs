@@ -4,13 +4,9 @@ using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.SGAProfessor.Core.Helpers;
 using Xamarin.Forms;
 using SELLEZO.SGAProfessor.Services.DTO;
-using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.InputModel.Aluno;
-using SELLEZO.SGAProfessor.Domain.Enums;
-using SELLEZO.SGAProfessor.Services.ServiceContracts;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
-using SELLEZO.SGAProfessor.Core.Mensagens;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.InputModel.StrictoSensu;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Page.StrictoSensu

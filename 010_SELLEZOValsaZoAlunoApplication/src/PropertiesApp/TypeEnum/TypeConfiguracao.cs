@@ -115,5 +115,55 @@ namespace SELLEZO.ValsaZo.Aluno.Application.PropertiesApp.TypeEnum
         /// Calendário Acadêmico
         /// </summary>
         Calendario = 21,
+
+        /// <summary>
+        /// Espelho de ponto (menu Mais do professor)
+        /// </summary>
+        MenuEspelhoPonto = 22,
+
+        /// <summary>
+        /// Credenciais de acesso (menu Mais do professor)
+        /// </summary>
+        MenuCredenciaisAcesso = 23,
+
+        /// <summary>
+        /// Suporte técnico (menu Mais do professor)
+        /// </summary>
+        MenuSuporteTecnico = 24,
+
+        /// <summary>
+        /// Fale conosco (menu Mais do professor)
+        /// </summary>
+        MenuSAC = 25,
+
+        /// <summary>
+        /// Aplicativo Em Casa (menu Mais do professor)
+        /// </summary>
+        MenuCovid19 = 26,
+
+        /// <summary>
+        /// Questionários (menu Mais do professor)
+        /// </summary>
+        MenuQuestionario = 27,
+
+        /// <summary>
+        /// Configuração do Wi-Fi (menu Mais do professor)
+        /// </summary>
+        MenuWifi = 28,
+
+        /// <summary>
+        /// Calendário acadêmico (menu Mais do professor)
+        /// </summary>
+        MenuCalendarioAcademico = 29,
+
+        /// <summary>
+        /// Ouvidoria (menu Mais do professor)
+        /// </summary>
+        MenuOuvidoria = 30,
+
+        /// <summary>
+        /// Wi-Fi (configurações do professor)
+        /// </summary>
+        WiFi = 31,
     }
 }

@@ -1,5 +1,4 @@
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
-using SELLEZO.ValsaZo.Aluno.Application.Converters;
 using SELLEZO.ValsaZo.Aluno.Application.Resources;
 using System.Collections.Generic;
 using Xamarin.Forms;

@@ -102,11 +102,10 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
         {
             get
             {
-                // Only Tipo 0 is treated as a file. Every other value, including unknown ones, is
-                // treated as an image.
+                // Tipo 0 is a folder (opened as a sub-level); every other value is a file.
                 if (Tipo == 0)
-                    return SELLEZONavigateFileItemType.File;
-                return SELLEZONavigateFileItemType.Img;
+                    return SELLEZONavigateFileItemType.Folder;
+                return SELLEZONavigateFileItemType.File;
             }
         }
 

@@ -1,8 +1,5 @@
 using SELLEZO.Framework;
-using SELLEZO.Framework.Exceptions;
-using SELLEZO.Framework.Extensions;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
-using SELLEZO.Framework.Model;
 using SELLEZO.ValsaZo.Aluno.Application.Helpers;
 using System;
 using System.Collections.Generic;
@@ -122,7 +119,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
                 }
                 else
                 {
-                    return _NomesDestinatarios.FormatarListaDestinatarios();
+                    return StringFormatHelper.FormatarListaDestinatarios(_NomesDestinatarios);
                 }
             }
         }

@@ -1,4 +1,5 @@
 using SELLEZO.ValsaZo.Aluno.Services.Interface;
+using SELLEZO.Framework.Mobile.Resources;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
 using SELLEZO.SGAProfessor.Services.Interface;
 using System;
@@ -84,6 +85,16 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
         public void OnDisappearing()
         {
         }
+
+        /// <summary>
+        /// Indicador de processamento da tela (a página de detalhe não carrega nada).
+        /// </summary>
+        public bool IsBusy { get; set; }
+
+        /// <summary>
+        /// Texto do arquivo de recurso da chave informada.
+        /// </summary>
+        public string this[string resourceKey] => SELLEZOResourceManager.GetString(resourceKey);
         #endregion
     }
 }

@@ -1,6 +1,5 @@
 using SELLEZO.Framework;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
-using SELLEZO.ValsaZo.Aluno.Application.Converters;
 using SELLEZO.ValsaZo.Aluno.Application.Resources;
 using System;
 using System.Collections.ObjectModel;

@@ -9,7 +9,6 @@ using SELLEZO.Framework.Mobile.Service.Interface;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
 using SELLEZO.Framework.Security.Portable;
-using SELLEZO.ValsaZo.Aluno.Application.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Extensions;
 using SELLEZO.ValsaZo.Aluno.Application.Helpers;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;

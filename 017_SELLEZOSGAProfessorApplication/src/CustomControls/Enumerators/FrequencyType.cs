@@ -6,6 +6,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls.Enumerators
     public enum FrequencyType
     {
         Single,
-        All
+        All,
+        None
     }
 }

@@ -3,7 +3,6 @@ using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.SGAProfessor.Application.Interface.Page;
 using SELLEZO.SGAProfessor.Application.ViewModel;
 using SELLEZO.SGAProfessor.Application.ViewModel.InputModel;
-using SELLEZO.SGAProfessor.Core.Enums;
 using SELLEZO.SGAProfessor.Core.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

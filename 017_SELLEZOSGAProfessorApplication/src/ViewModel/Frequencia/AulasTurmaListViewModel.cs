@@ -1,17 +1,13 @@
 using SELLEZO.Framework.Mobile.Core;
 using SELLEZO.Framework.Mobile.IoC;
-using SELLEZO.Framework.Mobile.Log;
 using SELLEZO.Framework.Mobile.Service;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
-using SELLEZO.SGAProfessor.Application.APIModels;
-using SELLEZO.SGAProfessor.Application.ApplicationService;
 using SELLEZO.SGAProfessor.Application.Helpers;
 using SELLEZO.SGAProfessor.Application.Interface.Page;
 using SELLEZO.SGAProfessor.Application.Interface.ViewModel;
 using SELLEZO.SGAProfessor.Application.MasterData;
 using SELLEZO.SGAProfessor.Application.Page;
-using SELLEZO.SGAProfessor.Application.Page.Frequencia;
 using SELLEZO.SGAProfessor.Application.Services.Interfaces;
 using SELLEZO.SGAProfessor.Application.ViewModel.InputModel;
 using SELLEZO.SGAProfessor.Core.Helpers;
@@ -49,6 +45,12 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Frequencia
             }
             set
             {
+                // The view model is a singleton: another class drops the lessons of the previous
+                // one, so OnAppearing loads this class's lessons.
+                if (_turmaSelecionada?.Codigo != value?.Codigo)
+                {
+                    Items = ObservableCollectionFactory.Create<AulaFrequenciaViewModel>();
+                }
                 _turmaSelecionada = value;
                 RaisedPropertyChanged(() => TurmaSelecionada);
             }

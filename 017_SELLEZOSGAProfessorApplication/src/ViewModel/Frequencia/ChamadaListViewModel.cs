@@ -1,6 +1,4 @@
 using SELLEZO.Framework.Mobile.UI.Commands;
-using SELLEZO.Framework.Mobile.UI.Controllers;
-using SELLEZO.Framework.Mobile.UI.Controllers.Arguments;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.SGAProfessor.Application.CustomControls.Enumerators;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;

@@ -1,6 +1,5 @@
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
 using SELLEZO.SGAProfessor.Application.Interface.ViewModel;
-using SELLEZO.SGAProfessor.Application.ViewModel.Base;
 using SELLEZO.SGAProfessor.Application.ViewModel.InputModel;
 using SELLEZO.Framework.Mobile.UI.Validation;
 using SELLEZO.Framework.Mobile.UI.Validation.Extension;

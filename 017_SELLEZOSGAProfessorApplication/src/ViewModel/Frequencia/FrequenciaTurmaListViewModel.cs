@@ -1,11 +1,8 @@
 using SELLEZO.Framework.Mobile.Core;
-using SELLEZO.Framework.Mobile.Extension;
 using SELLEZO.Framework.Mobile.IoC;
-using SELLEZO.Framework.Mobile.Log;
 using SELLEZO.Framework.Mobile.Service;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
-using SELLEZO.SGAProfessor.Application.ApplicationService;
 using SELLEZO.SGAProfessor.Application.Helpers;
 using SELLEZO.SGAProfessor.Application.Interface.Page;
 using SELLEZO.SGAProfessor.Application.Interface.ViewModel;

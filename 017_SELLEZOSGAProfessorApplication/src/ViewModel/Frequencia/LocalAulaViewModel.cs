@@ -1,12 +1,8 @@
 using SELLEZO.Framework.Mobile.Service;
-using SELLEZO.Framework.Mobile.UI.Controllers;
-using SELLEZO.Framework.Mobile.UI.Controllers.Arguments;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
 using SELLEZO.SGAProfessor.Application.Interface.Page;
 using SELLEZO.SGAProfessor.Application.Interface.ViewModel;
-using SELLEZO.SGAProfessor.Application.Interface.ViewModel.Base;
-using SELLEZO.SGAProfessor.Application.ViewModel.Base;
 using SELLEZO.SGAProfessor.Application.ViewModel.InputModel;
 
 namespace SELLEZO.SGAProfessor.Application.ViewModel.Frequencia

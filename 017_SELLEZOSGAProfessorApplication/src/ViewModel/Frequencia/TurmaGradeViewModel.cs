@@ -1,5 +1,4 @@
 using SELLEZO.SGAProfessor.Application.Interface.ViewModel;
-using SELLEZO.SGAProfessor.Application.Interface.ViewModel.Base;
 using SELLEZO.SGAProfessor.Application.ViewModel.InputModel;
 
 namespace SELLEZO.SGAProfessor.Application.ViewModel.Frequencia

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using SELLEZO.Framework.Extensions;
 using SELLEZO.Framework.Mobile.Core;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels;
@@ -101,6 +100,13 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
             get { return _turmaSelecionada; }
             set
             {
+                // The view model is a singleton: another class drops the lists of the previous
+                // one, so OnAppearing loads this class's assessments and students.
+                if (_turmaSelecionada?.SeqTurma != value?.SeqTurma)
+                {
+                    ListaAvaliacao = null;
+                    ListaAlunos = null;
+                }
                 _turmaSelecionada = value;
                 RaisedPropertyChanged(() => TurmaSelecionada);
             }

@@ -30,6 +30,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 using SELLEZO.SGAProfessor.Core.Util;
+using INoticiaService = SELLEZO.SGAProfessor.Services.Interface.INoticiaService;
 
 namespace SELLEZO.SGAProfessor.Application.ViewModel.Noticias
 {

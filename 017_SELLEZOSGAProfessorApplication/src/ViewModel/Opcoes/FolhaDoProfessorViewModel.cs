@@ -3,7 +3,6 @@ using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
 using SELLEZO.SGAProfessor.Application.IoC;
 using SELLEZO.SGAProfessor.Application.Interface.ViewModel;
-using SELLEZO.SGAProfessor.Application.Repository;
 using SELLEZO.SGAProfessor.Application.Resource;
 using SELLEZO.SGAProfessor.Core.Helpers;
 using SELLEZO.SGAProfessor.Domain.Repositories.Interfaces;

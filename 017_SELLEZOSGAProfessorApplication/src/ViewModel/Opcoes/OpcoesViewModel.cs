@@ -1,10 +1,4 @@
-extern alias GraduacaoApplication;
-extern alias GraduacaoServices;
-extern alias GraduacaoServicesContract;
-
-extern alias MobileAplicacao;
-
-using MobileAplicacao::SELLEZO.SGAProfessor.Services.Interface;
+using SELLEZO.SGAProfessor.Services.Interface;
 using SELLEZO.Framework.Mobile.Core;
 using SELLEZO.Framework.Mobile.Core.Interfaces;
 using SELLEZO.Framework.Mobile.IoC;
@@ -25,10 +19,10 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Device = Xamarin.Forms.Device;
-using GraduacaoServices::SELLEZO.ValsaZo.Aluno.Services.Interface.Graduacao;
-using GraduacaoApplication::SELLEZO.ValsaZo.Aluno.Application.Resources;
-using GraduacaoApplication::SELLEZO.ValsaZo.Aluno.Application.Helpers;
-using GraduacaoApplication::SELLEZO.ValsaZo.Aluno.Application.PropertiesApp.TypeEnum;
+using SELLEZO.ValsaZo.Aluno.Services.Interface.Graduacao;
+using SELLEZO.ValsaZo.Aluno.Application.Resources;
+using SELLEZO.ValsaZo.Aluno.Application.Helpers;
+using SELLEZO.ValsaZo.Aluno.Application.PropertiesApp.TypeEnum;
 
 namespace SELLEZO.SGAProfessor.Application.ViewModel.Opcoes
 {
@@ -242,10 +236,10 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Opcoes
                         Device.OpenUri(new Uri(ConfiguracaoAppProperties.RecuperarItemConfiguracao(TypeConfiguracao.MenuWifi).Url));
                         break;
                     case 12:
-                        await this.Navigation.PushAsync<GraduacaoApplication::SELLEZO.ValsaZo.Aluno.Application.Interface.Page.ICredencialDeAcessoPage, GraduacaoApplication::SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel.ICredencialDeAcessoViewModel>();
+                        await this.Navigation.PushAsync<SELLEZO.ValsaZo.Aluno.Application.Interface.Page.ICredencialDeAcessoPage, SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel.ICredencialDeAcessoViewModel>();
                         break;
                     case 13:
-                        await this.Navigation.PushAsync<GraduacaoApplication::SELLEZO.ValsaZo.Aluno.Application.Interface.Page.ISuporteTecnicoPage, GraduacaoApplication::SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel.ISuporteTecnicoViewModel>();
+                        await this.Navigation.PushAsync<SELLEZO.ValsaZo.Aluno.Application.Interface.Page.ISuporteTecnicoPage, SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel.ISuporteTecnicoViewModel>();
                         break;
                     case 14:
                         await ExibirAppCovid();
@@ -311,7 +305,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Opcoes
         {
             // CodigoPessoa must be a numeric string here. After a logout it is empty and
             // Convert.ToInt32 throws, and ExecutaOpcao then reports the generic error.
-            await QuestionarioHelper.BuscarPendentesEExibir(new GraduacaoApplication::SELLEZO.ValsaZo.Aluno.Services.DTO.Graduacao.Questionarios.UsuarioQuestionarioDTO(System.Convert.ToInt32(SELLEZO.SGAProfessor.Core.Helpers.ApplicationPropertiesProfessor.CodigoPessoa), 0, OrigemEnum.Mobile, SELLEZO.SGAProfessor.Core.Helpers.TipoAplicacaoHelper.AplicacaoLogada), ApplicationPropertiesProfessor.Token);
+            await QuestionarioHelper.BuscarPendentesEExibir(new SELLEZO.ValsaZo.Aluno.Services.DTO.Graduacao.Questionarios.UsuarioQuestionarioDTO(System.Convert.ToInt32(SELLEZO.SGAProfessor.Core.Helpers.ApplicationPropertiesProfessor.CodigoPessoa), 0, OrigemEnum.Mobile, SELLEZO.SGAProfessor.Core.Helpers.TipoAplicacaoHelper.AplicacaoLogada), ApplicationPropertiesProfessor.Token);
         }
 
         private async Task ExibirQuestionarioCPA()
@@ -336,7 +330,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Opcoes
                           // silently.
                           if (!string.IsNullOrEmpty(urlAmostra))
                           {
-                              await Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync(new GraduacaoApplication::SELLEZO.ValsaZo.Aluno.Application.Page.Graduacao.CPA.CPAPage(urlAmostra, GraduacaoApplication::SELLEZO.SGAProfessor.Core.Enumerators.TipoAplicacao.Professor, GraduacaoApplication::SELLEZO.SGAProfessor.Core.Enumerators.OrigemEnum.Mobile));
+                              await Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync(new SELLEZO.ValsaZo.Aluno.Application.Page.Graduacao.CPA.CPAPage(urlAmostra, SELLEZO.SGAProfessor.Core.Enumerators.TipoAplicacao.Professor, SELLEZO.SGAProfessor.Core.Enumerators.OrigemEnum.Mobile));
                           }
 
                       }

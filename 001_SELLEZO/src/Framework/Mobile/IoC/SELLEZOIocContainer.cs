@@ -71,7 +71,7 @@ namespace SELLEZO.Framework.Mobile.IoC
         }
 
         /// <summary>
-        /// Adds the four standard modules each time it runs, so calling it twice lists each module
+        /// Adds the five standard modules each time it runs, so calling it twice lists each module
         /// twice and configures it twice.
         /// </summary>
         public void RegisterBaseModules()
@@ -80,6 +80,7 @@ namespace SELLEZO.Framework.Mobile.IoC
             this.AddModule<SQLite.IoC.Module.SELLEZOFrameworkMobileSQLiteModule>();
             this.AddModule<Service.IoC.Module.SELLEZOFrameworkMobileServiceModule>();
             this.AddModule<MetroLog.IoC.SELLEZOFrameworkMobileMetroLogModule>();
+            this.AddModule<UI.IoC.Module.SELLEZOFrameworkMobileUIModule>();
         }
 
         public virtual void RegisterModules()
@@ -126,6 +127,12 @@ namespace SELLEZO.Framework.Mobile.IoC
             where TService : class
         {
             this.Dependencies.Add(instanceCreator, lifestyle, isDependencyProxy);
+        }
+
+        public virtual void Register<TService>(Func<TService> instanceCreator, bool isDependencyProxy = false)
+            where TService : class
+        {
+            this.Dependencies.Add(instanceCreator, Lifestyle.Transient, isDependencyProxy);
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
 namespace SELLEZO.ValsaZo.Aluno.Application.Page.Graduacao.Inicio
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Page\\Graduacao\\Inicio\\DetalheDaNotificacaoPage.xaml")]
     public partial class DetalheDaNotificacaoPage : SELLEZOBaseContentPage, IDetalheDaNotificacaoPage
     {
         #region Construtores

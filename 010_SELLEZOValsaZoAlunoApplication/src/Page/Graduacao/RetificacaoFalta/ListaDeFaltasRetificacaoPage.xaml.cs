@@ -1,5 +1,4 @@
 using SELLEZO.Framework.Mobile.Core.Interfaces;
-using SELLEZO.Framework.Mobile.UI.Controls;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Converter;
 using SELLEZO.ValsaZo.Aluno.Application.Interface;

@@ -3,6 +3,7 @@ using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.ValsaZo.Aluno.Application.Constants;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel;
+using SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel.Financeiro;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

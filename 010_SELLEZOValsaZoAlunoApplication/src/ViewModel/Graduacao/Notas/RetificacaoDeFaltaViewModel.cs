@@ -32,11 +32,23 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.Notas
         private string _justificativaDeFalta;
         private bool _isEnabled;
         private bool _exibirObservacaoParecer;
+        private FaltaDTO _falta;
         /// <summary>
         /// Must be set before OnAppearing and before the command runs, because both read it without
         /// a null check.
         /// </summary>
-        public FaltaDTO Falta { get; set; }
+        public FaltaDTO Falta
+        {
+            get
+            {
+                return _falta;
+            }
+            set
+            {
+                _falta = value;
+                RaisedPropertyChanged(() => Falta);
+            }
+        }
 
         public bool ExibirObservacaoParecer { get
             {
@@ -120,7 +132,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.Notas
             // and editing stays enabled.
             RetificacaoDaFaltaDTO retificacaoDaFaltaDTO = Falta.FaltaComRetificacao?.FirstOrDefault();
             if (retificacaoDaFaltaDTO == null)
+            {
+                // The instance is shared between absences, so a new request starts empty.
+                JustificativaDeFalta = string.Empty;
+                this.IsPermiteEditarTexto = true;
                 return;
+            }
             JustificativaDeFalta = retificacaoDaFaltaDTO.DescricaoJustificativaRetificacaoFalta;
             this.IsPermiteEditarTexto = retificacaoDaFaltaDTO.IsPermiteEditarTexto;     
         }

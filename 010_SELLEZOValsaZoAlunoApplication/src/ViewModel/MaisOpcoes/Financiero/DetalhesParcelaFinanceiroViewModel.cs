@@ -1,4 +1,3 @@
-using SELLEZO.Framework.Exceptions;
 using SELLEZO.Framework.Mobile.Core;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
@@ -10,7 +9,6 @@ using SELLEZO.ValsaZo.Aluno.Services;
 using SELLEZO.ValsaZo.Aluno.Services.DTO;
 using SELLEZO.ValsaZo.Aluno.Services.Helpers;
 using SELLEZO.ValsaZo.Aluno.Services.Interface;
-using SELLEZO.ValsaZo.Aluno.Services.ServiceAgents.SGA;
 using SELLEZO.SGAProfessor.Core.Helpers;
 using SELLEZO.SGAProfessor.Services.Interface;
 using System;

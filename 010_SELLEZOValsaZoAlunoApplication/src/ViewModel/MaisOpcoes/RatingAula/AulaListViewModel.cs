@@ -96,7 +96,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.MaisOpcoes.RatingAula
         {
 
             var dadosPagina = await TryExecuteWithLoadingIndicatorsAsync(async () => await _frequenciaService.BuscarDadosFrequencia(GerarTokenHelper.Token,
-                    7823));
+                    7823, null));
 
             // Stops before grouping when there are no classes, leaving the list as it was.
             if (VerificarNaoHaItems(dadosPagina.Aulas)) return;

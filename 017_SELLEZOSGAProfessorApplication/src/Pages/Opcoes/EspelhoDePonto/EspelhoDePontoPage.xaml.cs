@@ -1,7 +1,5 @@
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
-using SELLEZO.SGAProfessor.Application.Pages.Pdf;
 using SELLEZO.ValsaZo.Aluno.Application.CustomControls;
-using SELLEZO.ValsaZo.Aluno.Application.Pages.CustomControls;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

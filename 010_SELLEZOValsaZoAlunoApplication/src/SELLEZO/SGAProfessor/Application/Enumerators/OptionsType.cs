@@ -14,6 +14,11 @@ namespace SELLEZO.SGAProfessor.Application.Enumerators
         /// </summary>
         None = 0,
 
+        /// <summary>
+        /// The empty item (no option): the menu does not navigate for it.
+        /// </summary>
+        Desabilitado = None,
+
         Mensagens = 1,
 
         Financeiro = 2,

@@ -5,7 +5,6 @@ using SELLEZO.ValsaZo.Aluno.Application.Page.Login;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.Graduacao;
 using SELLEZO.ValsaZo.Aluno.Services.Exceptions;
 using SELLEZO.ValsaZo.Aluno.Services.Interface;
-using SELLEZO.SGAProfessor.Application.Helpers;
 using SELLEZO.SGAProfessor.Core.Enumerators;
 using SELLEZO.SGAProfessor.Core.Helpers;
 using SELLEZO.ValsaZo.Aluno.Application.Helpers;
@@ -138,9 +137,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.MaisOpcoes.Crede
 
                 // Stored login data is cleared so that keep-connected cannot sign the rejected
                 // user back in automatically.
-                SELLEZO.ValsaZo.Aluno.Application.Helpers.ApplicationAlunoProperties.KeepConnectedAluno = false;
-                SELLEZO.ValsaZo.Aluno.Application.Helpers.ApplicationAlunoProperties.PasswordAluno = string.Empty;
-                SELLEZO.ValsaZo.Aluno.Application.Helpers.ApplicationAlunoProperties.UserNameAluno = string.Empty;
+                ApplicationAlunoProperties.KeepConnectedAluno = false;
+                ApplicationAlunoProperties.PasswordAluno = string.Empty;
+                ApplicationAlunoProperties.UserNameAluno = string.Empty;
 
                 // Replacing MainPage discards the whole navigation stack, so Back cannot return to
                 // this screen.
