@@ -1,25 +1,13 @@
 extern alias servidor;
 
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using SELLEZO.Framework.Mobile.Droid1.IoC.Module;
-using SELLEZO.Framework.Mobile.IoC;
-using SELLEZO.Framework.Mobile.IoC.Configuration;
 using SELLEZO.Framework.Mobile.Model.Interface;
-using SELLEZO.Framework.Mobile.Model.IoC;
-using SELLEZO.Framework.Mobile.Resources;
-using SELLEZO.Framework.Mobile.SimpleInjector;
-using SELLEZO.Framework.Mobile.UI.Navigation;
-using SELLEZO.SGAProfessor.Core.IoC;
-using SELLEZO.SGAProfessor.Domain.IoC;
-using SELLEZO.SGAProfessor.Repository.IoC;
-using SELLEZO.SGAProfessor.Services.IoC;
-using SELLEZO.ValsaZo.Aluno.Services.IoC;
+using SELLEZO.ValsaZo.Application;
 using SELLEZO.ValsaZo.Host;
-using SELLEZO.ValsaZo.Institucional.Application;
 using Microsoft.AspNetCore.Builder;
 using ServidorStandIn = servidor::Server.ServidorStandIn;
 
@@ -27,9 +15,8 @@ namespace SELLEZO.ValsaZo.Tests
 {
     /// <summary>
     /// Once per process: the server stand-in on a loopback port, a fresh data folder, the host's
-    /// platform, and the container configured as the app does (base modules, then the UI, platform,
-    /// test and apps' modules). The container and its registrations are write-once per process, so
-    /// every module the tests need is listed here.
+    /// platform, and the App started as the host starts it (its platform module holds the tests'
+    /// module too). The container and its registrations are write-once per process.
     /// </summary>
     public class AmbienteTeste
     {
@@ -56,22 +43,34 @@ namespace SELLEZO.ValsaZo.Tests
             {
                 // What MainActivity does before LoadApplication (student token, Firebase, culture, time zone).
                 AtividadePrincipalHost.Preparar();
-
-                var modulos = SELLEZOContainerModuleCollection.New();
-                modulos.Add(SELLEZOFrameworkMobileDroidModule.Create());
-                modulos.Add(new ModuloTeste());
-                modulos.Add(new CommonModule());
-                modulos.Add(new DomainModule());
-                modulos.Add(new RepositoryModule());
-                modulos.Add(new ServicesModule());
-                modulos.Add(new AlunoServiceModule());
-                AppInstitucional.RegisterModules(modulos);
-
-                SELLEZOIoCConfiguration.Configure(SELLEZOFrameworkSimpleInjectorContainerFactory.Create(), new List<ISMCContainerModule>(modulos.Items).ToArray());
-                SELLEZOResourceManager.Register(new List<System.Reflection.Assembly> { typeof(AppInstitucional).Assembly });
-                SELLEZONavigationService.RegisterViewModels(SELLEZOIocContainer.Current);
+                IniciarApp();
                 return Task.CompletedTask;
             });
+        }
+
+        /// <summary>
+        /// The App as the host starts it (MainActivity's LoadApplication), with the tests' module beside
+        /// the platform module. The first start configures the container; a later one picks the first
+        /// page again from the kept logins.
+        /// </summary>
+        public static App IniciarApp()
+        {
+            App.ScreenSize = PlataformaHost.TamanhoTela;
+            var app = new App(new ModuloPlataformaTeste());
+            PlataformaHost.CarregarAplicacao(app);
+            return app;
+        }
+
+        /// <summary>
+        /// The host's platform module and the tests' own, as one platform module.
+        /// </summary>
+        private class ModuloPlataformaTeste : ISMCContainerModule
+        {
+            public void Configure(ISMCIocContainer container)
+            {
+                SELLEZOFrameworkMobileDroidModule.Create().Configure(container);
+                new ModuloTeste().Configure(container);
+            }
         }
 
         /// <summary>
