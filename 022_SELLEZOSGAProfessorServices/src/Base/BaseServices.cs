@@ -84,8 +84,10 @@ namespace SELLEZO.SGAProfessor.Services.Base
                 string parametrosCriptografados = ParametersHelper.EncryptForUrl(url, parametro);
 
                 // Setting Authorization on the shared client affects any request running at the
-                // same time.
-                _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Token", token);
+                // same time. An empty token (a call that needs no login) leaves it as it is, so the
+                // posts that follow still carry the teacher's token.
+                if (!string.IsNullOrEmpty(token))
+                    _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Token", token);
 
                 if (!Connectivity.IsConnected)
                 {
@@ -111,7 +113,8 @@ namespace SELLEZO.SGAProfessor.Services.Base
         {
             try
             {
-                _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Token", token);
+                if (!string.IsNullOrEmpty(token))
+                    _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Token", token);
                 if(!Connectivity.IsConnected)
                 {
                     throw ConnectivityException.New();

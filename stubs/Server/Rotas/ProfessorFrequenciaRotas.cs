@@ -342,7 +342,7 @@ namespace Server.Rotas
                     NomeAluno = a.Nome,
                     TotalAulasSemetre = turma.TotalAulasSemestre,
                     TotalFaltasAluno = turma.TotalFaltas(a),
-                    PercentualFaltasAluno = turma.PercentualFaltas(a).ToString("0.##", ProfessorAcesso.Cultura) + "%",
+                    PercentualFaltasAluno = turma.PercentualFaltas(a).ToString("0.##", ProfessorAcesso.Cultura),
                     QuantidadeFaltaPermitida = aula.QuantidadeAulas,
                     QuantidadeFaltaAluno = aula.Falta(a.CodigoAluno),
                     a.CodigoPessoa,
