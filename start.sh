@@ -9,7 +9,8 @@ PORTA=${VALSAZO_PORT:-5080}
 export VALSAZO_SERVER=${VALSAZO_SERVER:-http://127.0.0.1:$PORTA}
 export VALSAZO_DATA=${VALSAZO_DATA:-$PWD/data}
 dotnet build ValsaZo.sln -nologo -v q >/dev/null
-dotnet stubs/Server/bin/Debug/net10.0/Server.dll --port "$PORTA" >/dev/null &
+# The institution's servers keep Brasília time, as the phone does (the host sets it for itself).
+TZ=${TZ:-America/Sao_Paulo} dotnet stubs/Server/bin/Debug/net10.0/Server.dll --port "$PORTA" >/dev/null &
 SERVIDOR=$!
 trap 'kill $SERVIDOR 2>/dev/null' EXIT
 for _ in $(seq 50); do (echo > /dev/tcp/127.0.0.1/$PORTA) 2>/dev/null && break; sleep 0.2; done

@@ -108,10 +108,10 @@ namespace SELLEZO.ValsaZo.Application
             {
                 // Branch order matters: Graduação is tested first and StrictoSensu second, because
                 // the third branch takes any other non-Graduação origin as LatoSensu.
-                if (ApplicationAlunoProperties.KeepConnectedAluno && !string.IsNullOrEmpty(ApplicationAlunoProperties.PasswordAluno) && !string.IsNullOrEmpty(ApplicationAlunoProperties.UserNameAluno) && (ApplicationAlunoProperties.OrigemLogin == Aluno.Application.Resources.ApplicationMessages.SELLEZOGraducacao || ApplicationAlunoProperties.Origem == Convert.ToInt32(OrigemEnum.Graducacao).ToString()))
+                if (ApplicationAlunoProperties.KeepConnectedAluno && !string.IsNullOrEmpty(ApplicationAlunoProperties.PasswordAluno) && !string.IsNullOrEmpty(ApplicationAlunoProperties.UserNameAluno) && (ApplicationAlunoProperties.OrigemLogin == Aluno.Application.Resources.ApplicationMessages.SELLEZOGraducacao || ApplicationAlunoProperties.Origem == Convert.ToInt32(OrigemEnum.Graduacao).ToString()))
                 {
                     // Stores the origin code so later starts match Graduação by Origem alone.
-                    ApplicationAlunoProperties.Origem = Convert.ToInt32(OrigemEnum.Graducacao).ToString();
+                    ApplicationAlunoProperties.Origem = Convert.ToInt32(OrigemEnum.Graduacao).ToString();
 
                     MainPage = new AlunoTabbedPage();
                 }
@@ -119,7 +119,7 @@ namespace SELLEZO.ValsaZo.Application
                 {
                     MainPage = new AlunoStrictoSensuTabbedPage();
                 }
-                else if (ApplicationAlunoProperties.KeepConnectedAluno && !string.IsNullOrEmpty(ApplicationAlunoProperties.PasswordAluno) && !string.IsNullOrEmpty(ApplicationAlunoProperties.UserNameAluno) && ApplicationAlunoProperties.Origem != Convert.ToInt32(OrigemEnum.Graducacao).ToString())
+                else if (ApplicationAlunoProperties.KeepConnectedAluno && !string.IsNullOrEmpty(ApplicationAlunoProperties.PasswordAluno) && !string.IsNullOrEmpty(ApplicationAlunoProperties.UserNameAluno) && ApplicationAlunoProperties.Origem != Convert.ToInt32(OrigemEnum.Graduacao).ToString())
                 {
                     MainPage = new AlunoLatoSensuTabbedPage();
                 }

@@ -1,6 +1,8 @@
-// Stands in for the page renderers of Xamarin.Forms.Platform.Android: which pages are on screen, their Appearing/Disappearing, and their "platform enabled" state.
+// Stands in for the page renderers of Xamarin.Forms.Platform.Android: which pages are on screen, their Appearing/Disappearing, and their "platform enabled" state
+// (and the WebView renderer's Navigating/Navigated when a web view on screen is given an address).
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 
 namespace SELLEZO.ValsaZo.Host
@@ -17,6 +19,7 @@ namespace SELLEZO.ValsaZo.Host
 
         private static Xamarin.Forms.Application _aplicacao;
         private static List<Page> _visiveis = new List<Page>();
+        private static readonly ConditionalWeakTable<WebView, string> _enderecosCarregados = new ConditionalWeakTable<WebView, string>();
 
         #endregion
 
@@ -72,6 +75,7 @@ namespace SELLEZO.ValsaZo.Host
                 HabilitarPaginas(aplicacao);
 
                 var novas = CadeiaVisivel(aplicacao);
+                CarregarWebViews(_visiveis);
 
                 if (novas.SequenceEqual(_visiveis))
                 {
@@ -93,6 +97,50 @@ namespace SELLEZO.ValsaZo.Host
                     pagina.SendAppearing();
                 }
             }
+        }
+
+        /// <summary>
+        /// As the WebView renderer loads an address: a visible web view of a page on screen whose
+        /// UrlWebViewSource is new gets Navigating and then (unless cancelled) Navigated, a success.
+        /// </summary>
+        private static void CarregarWebViews(IEnumerable<Page> paginas)
+        {
+            foreach (var pagina in paginas.OfType<ContentPage>())
+            {
+                foreach (var web in ((IElementController)pagina).Descendants().OfType<WebView>().ToList())
+                {
+                    var fonte = web.Source as UrlWebViewSource;
+                    string carregado;
+
+                    if (fonte == null || string.IsNullOrEmpty(fonte.Url) || (_enderecosCarregados.TryGetValue(web, out carregado) && carregado == fonte.Url) || !Visivel(web, pagina))
+                    {
+                        continue;
+                    }
+
+                    _enderecosCarregados.AddOrUpdate(web, fonte.Url);
+
+                    var navegando = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, fonte, fonte.Url);
+                    web.SendNavigating(navegando);
+
+                    if (!navegando.Cancel)
+                    {
+                        web.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, fonte, fonte.Url, WebNavigationResult.Success));
+                    }
+                }
+            }
+        }
+
+        private static bool Visivel(Element elemento, Page pagina)
+        {
+            for (var atual = elemento; atual != null && atual != pagina; atual = atual.Parent)
+            {
+                if (atual is VisualElement && !((VisualElement)atual).IsVisible)
+                {
+                    return false;
+                }
+            }
+
+            return true;
         }
 
         private static List<Page> CadeiaVisivel(Xamarin.Forms.Application aplicacao)

@@ -99,8 +99,23 @@ namespace SELLEZO.ValsaZo.Host
         /// </summary>
         public static void CarregarAplicacao(Xamarin.Forms.Application aplicacao)
         {
+            aplicacao.PropertyChanged += AoMudarAplicacao;
             aplicacao.SendStart();
             Fila.ExecutarPendentes();
+        }
+
+        /// <summary>
+        /// A new MainPage gets a new platform, as on Android (SetMainPage: a fresh navigation model),
+        /// so the modals over the page it replaces go with it.
+        /// </summary>
+        private static void AoMudarAplicacao(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            var pagina = (sender as Xamarin.Forms.Application)?.MainPage;
+
+            while (e.PropertyName == nameof(Xamarin.Forms.Application.MainPage) && pagina != null && pagina.Navigation.ModalStack.Count > 0)
+            {
+                pagina.Navigation.PopModalAsync(false);
+            }
         }
 
         /// <summary>

@@ -25,8 +25,9 @@ namespace SELLEZO.ValsaZo.Host
         #region Métodos
 
         /// <summary>
-        /// Toca o elemento: botão (Clicked e Command), item da barra (Command e Clicked), view com
-        /// TapGestureRecognizer (Command e Tapped de cada um), aba, linha, chave.
+        /// Toca o elemento: botão (Clicked e Command), item da barra ou ação de contexto de uma linha
+        /// (Command com CommandParameter e Clicked), view com TapGestureRecognizer (Command e Tapped
+        /// de cada um), aba, linha, chave.
         /// </summary>
         public static void Tocar(ElementoTelaHost elemento)
         {
@@ -55,7 +56,7 @@ namespace SELLEZO.ValsaZo.Host
                 return;
             }
 
-            var item = elemento.Alvo as ToolbarItem;
+            var item = elemento.Alvo as MenuItem;
 
             if (item != null)
             {

@@ -504,6 +504,15 @@ namespace SELLEZO.ValsaZo.Host
             {
                 Percorrer(viewCell.View, nivel + 1, true);
             }
+
+            // As ações de contexto da célula (no aparelho, ao segurar a linha).
+            if (celula.HasContextActions)
+            {
+                foreach (var acao in celula.ContextActions)
+                {
+                    Acao(nivel + 1, TipoElementoTelaHost.Contexto, acao, "ação " + Aspas(acao.Text) + (acao.IsDestructive ? " (destrutiva)" : string.Empty));
+                }
+            }
         }
 
         private void EscreverCarrossel(CarouselViewControl carrossel, int nivel, bool somenteAcoes)

@@ -59,6 +59,11 @@ namespace SELLEZO.ValsaZo.Host
         /// <summary>
         /// Linha de uma ListView (linha, tocar).
         /// </summary>
-        Linha
+        Linha,
+
+        /// <summary>
+        /// MenuItem das ações de contexto de uma linha (tocar).
+        /// </summary>
+        Contexto
     }
 }

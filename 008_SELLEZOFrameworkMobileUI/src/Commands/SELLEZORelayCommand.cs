@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Input;
 
 namespace SELLEZO.Framework.Mobile.UI.Commands
@@ -22,6 +23,11 @@ namespace SELLEZO.Framework.Mobile.UI.Commands
         {
             _execute = execute ?? throw new ArgumentNullException(nameof(execute));
             _canExecute = canExecute;
+
+            // The callers never raise CanExecuteChanged themselves: the condition is asked again
+            // whenever its owner (the view model whose state it reads) reports a change.
+            if (canExecute?.Target is INotifyPropertyChanged dono)
+                dono.PropertyChanged += (s, e) => RaiseCanExecuteChanged();
         }
 
         public bool CanExecute(object parameter)

@@ -87,7 +87,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             container.Register<IGrupoMensagemListPage, GrupoMensagemListPage>(Lifestyle.Singleton);
             container.Register<IMensagemResumoListPage, MensagemResumoListPage>(Lifestyle.Singleton);
             container.Register<IDetalheMensagemPage, DetalheMensagemPage>(Lifestyle.Singleton);
-            container.Register<IHistoricoMensagensPage, HistoricoMensagensPage>(Lifestyle.Singleton);
+            // A new page for each group shown, as its view model: its Recebidas/Enviadas choice is
+            // its own.
+            container.Register<IHistoricoMensagensPage, HistoricoMensagensPage>(Lifestyle.Transient);
             container.Register<IEnviarMensagemPage, EnviarMensagemPage>(Lifestyle.Singleton);
             container.Register<ISelecionarParticipantePage, SelecionarParticipantePage>(Lifestyle.Singleton);
             container.Register<ILerMensagemPage, LerMensagemPage>(Lifestyle.Singleton);
@@ -105,7 +107,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             // The stricto tabs Notas and Material are two pages of this kind, each with its own
             // view model (IsMaterialDidatico), so these are made anew on each resolve.
             container.Register<ITurmaStrictoSensuPage, TurmaStrictoSensuPage>(Lifestyle.Transient);
-            container.Register<IDetalheDaNotaStrictoSensuPage, DetalheDaNotaStrictoSensuPage>(Lifestyle.Singleton);
+            // Pushed on a tab's stack: a page can have one parent only, and a new tab page (a new login,
+            // a return from the institutional app) comes while the old stack may still hold it.
+            container.Register<IDetalheDaNotaStrictoSensuPage, DetalheDaNotaStrictoSensuPage>(Lifestyle.Transient);
             // The concrete name omits the "De" found in the interface name. The mapping depends
             // only on the types given here.
             container.Register<ISelecionarInstituicaoDeEnsinoPage, SelecionarInstituicaoEnsinoPage>(Lifestyle.Singleton);
@@ -139,8 +143,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             container.Register<IBannerPage, BannerPage>(Lifestyle.Singleton);
 
             // The interface spelling differs from the class spelling. Renaming either one requires
-            // updating this line.
-            container.Register<IHistoricoDeNotaFequenciaPage, HistoricoDeNotaFrequenciaPage>(Lifestyle.Singleton);
+            // updating this line. Pushed on the Mais tab's stack, so made anew as the grade detail is.
+            container.Register<IHistoricoDeNotaFequenciaPage, HistoricoDeNotaFrequenciaPage>(Lifestyle.Transient);
 
             container.Register<ISuporteTecnicoPage, SuporteTecnicoPage>(Lifestyle.Singleton);
             container.Register<IControleAcessoEstacionamentoPage, ControleAcessoEstacionamentoPage>(Lifestyle.Singleton);
@@ -171,8 +175,10 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             // A single message logic instance serves every message screen that resolves this
             // interface.
             container.Register<IMensagemViewModel, MensagemViewModel>(Lifestyle.Singleton);
-            container.Register<IHistoricoMensagensViewModel, HistoricoMensagensViewModel>(Lifestyle.Singleton);
-            container.Register<IEnviarMensagemViewModel, EnviarMensagemViewModel>(Lifestyle.Singleton);
+            // One per page shown: each holds the lists of its own group and the message being
+            // written, loaded once per instance.
+            container.Register<IHistoricoMensagensViewModel, HistoricoMensagensViewModel>(Lifestyle.Transient);
+            container.Register<IEnviarMensagemViewModel, EnviarMensagemViewModel>(Lifestyle.Transient);
             container.Register<ISelecionarParticipanteViewModel, SelecionarParticipanteViewModel>(Lifestyle.Singleton);
             container.Register<ILerMensagemViewModel, LerMensagemViewModel>(Lifestyle.Singleton);
             container.Register<IVerListaDestinatariosViewModel, VerListaDestinatariosViewModel>(Lifestyle.Singleton);

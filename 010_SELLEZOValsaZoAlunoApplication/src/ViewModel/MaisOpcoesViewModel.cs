@@ -355,15 +355,16 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         public async Task EfetuarLogout()
         {
             // Logout happens only after confirmation and only while online. The order matters:
-            // stored properties and cached tables are cleared, notifications are updated with
-            // false, and then the message is sent so the app returns to its start page.
+            // notifications are updated with false while the stored credentials still sign the
+            // call, then stored properties and cached tables are cleared, and then the message is
+            // sent so the app returns to its start page.
             if (await this.Message.Show(this["SELLEZOAviso"], "Deseja sair e desconectar?", "Sim", "Não"))
             {
                 if (_connectivity.IsConnected)
                 {
+                    await NotificationHelper.AtualizaNotificacoes(false);
                     ApplicationAlunoProperties.ClearAllProperties();
                     TableDictionaryHelper.Instance.ClearAll();
-                    await NotificationHelper.AtualizaNotificacoes(false);
                     MessagingCenter.Send<object>(this, ApplicationMessages.SELLEZOInstitucionalAplicacaoCentroMensagem);
                 }
                 else

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base.Interfaces;
+using SELLEZO.Framework.Security.Portable;
 using SELLEZO.ValsaZo.Aluno.Application;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
@@ -55,9 +56,10 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
         {
             // A page sends "InitializePushStackManager" once it is ready; only then does any
             // deferred navigation stored in AwakeNavigation run. If nothing was stored, the null
-            // check makes it a no-op.
+            // check makes it a no-op. It is taken before it runs, because the stack it builds may
+            // send the message again (the institutional InicioPage does when it is built).
             MessagingCenter.Subscribe<String>
-                ("ValsaZo", "InitializePushStackManager", c => { AwakeNavigation?.Invoke(); });
+                ("ValsaZo", "InitializePushStackManager", c => { var acao = AwakeNavigation; AwakeNavigation = null; acao?.Invoke(); });
 
 
             // Clears the deferred action and the pending notification so a finished push cannot be
@@ -72,12 +74,33 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
         #region Monta o fluxo utilizando uma das aplicações 
 
         /// <summary>
-        /// Left empty, so a notification for the institutional application type is accepted but
-        /// never routed.
+        /// Shows the institutional tabs and selects the tab whose root page implements the interface
+        /// the notification names; with no such tab the first one stays. The Login tab has no
+        /// navigation page, so it is never matched.
         /// </summary>
         private static void MountInstitucionalApplication(Xamarin.Forms.Application app, TabbedPage page, NotificationInfo info)
         {
-            
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
+            {
+                app.MainPage = page;
+
+                Redirection.ActionType = RedirectionActionType.Active;
+                Redirection.RecoredAction = () =>
+                {
+                    Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
+                    {
+                        Dictionary.ConvertToDictionary(info.PushParameters);
+
+                        var aba = page.Children.FirstOrDefault(c => c is NavigationPage && ((NavigationPage)c).CurrentPage.GetType().GetTypeInfo().ImplementedInterfaces.Any(d => d.Name == info.PageDescription));
+                        if (aba != null)
+                        {
+                            page.CurrentPage = aba;
+                        }
+                    });
+                };
+
+                Redirection?.RecoredAction();
+            });
         }
 
         /// <summary>
@@ -89,8 +112,8 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
             Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
             {
                 Redirection.ActionType = RedirectionActionType.Active;
-                // The route is kept in RecoredAction and also run at once, so the same navigation
-                // can be invoked again through Redirection later.
+                // The route is kept in RecoredAction and also run (once the tabs are there), so the
+                // same navigation can be invoked again through Redirection later.
                 Redirection.RecoredAction = () =>
                 {
                     // Posted to the main thread again so the dictionary is filled and the pages
@@ -103,8 +126,19 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
                         IdentifyCurrentPage(page, info, Dictionary, app);
                     });
                 };
-                
-                Redirection?.RecoredAction();
+
+                // The student tabs are added only after the questionnaire check (AlunoTabbedPage),
+                // so the route runs once they are there.
+                Xamarin.Forms.Device.StartTimer(TimeSpan.FromMilliseconds(200), () =>
+                {
+                    if (page.Children.Count == 0)
+                    {
+                        return true;
+                    }
+
+                    Redirection?.RecoredAction();
+                    return false;
+                });
             });
         }
 
@@ -167,7 +201,7 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
                     switch (info.TabCurrentPage)
                     {
                         //FREQUENCIA
-                        case PushPageType.Frequencia:
+                        case PushPageType.MOBILE_FREQUENCIA:
                             if (ValidarUsuario())
                             {
                                 app.MainPage = tabbedPage;
@@ -181,7 +215,7 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
 
                             break;
                         //NOTAS QUE ESTÃO NAS PÁGINAS DO ALUNO
-                        case PushPageType.Nota:
+                        case PushPageType.MOBILE_NOTA:
 
                             if (ValidarUsuario())
                             {
@@ -193,7 +227,7 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
                                 LoginAluno();
 
                             break;
-                        case PushPageType.MeusLivros:
+                        case PushPageType.MOBILE_MATERIAL_DIDATICO:
 
                             if (ValidarUsuario())
                             {
@@ -213,7 +247,7 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
                                 LoginAluno();
                             }
                             break;
-                        case PushPageType.NotificacaoMensagemAluno:
+                        case PushPageType.MOBILE_COMUNICACAO:
                             if (ApplicationTypeHelper.Current == ApplicationType.Aluno)
                             {
 
@@ -252,13 +286,14 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
 
                             break;
 
-                        case PushPageType.NotificacaoMensagemProfessor:
+                        case PushPageType.MOBILE_COMUNICACAO_PROFESSOR:
 
                             if (ApplicationTypeHelper.Current == ApplicationType.ProfessorSGA)
                             {
                                 // For professors there is no login fallback: a mismatched or
-                                // logged-out user just stays on the tabbed page.
-                                if (info.CodPessoa == ApplicationPropertiesProfessor.UserName)
+                                // logged-out user just stays on the tabbed page. The stored user
+                                // name is encrypted.
+                                if (!string.IsNullOrEmpty(ApplicationPropertiesProfessor.UserName) && info.CodPessoa == SMCPCLCryto.DecryptForURL(ApplicationPropertiesProfessor.UserName))
                                 {
                                     app.MainPage = tabbedPage;
                                     tabbedPage.CurrentPage = tabbedPage.Children[3];
@@ -276,7 +311,7 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
 
                             break;
 
-                        case PushPageType.Educacional:
+                        case PushPageType.MOBILE_ALUNO_NOTICIA:
                             //PARA ALUNO
 
                             if (ApplicationTypeHelper.Current == ApplicationType.Aluno)
@@ -315,7 +350,7 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
                             }
 
                             break;
-                        case PushPageType.Mensagens:
+                        case PushPageType.MOBILE_FINANCEIRO_GRADUACAO:
                             if (ValidarUsuario())
                             {
                                 if (info.CodPessoa == ApplicationAlunoProperties.UserNameAluno)
@@ -332,7 +367,7 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
                             }
 
                             break;
-                        case PushPageType.Noticias:
+                        case PushPageType.MOBILE_PROFESSOR_NOTICIA:
                             if (ApplicationTypeHelper.Current == ApplicationType.ProfessorSGA)
                             {
                                 app.MainPage = tabbedPage;

@@ -6,6 +6,7 @@ using SELLEZO.Framework.Mobile.UI.CustomControls.Modal;
 using SELLEZO.Framework.Mobile.UI.FluentUI;
 using SELLEZO.Framework.Mobile.UI.Pages.Base;
 using SELLEZO.Framework.Mobile.UI.Pages.Interfaces;
+using SELLEZO.Framework.Security.Portable;
 using SELLEZO.ValsaZo.Aluno.Application.CustomControls;
 using SELLEZO.ValsaZo.Aluno.Application.Helpers;
 using SELLEZO.ValsaZo.Aluno.Services.DTO.Graduacao.Questionarios;
@@ -91,7 +92,8 @@ namespace SELLEZO.SGAProfessor.Application.Page
         {
             // Tab order follows the AddChildren order, and index 0 must stay Notícias for the
             // "carregarTelaInicioProfessor" handler. The messaging tab gets its person code,
-            // credentials and application type through its BindingContext, which must implement
+            // credentials (the password decrypted, as its message pages build their token from the
+            // plain one) and application type through its BindingContext, which must implement
             // IGrupoMensagemListViewModel.
             this.AddTabbedPage()
 
@@ -119,7 +121,7 @@ namespace SELLEZO.SGAProfessor.Application.Page
                      .AddChildren(SELLEZOFluentUI.AddContentPage<ValsaZo.Aluno.Application.Interface.Page.IGrupoMensagemListPage, ValsaZo.Aluno.Application.Interface.ViewModel.IGrupoMensagemListViewModel>()
                         .With(c => (c.BindingContext as ValsaZo.Aluno.Application.Interface.ViewModel.IGrupoMensagemListViewModel).CodigoPessoa = ApplicationPropertiesProfessor.CodigoPessoa)
                         .With(c => (c.BindingContext as ValsaZo.Aluno.Application.Interface.ViewModel.IGrupoMensagemListViewModel).User = ApplicationPropertiesProfessor.NumeroMatricula)
-                        .With(c => (c.BindingContext as ValsaZo.Aluno.Application.Interface.ViewModel.IGrupoMensagemListViewModel).Password = ApplicationPropertiesProfessor.Password)
+                        .With(c => (c.BindingContext as ValsaZo.Aluno.Application.Interface.ViewModel.IGrupoMensagemListViewModel).Password = SMCPCLCryto.DecryptForURL(ApplicationPropertiesProfessor.Password))
                         .With(c => (c.BindingContext as ValsaZo.Aluno.Application.Interface.ViewModel.IGrupoMensagemListViewModel).TipoAplicacao = Core.Enumerators.TipoAplicacao.SGA_Professor)
                         .AddNavigationPage()
                         .With(c => c.Icon = "IconMenuComuBranco.png") //Icone da tab

@@ -28,7 +28,6 @@ namespace SELLEZO.SGAProfessor.Core.Enumerators
         /// Other names the callers use: the graduação student (Origem is compared with Graduacao's
         /// number) and the stricto sensu student (Origem "20").
         /// </summary>
-        Graducacao = Graduacao,
         Diario = Graduacao,
         Aluno = Graduacao,
         UNILINKSTRICTO = StrictoSensu,

@@ -45,18 +45,5 @@ namespace SELLEZO.SGAProfessor.Core.Enumerators
         [SELLEZODescription("INoticiaListPage")]
         MOBILE_PROFESSOR_NOTICIA = 9,
 
-        /// <summary>
-        /// Names NotificationStackManager uses for the values above; each opens the page its
-        /// value's description names.
-        /// </summary>
-        Nota = MOBILE_NOTA,
-        Frequencia = MOBILE_FREQUENCIA,
-        NotificacaoMensagemAluno = MOBILE_COMUNICACAO,
-        MeusLivros = MOBILE_MATERIAL_DIDATICO,
-        NotificacaoMensagemProfessor = MOBILE_COMUNICACAO_PROFESSOR,
-        Educacional = MOBILE_ALUNO_NOTICIA,
-        Noticias = MOBILE_PROFESSOR_NOTICIA,
-        Mensagens = MOBILE_FINANCEIRO_GRADUACAO,
-
     }
 }

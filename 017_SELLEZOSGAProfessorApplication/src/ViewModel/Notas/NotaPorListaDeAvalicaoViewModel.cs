@@ -159,6 +159,10 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
 
                     List<NotaViewModel> notaAvaliacaoTemp = result.ToList();
 
+                    // The view model is a singleton: the totals start again for each student.
+                    SomaAvaliacoes = 0;
+                    TotalAvaliacoes = 0;
+
                     foreach (var item in notaAvaliacaoTemp)
                     {
                         // Every grade takes the class-level flags before it is listed, so each row
@@ -194,8 +198,8 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
             try
             {
                 double notaConvertido;
-                // Adds to the running totals kept across calls. A null grade, or a ValorNota that
-                // does not parse as a number, counts as 0.
+                // Adds to the running totals of the student being loaded. A null grade, or a
+                // ValorNota that does not parse as a number, counts as 0.
                 SomaAvaliacoes += nota != null && double.TryParse(nota.ValorNota, out notaConvertido) ? notaConvertido : 0;
                 // The points available are summed even when ValorNota is blank, so an ungraded
                 // assessment still counts toward TotalAvaliacoes.
@@ -204,6 +208,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
                 // Two decimals with a dot whatever the culture. For example, 7.5 becomes "7.50",
                 // where a comma culture would give "7,50" before the Replace.
                 SomaAvaliacoesString = string.Format("{0:0.00}", SomaAvaliacoes).Replace(",", ".");
+                PencentualDeAprovamento = string.Format("{0:0.00}", SomaAvaliacoes / TotalAvaliacoes * 100).Replace(",", ".");
 
             }
             catch (Exception ex)
