@@ -1,6 +1,8 @@
 extern alias servidor;
 
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
@@ -9,6 +11,7 @@ using SELLEZO.Framework.Mobile.Model.Interface;
 using SELLEZO.ValsaZo.Application;
 using SELLEZO.ValsaZo.Host;
 using Microsoft.AspNetCore.Builder;
+using Xamarin.Forms;
 using ServidorStandIn = servidor::Server.ServidorStandIn;
 
 namespace SELLEZO.ValsaZo.Tests
@@ -51,14 +54,48 @@ namespace SELLEZO.ValsaZo.Tests
         /// <summary>
         /// The App as the host starts it (MainActivity's LoadApplication), with the tests' module beside
         /// the platform module. The first start configures the container; a later one picks the first
-        /// page again from the kept logins.
+        /// page again from the kept logins, after the previous App's pages left the screen.
         /// </summary>
         public static App IniciarApp()
         {
+            Recolher(Xamarin.Forms.Application.Current);
             App.ScreenSize = PlataformaHost.TamanhoTela;
             var app = new App(new ModuloPlataformaTeste());
             PlataformaHost.CarregarAplicacao(app);
             return app;
+        }
+
+        /// <summary>
+        /// As when the process ends: the previous App's pages on screen disappear, its dialogs go, and
+        /// its page swaps stop, every page of its tree leaves its container, so the container's singleton pages can stand
+        /// in the new App's tree.
+        /// </summary>
+        private static void Recolher(Xamarin.Forms.Application anterior)
+        {
+            if (anterior?.MainPage == null)
+            {
+                return;
+            }
+
+            foreach (var pagina in PaginasVisiveisHost.Visiveis.Reverse())
+            {
+                pagina.SendDisappearing();
+            }
+
+            AlertasHost.Limpar();
+            MessagingCenter.Unsubscribe<object>(anterior, "SetInstitucionalAplicacao");
+            MessagingCenter.Unsubscribe<object>(anterior, "SetSelecionarLogin");
+            var paginas = new List<Page>(anterior.MainPage.Navigation.ModalStack) { anterior.MainPage };
+
+            for (var i = 0; i < paginas.Count; i++)
+            {
+                paginas.AddRange(((IElementController)paginas[i]).LogicalChildren.OfType<Page>().Except(paginas));
+            }
+
+            foreach (var pagina in paginas)
+            {
+                pagina.Parent = null;
+            }
         }
 
         /// <summary>

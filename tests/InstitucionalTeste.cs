@@ -165,8 +165,10 @@ namespace SELLEZO.ValsaZo.Tests
         [Fact]
         public void Inicio_RegistraOAparelhoParaAsNotificacoesInstitucionais()
         {
+            // A device the student or teacher app registered is not registered again.
             var token = MensageriaHost.TokenDispositivo;
             Ler(d => Institucional.Dispositivos.Remove(token));
+            CommonProperties.IsFirebaseRegistered = false;
 
             Abrir<IInicioPage, IInicioViewModel>(Raiz(), vm => Registro(token) != null);
 

@@ -28,10 +28,16 @@ namespace SELLEZO.ValsaZo.Host
         }
 
         /// <summary>
-        /// RedirectToPage de 020: monta a pilha do aplicativo do push (o institucional é o ValsaZo).
+        /// RedirectToPage de 020: monta a pilha do aplicativo do push (o institucional é o ValsaZo). Um
+        /// push que não nomeia página não traz NotificationInfo: só mostra a notificação.
         /// </summary>
         private static void RedirecionarPagina(NotificationInfo informacao)
         {
+            if (informacao == null)
+            {
+                return;
+            }
+
             switch (informacao.ApplicationType)
             {
                 case ApplicationType.ValsaZo:

@@ -24,7 +24,12 @@ namespace SELLEZO.ValsaZo.Host
 
         public bool FileExists(string fileName)
         {
-            return !string.IsNullOrEmpty(fileName) && File.Exists(Path.Combine(Caminho, fileName));
+            return !string.IsNullOrEmpty(fileName) && File.Exists(GetFilePath(fileName));
+        }
+
+        public string GetFilePath(string fileName)
+        {
+            return Path.Combine(Caminho, fileName);
         }
     }
 }

@@ -14,6 +14,8 @@ namespace SELLEZO.Framework.Mobile.UI.Interfaces
 
         string FileName { get; }
 
+        string Url { get; }
+
         ISMCPlatormDirectory PlatformDirectory { get; }
     }
 }

@@ -1,3 +1,6 @@
+using System.IO;
+using System.Net.Http;
+using ModernHttpClient;
 using SELLEZO.Framework.Mobile.UI.Interfaces;
 using SELLEZO.ValsaZo.Aluno.Services;
 using Xamarin.Essentials;
@@ -115,8 +118,35 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
             @in.IsVisible = condition;
             @out.IsVisible = !condition;
         }
+        /// <summary>
+        /// Download keeps the file the item's Url names in the folder, view opens the kept copy and
+        /// delete removes it; each then shows the icons of what the folder holds.
+        /// </summary>
         private void DefineBehaviors(ISMCNavigateFileItem context)
         {
+            var caminho = context.PlatformDirectory.GetFilePath(context.FileName);
+
+            _download.GestureRecognizers.Add(new TapGestureRecognizer
+            {
+                Command = new Command(async () =>
+                {
+                    using (var client = new HttpClient(new NativeMessageHandler()))
+                    {
+                        File.WriteAllBytes(caminho, await client.GetByteArrayAsync(context.Url));
+                    }
+
+                    SetVisibility(_stackManager, _stackOperation, true);
+                })
+            });
+            _view.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(async () => await Launcher.OpenAsync(new System.Uri(caminho))) });
+            _delete.GestureRecognizers.Add(new TapGestureRecognizer
+            {
+                Command = new Command(() =>
+                {
+                    File.Delete(caminho);
+                    SetVisibility(_stackManager, _stackOperation, false);
+                })
+            });
         }
     }
 }

@@ -84,7 +84,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             container.Register<ILoginAlunoPage, LoginAlunoPage>(Lifestyle.Singleton);
             container.Register<IConfiguracoesPage, ConfiguracoesPage>(Lifestyle.Singleton);
 
-            container.Register<IGrupoMensagemListPage, GrupoMensagemListPage>(Lifestyle.Singleton);
+            // The teacher's Comunicação tab roots its own copy (ProfessorTabbedPage): a page stands in one tree.
+            container.Register<IGrupoMensagemListPage, GrupoMensagemListPage>(Lifestyle.Transient);
             container.Register<IMensagemResumoListPage, MensagemResumoListPage>(Lifestyle.Singleton);
             container.Register<IDetalheMensagemPage, DetalheMensagemPage>(Lifestyle.Singleton);
             // A new page for each group shown, as its view model: its Recebidas/Enviadas choice is
@@ -140,7 +141,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             container.Register<ICredencialDeAcessoPage, CredencialDeAcessoPage>(Lifestyle.Singleton);
             container.Register<IAlterarSenhaPage, AlterarSenhaPage>(Lifestyle.Singleton);
             container.Register<IGenericWebViewPage, GenericWebViewPage>(Lifestyle.Singleton);
-            container.Register<IBannerPage, BannerPage>(Lifestyle.Singleton);
+            // Each unanswered questionnaire pushes a banner of its own (QuestionarioHelper), so
+            // several can stand at once: one instance per banner, page and view model.
+            container.Register<IBannerPage, BannerPage>(Lifestyle.Transient);
 
             // The interface spelling differs from the class spelling. Renaming either one requires
             // updating this line. Pushed on the Mais tab's stack, so made anew as the grade detail is.
@@ -230,7 +233,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.IoC
             // code.
             container.Register<ICredencialDeAcessoViewModel, CredencialDeAcessoViewModel>(Lifestyle.Singleton);
             container.Register<IAlterarSenhaViewModel, AlterarSenhaViewModel>(Lifestyle.Singleton);
-            container.Register<IBannerViewModel, BannerViewModel>(Lifestyle.Singleton);
+            container.Register<IBannerViewModel, BannerViewModel>(Lifestyle.Transient);
             container.Register<IGenericWebViewModel, GenericWebViewModel>(Lifestyle.Singleton);
 
 

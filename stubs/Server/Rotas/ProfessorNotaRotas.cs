@@ -326,9 +326,10 @@ namespace Server.Rotas
 
                 ProfessorAvaliacao avaliacao = turma.Avaliacao(seqAvaliacao.Value);
                 bool? comparecimento = ProfessorAcesso.Logico(item, "Comparecimento");
-                decimal? nota = turma.DisciplinaSemNota ? null : ProfessorAcesso.Decimal(item, "Nota");
+                // Disciplina sem nota: a nota é o status da página de status (100 aprovado, 0 reprovado).
+                decimal? nota = ProfessorAcesso.Decimal(item, "Nota");
 
-                if (nota < 0 || nota > avaliacao.Valor)
+                if (!turma.DisciplinaSemNota && (nota < 0 || nota > avaliacao.Valor))
                 {
                     return ProfessorAcesso.FalhaComValor("A nota de " + aluno.Nome + " (" + ProfessorAcesso.Formatar(nota.Value) + ") deve estar entre 0 e o valor da avaliação (" + ProfessorAcesso.Formatar(avaliacao.Valor) + ").");
                 }

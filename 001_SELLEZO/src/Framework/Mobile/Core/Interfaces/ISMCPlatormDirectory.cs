@@ -19,5 +19,10 @@ namespace SELLEZO.Framework.Mobile.Core.Interfaces
         /// Indica se o arquivo existe na pasta.
         /// </summary>
         bool FileExists(string fileName);
+
+        /// <summary>
+        /// Caminho do arquivo na pasta.
+        /// </summary>
+        string GetFilePath(string fileName);
     }
 }
