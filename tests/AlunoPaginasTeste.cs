@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Plugin.Calendars;
+using SELLEZO.SGAProfessor.Core.Helpers;
 using SELLEZO.ValsaZo.Aluno.Application;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
@@ -26,6 +27,7 @@ using DispositivoAluno = servidor::Server.Modelos.Aluno.DispositivoAluno;
 using FaltaAluno = servidor::Server.Modelos.Aluno.FaltaAluno;
 using NoticiaAluno = servidor::Server.Modelos.Aluno.NoticiaAluno;
 using static SELLEZO.ValsaZo.Tests.AjudaTeste;
+using static SELLEZO.ValsaZo.Tests.TelaTeste;
 
 namespace SELLEZO.ValsaZo.Tests
 {
@@ -39,9 +41,6 @@ namespace SELLEZO.ValsaZo.Tests
     {
         private const string Matricula = "1234567";
         private const string Senha = "aluno@2025";
-
-        private static readonly StringWriter _saida = new StringWriter();
-        private static readonly ComandosHost _comandos = new ComandosHost(TextReader.Null, _saida);
 
         private static AlunoCadastro Mariana => Dados.Aluno.AlunoPorLogin(Matricula);
 
@@ -88,6 +87,8 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.Equal("Rafael Gomes Pereira", ApplicationAlunoProperties.NomeAluno);
 
             AbrirLogin();
+            // No teacher's token still valid on the phone: the student's SAS sign-in would reuse it.
+            ApplicationPropertiesProfessor.Token = string.Empty;
             Entrar("Pós-graduação stricto sensu", "carla.mendes@aluno.zenderen.example", "mestrado@2025", manter: false);
             Assert.IsType<AlunoStrictoSensuTabbedPage>(Principal);
             Assert.Equal("830301", ApplicationAlunoProperties.CodigoPessoa);
@@ -341,10 +342,6 @@ namespace SELLEZO.ValsaZo.Tests
 
         private static readonly CultureInfo PtBr = CultureInfo.GetCultureInfo("pt-BR");
 
-        private static Page Principal => Xamarin.Forms.Application.Current.MainPage;
-
-        private static Page Pagina => PaginasVisiveisHost.Topo;
-
         private static DispositivoAluno Dispositivo() => Ler(d => d.Aluno.Dispositivos.TryGetValue(MensageriaHost.TokenDispositivo, out var dispositivo) ? dispositivo : null);
 
         private static FaltaAluno Falta(long seqAula) => Ler(d => Mariana.Disciplinas.SelectMany(c => c.Faltas).Single(f => f.SeqAula == seqAula));
@@ -482,38 +479,6 @@ namespace SELLEZO.ValsaZo.Tests
             Fazer("linha", "Algoritmos e Estruturas de Dados II");
             Fazer("tocar", "botão \"Retificação de Faltas\"");
             Assert.IsType<ListaDeFaltasRetificacaoPage>(Pagina);
-        }
-
-        private static ElementoTelaHost Elemento(string texto)
-        {
-            var tela = TelaHost.Capturar();
-            return tela.Elementos.FirstOrDefault(e => e.Descricao.Contains(texto)) ?? throw new Xunit.Sdk.XunitException("Sem \"" + texto + "\" na tela:\n" + tela.Texto);
-        }
-
-        /// <summary>
-        /// The texts of the list rows on screen.
-        /// </summary>
-        private static List<string> Linhas(TelaHost tela) => tela.Elementos.Where(e => e.Tipo == TipoElementoTelaHost.Linha).Select(e => e.Descricao.Substring(7, e.Descricao.LastIndexOf('"') - 7)).ToList();
-
-        /// <summary>
-        /// Types a host command (as at ./start.sh) on the element whose screen text has <paramref name="alvo"/>,
-        /// lets the queue run until the screen is idle, fails on an error or a refused action, and
-        /// returns the screen after it.
-        /// </summary>
-        private static TelaHost Fazer(string comando, string alvo = null, string resto = null)
-        {
-            NaFila(() =>
-            {
-                _saida.GetStringBuilder().Clear();
-                var numero = alvo == null ? null : Elemento(alvo).Numero.ToString();
-                _comandos.Mostrar();
-                _comandos.ExecutarLinha(string.Join(" ", new[] { comando, numero, resto }.Where(p => p != null)));
-                return Task.CompletedTask;
-            });
-
-            var saida = _saida.ToString();
-            Assert.False(saida.Contains("[erro]") || saida.Contains("[recusado]"), saida);
-            return _comandos.Tela;
         }
 
         #endregion

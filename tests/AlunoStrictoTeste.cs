@@ -23,6 +23,7 @@ using SELLEZO.ValsaZo.Institucional.Application.Page;
 using Xamarin.Forms;
 using Xunit;
 using static SELLEZO.ValsaZo.Tests.AjudaTeste;
+using static SELLEZO.ValsaZo.Tests.TelaTeste;
 
 namespace SELLEZO.ValsaZo.Tests
 {
@@ -53,7 +54,9 @@ namespace SELLEZO.ValsaZo.Tests
         [Fact]
         public void Login_StrictoPeloSasEPeloAlunoDoSas_SenhaErradaRecusada_MantidoReabreNasAbasDoStricto()
         {
+            // No teacher's token still valid on the phone: the student's SAS sign-in would reuse it.
             ApplicationPropertiesProfessor.KeepConnected = false;
+            ApplicationPropertiesProfessor.Token = string.Empty;
             ApplicationAlunoProperties.ClearAllProperties();
             Iniciar(() => PaginasVisiveisHost.Visiveis.OfType<InstitucionalTabbedPage>().Any());
             Tocar("aba \"Login\"", () => Topo is SelecionarLoginPage);
@@ -367,12 +370,6 @@ namespace SELLEZO.ValsaZo.Tests
                 await Esperar(pronto);
             });
             Assert.True(pronto(), "Depois de tocar \"" + texto + "\":\n" + Tela());
-        }
-
-        private static ElementoTelaHost Elemento(string texto)
-        {
-            var tela = TelaHost.Capturar();
-            return tela.Elementos.FirstOrDefault(e => e.Descricao.Contains(texto)) ?? throw new InvalidOperationException("\"" + texto + "\" não está na tela:\n" + tela.Texto);
         }
 
         private static string Tela() => Executar(() => Task.FromResult(TelaHost.Capturar().Texto));

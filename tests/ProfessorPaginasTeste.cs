@@ -17,6 +17,7 @@ using ProfessorAvaliacao = servidor::Server.Modelos.Professor.ProfessorAvaliacao
 using ProfessorNota = servidor::Server.Modelos.Professor.ProfessorNota;
 using ProfessorTurma = servidor::Server.Modelos.Professor.ProfessorTurma;
 using static SELLEZO.ValsaZo.Tests.AjudaTeste;
+using static SELLEZO.ValsaZo.Tests.TelaTeste;
 
 namespace SELLEZO.ValsaZo.Tests
 {
@@ -33,13 +34,6 @@ namespace SELLEZO.ValsaZo.Tests
         private const string Fernanda = "840102";
 
         private static readonly Dictionary<string, string> _senhas = new Dictionary<string, string> { { Marcos, "professor@2025" }, { Fernanda, "docente2025" } };
-
-        private static readonly StringWriter _saida = new StringWriter();
-
-        /// <summary>
-        /// An alert shown while a page is busy keeps the screen busy: 3 s is enough for the stand-in.
-        /// </summary>
-        private static readonly ComandosHost _comandos = new ComandosHost(TextReader.Null, _saida) { Limite = TimeSpan.FromSeconds(3) };
 
         /// <summary>
         /// The teacher whose login these tests made through the login page (the kept login is his).
@@ -554,12 +548,6 @@ namespace SELLEZO.ValsaZo.Tests
 
         #region Ajuda
 
-        private static Page Principal => Xamarin.Forms.Application.Current.MainPage;
-
-        private static Page Pagina => PaginasVisiveisHost.Topo;
-
-        private static string NomePagina => Pagina?.GetType().Name;
-
         private static ProfessorTurma Turma(string login, long seqTurma) => Ler(d => d.Professor.PorCodigoPessoa(long.Parse(login)).Turma(seqTurma));
 
         private static ProfessorAula Aula(int seqAula) => Ler(d => d.Professor.PorCodigoPessoa(840101).TurmaDaAula(seqAula).Aula(seqAula));
@@ -759,51 +747,6 @@ namespace SELLEZO.ValsaZo.Tests
         {
             Fazer("aba", "aba \"Mais\"");
             return Fazer("linha", "linha \"" + item);
-        }
-
-        private static ElementoTelaHost Elemento(string texto)
-        {
-            var tela = TelaHost.Capturar();
-            return tela.Elementos.FirstOrDefault(e => e.Descricao.Contains(texto)) ?? throw new Xunit.Sdk.XunitException("Sem \"" + texto + "\" na tela:\n" + tela.Texto);
-        }
-
-        /// <summary>
-        /// The first element described with <paramref name="tipo"/> after the one with <paramref name="texto"/>
-        /// (an entry, box or action of that row).
-        /// </summary>
-        private static int Apos(string texto, string tipo)
-        {
-            var elementos = TelaHost.Capturar().Elementos;
-            return elementos.SkipWhile(e => !e.Descricao.Contains(texto)).First(e => e.Descricao.StartsWith(tipo)).Numero;
-        }
-
-        /// <summary>
-        /// The texts of the list rows on screen.
-        /// </summary>
-        private static List<string> Linhas(TelaHost tela) => tela.Elementos.Where(e => e.Tipo == TipoElementoTelaHost.Linha).Select(e => e.Descricao.Substring(7, e.Descricao.LastIndexOf('"') - 7)).ToList();
-
-        private static TelaHost Fazer(string comando, int numero, string resto = null) => Executar(comando + " " + numero + (resto == null ? string.Empty : " " + resto));
-
-        /// <summary>
-        /// Types a host command (as at ./start.sh) on the element whose screen text has <paramref name="alvo"/>,
-        /// lets the queue run until the screen is idle, fails on an error or a refused action, and
-        /// returns the screen after it.
-        /// </summary>
-        private static TelaHost Fazer(string comando, string alvo = null, string resto = null) => Executar(string.Join(" ", new[] { comando, alvo == null ? null : Elemento(alvo).Numero.ToString(), resto }.Where(p => p != null)));
-
-        private static TelaHost Executar(string linha)
-        {
-            NaFila(() =>
-            {
-                _saida.GetStringBuilder().Clear();
-                _comandos.Mostrar();
-                _comandos.ExecutarLinha(linha);
-                return Task.CompletedTask;
-            });
-
-            var saida = _saida.ToString();
-            Assert.False(saida.Contains("[erro]") || saida.Contains("[recusado]"), saida);
-            return _comandos.Tela;
         }
 
         #endregion
