@@ -171,8 +171,17 @@ namespace SELLEZO.ValsaZo.Tests
             var parcelas = Executar(() => servico.BuscarParcelasPagamentoCartao(Token)).ToList();
             Assert.Contains(parcelas, p => p.SeqTituloOrigem == 600103);
 
-            Assert.True(Executar(() => servico.SalvarParcelasNegociacao(Token, parcelas.Where(p => p.SeqTituloOrigem == 600103).ToList())));
-            Assert.StartsWith("https://pagamentos.zenderen.example/checkout/", Executar(() => servico.EfetivarPagamento(Token)));
+            var titulo = Ler(d => d.Aluno.Alunos.Single(a => a.Login == Matricula).Titulos.Single(t => t.SeqTitulo == 600103));
+
+            try
+            {
+                Assert.True(Executar(() => servico.SalvarParcelasNegociacao(Token, parcelas.Where(p => p.SeqTituloOrigem == 600103).ToList())));
+                Assert.StartsWith("https://pagamentos.zenderen.example/checkout/", Executar(() => servico.EfetivarPagamento(Token)));
+            }
+            finally
+            {
+                Ler(d => { titulo.Situacao = "Aberto"; return d.Aluno.Negociacoes.RemoveAll(n => n.Login == Matricula); });
+            }
         }
 
         [Fact]

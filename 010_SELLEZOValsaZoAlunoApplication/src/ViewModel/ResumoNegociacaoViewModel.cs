@@ -66,7 +66,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         {
             get
             {
-                return $"R$ {_totalValorDebito}";
+                return $"R$ {_totalValorDebito:N2}";
             }
         }
 
