@@ -26,6 +26,7 @@ using AlunoCadastro = servidor::Server.Modelos.Aluno.AlunoCadastro;
 using DispositivoAluno = servidor::Server.Modelos.Aluno.DispositivoAluno;
 using FaltaAluno = servidor::Server.Modelos.Aluno.FaltaAluno;
 using NoticiaAluno = servidor::Server.Modelos.Aluno.NoticiaAluno;
+using NotificacaoAluno = servidor::Server.Modelos.Aluno.NotificacaoAluno;
 using static SELLEZO.ValsaZo.Tests.AjudaTeste;
 using static SELLEZO.ValsaZo.Tests.TelaTeste;
 
@@ -133,6 +134,21 @@ namespace SELLEZO.ValsaZo.Tests
 
             tela = Fazer("linha", notificacoes[1].Descricao);
             Assert.Contains("Rementente : " + notificacoes[1].Responsavel, tela.Texto);
+
+            // Puxar a lista a carrega de novo, com a que chegou depois, e termina.
+            var nova = new NotificacaoAluno { Data = DateTime.Now, Responsavel = "Secretaria", Descricao = "Segunda chamada da prova marcada." };
+            try
+            {
+                Fazer("voltar");
+                Ler(d => { Mariana.Notificacoes.Add(nova); return true; });
+                tela = Fazer("atualizar", "lista (puxar para atualizar)");
+                Assert.Equal(nova.Descricao, Linhas(tela)[0].Split(" | ")[1]);
+                Assert.DoesNotContain("(atualizando)", tela.Texto);
+            }
+            finally
+            {
+                Ler(d => Mariana.Notificacoes.Remove(nova));
+            }
         }
 
         [Fact]
@@ -160,7 +176,8 @@ namespace SELLEZO.ValsaZo.Tests
 
             var aed = disciplinas[0];
             tela = Fazer("linha", aed.NomeDisciplina);
-            Assert.True(tela.Texto.Contains("Faltas: " + aed.Faltas.Sum(f => f.QuantidadeFaltas)), tela.Texto);
+            // As 2 faltas de 20/10, com a retificação deferida, saem do total (6) e do percentual.
+            Assert.True(tela.Texto.Contains("Faltas: 4") && tela.Texto.Contains("Percentual de faltas: 5,6%"), tela.Texto);
             Assert.Contains("Total de aulas: " + aed.TotalAulas, tela.Texto);
             Assert.Equal(aed.Atividades.Select(a => a.Nome + " | " + string.Format(PtBr, "Nota: {0}", a.Nota).Trim() + " | " + string.Format(PtBr, "Valor: {0}", a.Valor)), Linhas(tela));
         }
@@ -240,8 +257,11 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.Equal(new[] { "Atual" }.Concat(semanas.Select(s => "De " + s.ToString("dd/MM", PtBr) + " à " + s.AddDays(6).ToString("dd/MM", PtBr))).Concat(new[] { "Cancelar" }), AlertasHost.Atual.Botoes);
 
             var tela = Fazer("responder", resto: "2");
-            var aulas = Ler(d => Mariana.Disciplinas.SelectMany(c => c.Horarios.Select(h => (Dia: semanas[0].AddDays((int)h.DiaSemana), Texto: c.NomeDisciplina + " | " + h.HoraInicio + " | " + h.HoraFim + " | " + h.LocalAula))).ToList());
+            // Só os dias do período letivo têm aulas; numa semana fora dele a página avisa que não há horários.
+            var aulas = Ler(d => Mariana.Disciplinas.SelectMany(c => c.Horarios.Select(h => (Dia: semanas[0].AddDays((int)h.DiaSemana), Texto: c.NomeDisciplina + " | " + h.HoraInicio + " | " + h.HoraFim + " | " + h.LocalAula)))
+                .Where(a => a.Dia >= d.Aluno.InicioPeriodoLetivo && a.Dia <= d.Aluno.FimPeriodoLetivo).ToList());
             Assert.Contains("texto \"De " + semanas[0].ToString("dd/MM", PtBr), tela.Texto);
+            Assert.Equal(aulas.Count == 0, tela.Texto.Contains("Não há horários para o período."));
             Assert.Equal(aulas.OrderBy(a => a.Dia).ThenBy(a => a.Texto.Split(" | ")[1]).Select(a => a.Texto + " | "), Linhas(tela).Select(l => l.Substring(0, l.LastIndexOf(" | ") + 3)));
             Assert.All(aulas, a => Assert.Contains(" - " + a.Dia.Day + " de ", tela.Texto));
         }
@@ -283,12 +303,12 @@ namespace SELLEZO.ValsaZo.Tests
             var tela = Fazer("linha", aed.NomeDisciplina);
             Assert.Equal(aed.Materiais.Where(m => m.CodSuperior == null).Select(m => m.Titulo), Linhas(tela));
 
-            var arquivo = Path.Combine(PlataformaHost.PastaDados, "viewdirectory", "Cronograma%20AED%20II%202026-2.txt");
+            var arquivo = Path.Combine(PlataformaHost.PastaDados, "viewdirectory", "Cronograma AED II 2026-2.txt");
             File.Delete(arquivo);
             Fazer("tocar", "IconDownload");
             Assert.Equal(Ler(d => aed.Materiais.Last().Conteudo), File.ReadAllText(arquivo));
             Fazer("tocar", "IconView");
-            Assert.Equal(new Uri(arquivo), PlataformaHost.Servicos.EnderecosAbertos.Last());
+            Assert.Equal(arquivo, PlataformaHost.Servicos.EnderecosAbertos.Last().LocalPath);
             Assert.Contains("IconDownload", Fazer("tocar", "IconTrash").Texto);
             Assert.False(File.Exists(arquivo));
 
@@ -310,6 +330,11 @@ namespace SELLEZO.ValsaZo.Tests
             Fazer("linha", bd.NomeDisciplina);
 
             Assert.EndsWith("/aluno/PlanoEnsino/" + bd.SeqPlano, PlataformaHost.Servicos.EnderecosAbertos.Skip(antes).Single().OriginalString);
+
+            // Sem plano (Estatística) não abre nada: avisa que o plano não está disponível.
+            Fazer("linha", Ler(d => Mariana.Disciplinas.Single(c => c.Plano == null).NomeDisciplina));
+            Assert.Equal("O plano de ensino desta disciplina não está disponível.", AlertasHost.Atual?.Mensagem);
+            Assert.Equal(antes + 1, PlataformaHost.Servicos.EnderecosAbertos.Count);
         }
 
         [Fact]

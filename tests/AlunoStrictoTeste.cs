@@ -164,6 +164,8 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.Equal(new[] { "Componentes cursados", "Componentes em curso" }, grupos.Select(g => g.Key));
             Assert.Equal(new[] { "Epistemologia da Educação", "Políticas Educacionais", "Seminário de Tese I" }, grupos[0].Select(c => c.DescricaoComponente));
             Assert.Equal(new[] { "Tópicos em Educação e Tecnologia", "Estágio Docência" }, grupos[1].Select(c => c.DescricaoComponente));
+            // Epistemologia: 2 faltas, 96,7% de frequência; a página mostra o percentual de faltas.
+            Assert.Contains("Percentual de faltas: 3,3%", Tela());
         }
 
         [Fact]

@@ -19,12 +19,15 @@ using SELLEZO.ValsaZo.Aluno.Application.Interface.ViewModel;
 using SELLEZO.ValsaZo.Aluno.Application.Page;
 using SELLEZO.ValsaZo.Aluno.Application.Page.Login;
 using SELLEZO.ValsaZo.Aluno.Application.Resources;
+using SELLEZO.ValsaZo.Aluno.Application.ViewModel;
 using SELLEZO.ValsaZo.Application;
 using SELLEZO.ValsaZo.Application.NotificationCenter;
 using SELLEZO.ValsaZo.Host;
 using Xamarin.Forms;
 using Xunit;
+using DestinatarioMensagem = servidor::Server.Modelos.Aluno.DestinatarioMensagem;
 using InstitucionalDados = servidor::Server.Modelos.InstitucionalDados;
+using MensagemGrupo = servidor::Server.Modelos.Aluno.MensagemGrupo;
 using InstitucionalTabbedPage = SELLEZO.ValsaZo.Institucional.Application.Page.InstitucionalTabbedPage;
 using static SELLEZO.ValsaZo.Tests.AjudaTeste;
 
@@ -186,7 +189,7 @@ namespace SELLEZO.ValsaZo.Tests
 
             EntrarProfessor("840102", "docente2025");
             // Each push here stands for a new start of the phone app: the application type is kept once a process.
-            typeof(ApplicationTypeHelper).GetField("_currentApplication", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, ApplicationType.NONE);
+            NovoProcesso();
             var professor = _app.MainPage;
             Push("Professor", "MOBILE_PROFESSOR_NOTICIA", "seqNoticia#905", "840102");
             Ate(() => (PaginasVisiveisHost.Topo?.BindingContext as IDetalhesNoticiaViewModel)?.NoticiaSelecionada != null);
@@ -195,6 +198,24 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.NotSame(professor, abas);
             Assert.Same(abas.Children[0], abas.CurrentPage);
             Assert.Equal(905, ((IDetalhesNoticiaViewModel)PaginasVisiveisHost.Topo.BindingContext).NoticiaSelecionada.Seq);
+
+            // A student's message to the teacher (her participant 610301 in EST-V1) opens in the Comunicação tab.
+            var mensagem = Ler(d => new MensagemGrupo { CodigoMensagem = d.Aluno.ProximoCodigoMensagem(), CodigoGrupo = 4103, CodigoParticipanteRemetente = 610302, Assunto = "Dúvida sobre a avaliação 2", Texto = "Cai a matéria toda?", DataEnvio = DateTime.Now, Destinatarios = { new DestinatarioMensagem { CodigoMensagemDestinatario = d.Aluno.ProximoCodigoDestinatario(), CodigoParticipante = 610301 } } });
+            try
+            {
+                Ler(d => { d.Aluno.Mensagens.Add(mensagem); return true; });
+                NovoProcesso();
+                Push("Professor", "MOBILE_COMUNICACAO_PROFESSOR", "codMensagemDestinatario#" + mensagem.Destinatarios[0].CodigoMensagemDestinatario + "|codMensagem#" + mensagem.CodigoMensagem + "|codParticipante#610301|codGrupo#4103", "840102");
+                Ate(() => (PaginasVisiveisHost.Topo?.BindingContext as LerMensagemViewModel)?.MensagemDataViewModel != null);
+                abas = Assert.IsType<ProfessorTabbedPage>(_app.MainPage);
+                Assert.Same(abas.Children[3], abas.CurrentPage);
+                Assert.Null(AlertasHost.Atual);
+                Assert.Contains(mensagem.Texto, _usuario.Mostrar().Texto);
+            }
+            finally
+            {
+                Ler(d => d.Aluno.Mensagens.Remove(mensagem));
+            }
             Dispose();
 
             Iniciar();
@@ -206,7 +227,15 @@ namespace SELLEZO.ValsaZo.Tests
             var aluno = Assert.IsType<AlunoTabbedPage>(_app.MainPage);
             Assert.Same(aluno.Children[1], aluno.CurrentPage);
             Assert.Equal(771202, ((INotasFrequenciaViewModel)PaginasVisiveisHost.Topo.BindingContext).DisciplinaSelecionada.CodTurma);
+
+            // The installments open from the Mais tab.
+            Push("Aluno", "MOBILE_FINANCEIRO_GRADUACAO", string.Empty, "1234568");
+            Ate(() => PaginasVisiveisHost.Topo is ParcelasFinanceiroListPage);
+            aluno = Assert.IsType<AlunoTabbedPage>(_app.MainPage);
+            Assert.Same(aluno.Children[4], aluno.CurrentPage);
         }
+
+        private static void NovoProcesso() => typeof(ApplicationTypeHelper).GetField("_currentApplication", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, ApplicationType.NONE);
 
         /// <summary>
         /// No login kept (what the apps' log-outs clear, and the teacher's token), no dialog left open.

@@ -433,6 +433,26 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.Equal("HistoricoMensagensPage", NomePagina);
             Assert.Null(AlertasHost.Atual);
             Assert.NotEmpty(Linhas(tela));
+
+            // Uma nova mensagem para um participante do grupo.
+            var codigo = Ler(d => d.Aluno.ProximoCodigoMensagem());
+            try
+            {
+                Fazer("tocar", "barra \"Nova\"");
+                Fazer("tocar", "botão \"Selecionar destinatários\"");
+                Assert.Null(AlertasHost.Atual);
+                Fazer("linha", "Mariana Costa Ribeiro");
+                Fazer("tocar", "botão \"Confirmar\"");
+                Fazer("digitar", "entrada \"Assunto\"", "Prova substitutiva");
+                Fazer("digitar", "editor \"Mensagem\"", "A prova substitutiva será na sexta.");
+                Fazer("tocar", "barra \"Enviar\"");
+                Assert.Equal("Mensagem enviada com sucesso.", AlertasHost.Atual?.Mensagem);
+                Assert.Contains(Ler(d => d.Aluno.Mensagens.ToList()), m => m.CodigoMensagem >= codigo && m.Assunto == "Prova substitutiva");
+            }
+            finally
+            {
+                Ler(d => d.Aluno.Mensagens.RemoveAll(m => m.CodigoMensagem >= codigo));
+            }
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 // Stands in for the end of part 020's MyFirebaseMessagingService.OnMessageReceived and its RedirectToPage: a push the
-// user may see goes to 012's NotificationStackManager. Compiled with the App (constant APP, see Host.csproj).
-#if APP
+// user may see goes to 012's NotificationStackManager.
 using SELLEZO.SGAProfessor.Application.Page;
 using SELLEZO.SGAProfessor.Core.PushNotification;
 using SELLEZO.ValsaZo.Aluno.Application.Page;
@@ -11,7 +10,7 @@ using SELLEZO.ValsaZo.Institucional.Application.Page;
 namespace SELLEZO.ValsaZo.Host
 {
     /// <summary>
-    /// O receptor de MensageriaHost.AoReceberNotificacao quando o App está no build.
+    /// O receptor de MensageriaHost.AoReceberNotificacao.
     /// </summary>
     public static class NotificacaoPushApp
     {
@@ -55,4 +54,3 @@ namespace SELLEZO.ValsaZo.Host
         #endregion
     }
 }
-#endif

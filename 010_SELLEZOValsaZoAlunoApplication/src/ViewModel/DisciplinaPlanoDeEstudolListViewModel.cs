@@ -45,7 +45,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         }
 
         /// <summary>
-        /// Asks the service for the plan's address and opens it outside the app.
+        /// Asks the service for the plan's address and opens it outside the app; a subject with no plan gets a notice.
         /// </summary>
         private async Task AbrirPlanoDeEnsino(DisciplinaViewModel disciplina)
         {
@@ -58,6 +58,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                     disciplina.SeqPlano);
 
                 IsBusy = false;
+
+                if (string.IsNullOrWhiteSpace(url))
+                {
+                    await Message.Show("Aviso", "O plano de ensino desta disciplina não está disponível.", "OK");
+                    return;
+                }
 
                 await Launcher.OpenAsync(new Uri(url));
             }

@@ -10,6 +10,7 @@ using SELLEZO.SGAProfessor.Core.Helpers;
 using SELLEZO.Framework.Mobile.Core;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
 using SELLEZO.Framework.Mobile.UI.ViewModels.Base;
+using SELLEZO.Framework.Security.Portable;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -186,7 +187,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                 if (TipoAplicacao == TipoAplicacao.Aluno)
                     participantesGrupo = await _comunicacaoService.BuscarParticipantesGrupoSemFoto(TokenHelper.Renew(ApplicationAlunoProperties.UserNameAluno, ApplicationAlunoProperties.PasswordAluno, "1"), new BuscarParticipantesGrupoParametroDTO(CodigoGrupo, TipoAplicacao));
                 else if (TipoAplicacao == TipoAplicacao.Professor)
-                    participantesGrupo = await _comunicacaoService.BuscarParticipantesGrupoSemFoto(TokenHelper.Renew(ApplicationPropertiesProfessor.UserName, ApplicationPropertiesProfessor.Password, "1"), new BuscarParticipantesGrupoParametroDTO(CodigoGrupo, TipoAplicacao));
+                    participantesGrupo = await _comunicacaoService.BuscarParticipantesGrupoSemFoto(TokenHelper.Renew(SMCPCLCryto.DecryptForURL(ApplicationPropertiesProfessor.UserName), SMCPCLCryto.DecryptForURL(ApplicationPropertiesProfessor.Password), "1"), new BuscarParticipantesGrupoParametroDTO(CodigoGrupo, TipoAplicacao));
 
                 if (participantesGrupo != null && participantesGrupo.Any())
                 {

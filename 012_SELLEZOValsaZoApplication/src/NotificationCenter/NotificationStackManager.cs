@@ -303,7 +303,7 @@ namespace SELLEZO.ValsaZo.Application.NotificationCenter
                                         e.CodigoPessoa = ApplicationPropertiesProfessor.CodigoPessoa;
                                         e.TipoAplicacao = TipoAplicacao.GestorInstit;
                                         e.User = ApplicationPropertiesProfessor.NumeroMatricula;
-                                        e.Password = ApplicationPropertiesProfessor.Password;
+                                        e.Password = SMCPCLCryto.DecryptForURL(ApplicationPropertiesProfessor.Password);
                                         ((INavigationFromPush)e).NavigateFromPushTo(dictionary);
                                     });
                                 }

@@ -23,7 +23,7 @@ namespace SELLEZO.SGAProfessor.Core.Enumerators
         /// <summary>
         /// Declared out of numeric order; the number, not the position, identifies the type.
         /// </summary>
-        [SELLEZODescription("IParcelasFinanceiroListPage")]
+        [SELLEZODescription("IMaisOpcoesPage")]
         MOBILE_FINANCEIRO_GRADUACAO = 10,
 
         /// <summary>

@@ -38,6 +38,11 @@ namespace Server.Rotas
         /// </summary>
         public const string SITUACAO_AGUARDANDO = "Aguardando parecer";
 
+        /// <summary>
+        /// Situação do parecer que abona a falta: ela sai do total de faltas.
+        /// </summary>
+        public const string SITUACAO_DEFERIDA = "Deferida";
+
         #endregion
 
         #region [ Métodos ]
@@ -88,7 +93,7 @@ namespace Server.Rotas
         }
 
         /// <summary>
-        /// GET BuscarDadosAlunoTurma/{ {"CODTURMA":n} }: atividades com notas, total de faltas e de aulas.
+        /// GET BuscarDadosAlunoTurma/{ {"CODTURMA":n} }: atividades com notas, total de faltas (sem as abonadas) e de aulas.
         /// </summary>
         private static IResult BuscarDadosAlunoTurma(Dados dados, HttpRequest request, string p)
         {
@@ -110,7 +115,7 @@ namespace Server.Rotas
                 return Resposta.Sucesso(new
                 {
                     Atividades = disciplina.Atividades.Select(a => new { a.Nome, a.Nota, a.Valor }).ToList(),
-                    Faltas = disciplina.Faltas.Sum(f => (int)f.QuantidadeFaltas),
+                    Faltas = disciplina.Faltas.Where(f => f.Retificacao?.Situacao != SITUACAO_DEFERIDA).Sum(f => (int)f.QuantidadeFaltas),
                     disciplina.NomeDisciplina,
                     PercentualAprovacao = disciplina.Atividades.Sum(a => a.Nota ?? 0m),
                     disciplina.TotalAulas,
@@ -201,7 +206,8 @@ namespace Server.Rotas
 
         /// <summary>
         /// POST BuscarDadosHorarios (corpo encriptado {CodigoDoAluno, DiaReferencia "/Date(ms)/"}): as aulas
-        /// da semana (domingo a sábado, como o aplicativo as mostra) do dia de referência, pelos horários semanais das disciplinas. O
+        /// da semana (domingo a sábado, como o aplicativo as mostra) do dia de referência, pelos horários semanais das disciplinas,
+        /// só nos dias do período letivo. O
         /// aplicativo não manda o token nesta chamada: o aluno é o CodigoDoAluno (matrícula) do corpo encriptado.
         /// </summary>
         private static async Task<IResult> BuscarDadosHorarios(Dados dados, HttpRequest request)
@@ -238,6 +244,7 @@ namespace Server.Rotas
                             a.Horario.LocalAula
                         };
                     })
+                    .Where(a => a.DataInicio.Date >= dados.Aluno.InicioPeriodoLetivo && a.DataInicio.Date <= dados.Aluno.FimPeriodoLetivo)
                     .OrderBy(a => a.DataInicio)
                     .ToList();
 

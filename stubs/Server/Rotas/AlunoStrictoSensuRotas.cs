@@ -428,7 +428,7 @@ namespace Server.Rotas
                             turma.CargaHoraria,
                             turma.Credito,
                             resultado.Faltas,
-                            PercentualFalta = resultado.PercentualFrequencia,
+                            PercentualFalta = PercentualFalta(resultado.PercentualFrequencia),
                             DescricaoSituacaoHistoricoEscolar = resultado.Situacao,
                             DescricaoTipoConclusao = cursando ? "Componentes em curso" : "Componentes cursados",
                             resultado.DataExame,
@@ -523,6 +523,21 @@ namespace Server.Rotas
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// O percentual de faltas ("3,3%") que completa o de frequência ("96,7%"); null sem frequência.
+        /// </summary>
+        private static string PercentualFalta(string percentualFrequencia)
+        {
+            CultureInfo cultura = CultureInfo.GetCultureInfo("pt-BR");
+            decimal frequencia;
+            if (!decimal.TryParse(percentualFrequencia?.TrimEnd('%'), NumberStyles.Number, cultura, out frequencia))
+            {
+                return null;
+            }
+
+            return (100m - frequencia).ToString("0.0", cultura) + "%";
         }
 
         /// <summary>

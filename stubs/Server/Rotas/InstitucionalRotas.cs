@@ -57,6 +57,13 @@ namespace Server.Rotas
         public static void Mapear(WebApplication app, Dados dados)
         {
             InstitucionalDados institucional = dados.Area<InstitucionalDados>(AREA);
+            // VALSAZO_MIN_VERSION (que start.sh repassa), quando dada, troca a versão mínima da semente.
+            string versaoMinima = Environment.GetEnvironmentVariable("VALSAZO_MIN_VERSION");
+            if (!string.IsNullOrEmpty(versaoMinima))
+            {
+                institucional.VersaoMinimaAceita = versaoMinima;
+            }
+
             Dictionary<string, byte[]> imagens = GerarImagens(institucional);
 
             app.MapGet(URL_INSTITUCIONAL + "/VerificarAtualizacoes", () => VerificarAtualizacoes(dados, institucional));

@@ -84,8 +84,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
         }
 
         /// <summary>
-        /// Returns the last path segment of Url. For example, ".../docs/aula1.pdf" gives
-        /// "aula1.pdf". A null or blank Url gives an empty string. A Url ending in '/' also gives
+        /// Returns the last path segment of Url, unescaped. For example, ".../docs/aula%201.pdf" gives
+        /// "aula 1.pdf". A null or blank Url gives an empty string. A Url ending in '/' also gives
         /// an empty string.
         /// </summary>
         public string FileName
@@ -93,7 +93,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
             get
             {
                 if (!string.IsNullOrWhiteSpace(Url))
-                    return Url.Split('/').LastOrDefault();
+                    return System.Uri.UnescapeDataString(Url.Split('/').LastOrDefault());
                 return string.Empty;
             }
         }

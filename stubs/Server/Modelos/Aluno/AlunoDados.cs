@@ -15,6 +15,13 @@ namespace Server.Modelos.Aluno
     {
         #region [ Propriedades ]
 
+        /// <summary>
+        /// Primeiro e último dia de aulas do período letivo: fora deles não há horários.
+        /// </summary>
+        public DateTime InicioPeriodoLetivo { get; set; }
+
+        public DateTime FimPeriodoLetivo { get; set; }
+
         public List<OrigemAluno> Origens { get; set; } = new List<OrigemAluno>();
 
         public List<AlunoCadastro> Alunos { get; set; } = new List<AlunoCadastro>();

@@ -30,6 +30,16 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.Inicio
             }
         }
 
+        private ICommand _refreshCommand;
+        public ICommand RefreshCommand
+        {
+            get
+            {
+                return _refreshCommand ??
+                    (_refreshCommand = new Command(async () => await CarregarListaDeNotificacoes()));
+            }
+        }
+
         private void HandleItemSelected(object parameter)
         {
             // The command parameter must be SelectedItemChangedEventArgs; other types cause a null
