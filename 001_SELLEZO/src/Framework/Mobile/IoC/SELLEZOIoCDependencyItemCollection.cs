@@ -62,9 +62,9 @@ namespace SELLEZO.Framework.Mobile.IoC
         {
             get
             {
-                // FirstOrDefault yields null when nothing matches, so reading IsDynamicProxy then
-                // throws NullReferenceException.
-                return _dependencyCollection.FirstOrDefault(c => c.Implementation == mainType || c.Service == mainType).IsDynamicProxy;
+                // FirstOrDefault yields null when nothing matches, so the result is then false.
+                var item = _dependencyCollection.FirstOrDefault(c => c.Implementation == mainType || c.Service == mainType);
+                return item != null && item.IsDynamicProxy;
             }
         }
 
