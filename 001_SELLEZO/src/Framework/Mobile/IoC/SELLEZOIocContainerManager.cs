@@ -68,8 +68,8 @@ namespace SELLEZO.Framework.Mobile.IoC
         public ISMCIocContainerManager RegisterModules(IEnumerable<ISMCContainerModule> platformModuleList = null)
         {
             Container.RegisterBaseModules();
-            // A null list makes RegisterModules throw, despite the null default.
-            Container.RegisterModules(platformModuleList);
+            // A null list is treated as an empty list.
+            Container.RegisterModules(platformModuleList ?? new List<ISMCContainerModule>());
             foreach (var type in Container.Modules)
             {
                 var module = System.Activator.CreateInstance(type) as ISMCContainerModule;
