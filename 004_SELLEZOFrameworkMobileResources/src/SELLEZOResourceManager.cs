@@ -59,7 +59,16 @@ namespace SELLEZO.Framework.Mobile.Resources
                     ResourceManager resourceManager = new ResourceManager(baseName, assembly);
 
                     // Pega o resource
-                    String value = resourceManager.GetString(key);
+                    String value;
+                    try
+                    {
+                        value = resourceManager.GetString(key);
+                    }
+                    catch (MissingManifestResourceException)
+                    {
+                        // Not a compiled resources file, so move on to the next one.
+                        continue;
+                    }
 
                     // Null, empty or whitespace values count as missing, so the search moves on to
                     // later resources and assemblies.
