@@ -96,7 +96,9 @@ namespace SELLEZO.Framework.Mobile.Service.SAS
                     });
 
                     //Executes the Asynchronous Request
-                    externalServiceBody = await (await client.PostAsync(externalService, bodyRequest)).Content.ReadAsStringAsync();
+                    var response = await client.PostAsync(externalService, bodyRequest);
+                    // An error status counts as a refusal, like the empty body the server sends for one.
+                    externalServiceBody = response.IsSuccessStatusCode ? await response.Content.ReadAsStringAsync() : string.Empty;
                 }
 
                 return externalServiceBody;
