@@ -82,9 +82,9 @@ namespace SELLEZO.Framework.Mobile.Service.Services.Base
                     }
                 }
 
-                // Blocking on .Result wraps failures in AggregateException, so a timeout may reach
-                // the generic catch below instead of the OperationCanceledException branch.
-                var resultMessage = _http.SendAsync(request, cancellationToken.Token).Result;
+                // Blocking through GetAwaiter().GetResult() rethrows the original exception, so a
+                // timeout reaches the OperationCanceledException branch below.
+                var resultMessage = _http.SendAsync(request, cancellationToken.Token).GetAwaiter().GetResult();
 
                 if (resultMessage.IsSuccessStatusCode)
                     return resultMessage;
@@ -151,7 +151,7 @@ namespace SELLEZO.Framework.Mobile.Service.Services.Base
                     }
                 }
 
-                var resultMessage = _http.SendAsync(request, cancellationToken.Token).Result;
+                var resultMessage = _http.SendAsync(request, cancellationToken.Token).GetAwaiter().GetResult();
 
                 if (resultMessage.IsSuccessStatusCode)
                     return resultMessage;
@@ -220,9 +220,9 @@ namespace SELLEZO.Framework.Mobile.Service.Services.Base
                     }
                 }
 
-                // On the shared client, with the same AggregateException caveat as the GET
-                // methods.
-                var resultMessage = _http.PostAsync(url, content, cancellationToken.Token).Result;
+                // On the shared client; GetAwaiter().GetResult() rethrows the original exception,
+                // as in the GET methods.
+                var resultMessage = _http.PostAsync(url, content, cancellationToken.Token).GetAwaiter().GetResult();
 
                 if (resultMessage.IsSuccessStatusCode)
                     return resultMessage;
