@@ -118,7 +118,9 @@ namespace SELLEZO.Framework.Mobile.Service.Services.Base
                 BaseUri = ApplyToken(parameters);
 
                 //Executes the Asynchronous Request GetAsync with the Route = http://baseaddress/route/id
-                return JsonConvert.DeserializeObject<TServiceModel>(await Client.GetStringAsync(Path.Combine(BaseUri, Route)));
+                string routedUri = Path.Combine(Uri, Route);
+                routedUri += (routedUri.Contains("?") ? "&" : "?") + parameters.TokenParameter + parameters.Token;
+                return JsonConvert.DeserializeObject<TServiceModel>(await Client.GetStringAsync(routedUri));
             }
             catch (HttpRequestException ex)
             {
@@ -192,9 +194,10 @@ namespace SELLEZO.Framework.Mobile.Service.Services.Base
             try
             {
                 string serializedModel = JsonConvert.SerializeObject(serviceModel);
-                // Posts to Uri without the token, and the status code is not checked before the
-                // body is deserialized.
+                // Posts to Uri without the token; a failure status throws before the body is
+                // deserialized.
                 var response = await Client.PostAsync(Uri, new StringContent(serializedModel, Encoding.UTF8, ContentType));
+                response.EnsureSuccessStatusCode();
 
                 return JsonConvert.DeserializeObject<TServiceModel>(await response.Content.ReadAsStringAsync());
             }
@@ -227,8 +230,10 @@ namespace SELLEZO.Framework.Mobile.Service.Services.Base
         public virtual async Task<TServiceModel> UpdateAsync(TServiceModel serviceModel)
         {
             string serializedModel = JsonConvert.SerializeObject(serviceModel);
-            // PUT goes to Uri itself with no id in the path, and the status is not checked.
+            // PUT goes to Uri itself with no id in the path; a failure status throws before the
+            // body is deserialized.
             var response = await Client.PutAsync(Uri, new StringContent(serializedModel, Encoding.UTF8, ContentType));
+            response.EnsureSuccessStatusCode();
 
             return JsonConvert.DeserializeObject<TServiceModel>(await response.Content.ReadAsStringAsync());
         }
