@@ -21,10 +21,9 @@ namespace SELLEZO.Framework.Mobile.SimpleInjector
 
         private global::SimpleInjector.Container _container = new global::SimpleInjector.Container();
         /// <summary>
-        /// Static, so once any instance has run Configure, every later instance skips registration
-        /// and its own container stays empty.
+        /// Set once this instance has run Configure, so its own container is registered only once.
         /// </summary>
-        private static bool _isRegistered;
+        private bool _isRegistered;
 
         #endregion
 
@@ -60,7 +59,7 @@ namespace SELLEZO.Framework.Mobile.SimpleInjector
 
         public override void Configure()
         {
-            // Registration runs at most once per process; calling Configure again does nothing.
+            // Registration runs at most once per instance; calling Configure again does nothing.
             if (!_isRegistered)
             {
                 string methodName = "Register";
