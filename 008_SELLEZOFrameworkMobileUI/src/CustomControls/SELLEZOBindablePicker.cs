@@ -19,6 +19,7 @@ namespace SELLEZO.Framework.Mobile.UI.CustomControls
         private static void OnItemsSourceChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var picker = bindable as SELLEZOBindablePicker;
+            var selected = picker.SelectedItem;
             picker.Items.Clear();
 
             if (newValue != null)
@@ -28,7 +29,8 @@ namespace SELLEZO.Framework.Mobile.UI.CustomControls
                 foreach (var item in collection)
                     picker.Items.Add(item.ToString());
             }
-            picker.SelectedIndex = 0;
+            var index = selected != null ? picker.Items.IndexOf(selected.ToString()) : -1;
+            picker.SelectedIndex = index >= 0 ? index : 0;
         }
 
         private void OnSelectedIndexChanged(object sender, System.EventArgs eventArgs)
