@@ -4,7 +4,7 @@ using Xamarin.Forms;
 namespace SELLEZO.Framework.Mobile.UI.Collections
 {
     /// <summary>
-    /// Modelos de célula guardados pela página (hash) onde foram declarados.
+    /// Modelos de célula guardados pelo controle (hash) onde foram declarados.
     /// </summary>
     public class SELLEZOViewCollection
     {

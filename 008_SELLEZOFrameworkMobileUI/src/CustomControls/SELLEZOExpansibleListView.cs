@@ -356,7 +356,7 @@ namespace SELLEZO.Framework.Mobile.UI.CustomControls
 
         /// <summary>
         /// Static, so one collection is shared by every instance. Cell templates in it are keyed by
-        /// page hash.
+        /// control hash.
         /// </summary>
         private static SELLEZOViewCollection _internalParent;
 
@@ -392,9 +392,9 @@ namespace SELLEZO.Framework.Mobile.UI.CustomControls
         {
             try
             {
-                // The control must be inside a Page whenever ItemsSource changes, because the
-                // template is looked up by that page's hash.
-                var hash = GetHashPage(this);
+                // The template is looked up by this control's own hash, so each list on a page
+                // keeps its own template.
+                var hash = this.GetHashCode();
                 if (this.Children.Count > 0)
                 {
                     if (hash == 0)
@@ -412,12 +412,11 @@ namespace SELLEZO.Framework.Mobile.UI.CustomControls
                     this.Children.Clear();
                 }
 
-                foreach (var item in group)
+                foreach (var item in group ?? new object[0])
                 {
-                    // One InternalContent per group, so each keeps its own Key. IsCollapsed must
-                    // have a value before ItemsSource is set, because .Value on null throws
-                    // InvalidOperationException.
-                    InternalContent.New(this.HeaderBackgroundColor, this.HeaderTitleColor, ButtonUpImageSource, ButtonDownImageSource, IsCollapsed.Value).CreateLayout(this, item, InternalParent[hash] as SELLEZOGroupedListStackLayout);
+                    // One InternalContent per group, so each keeps its own Key. An unset
+                    // IsCollapsed counts as expanded.
+                    InternalContent.New(this.HeaderBackgroundColor, this.HeaderTitleColor, ButtonUpImageSource, ButtonDownImageSource, IsCollapsed ?? false).CreateLayout(this, item, InternalParent[hash] as SELLEZOGroupedListStackLayout);
                 }
             }
             catch
@@ -427,8 +426,7 @@ namespace SELLEZO.Framework.Mobile.UI.CustomControls
         }
 
         /// <summary>
-        /// Walks Parent upward to the nearest Page. Controls on the same page share the same hash,
-        /// and so the same template slot.
+        /// Walks Parent upward to the nearest Page. Controls on the same page share the same hash.
         /// </summary>
         private int GetHashPage(Element element)
         {
@@ -455,7 +453,7 @@ namespace SELLEZO.Framework.Mobile.UI.CustomControls
             var cmd = this.Command;
             if (cmd != null)
             {
-                cmd.CanExecute(this.CommandParameter);
+                this.IsEnabled = cmd.CanExecute(this.CommandParameter);
             }
         }
 
