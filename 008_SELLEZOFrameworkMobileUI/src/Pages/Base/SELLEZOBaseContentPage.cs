@@ -68,9 +68,8 @@ namespace SELLEZO.Framework.Mobile.UI.Pages.Base
         {
             if(enable && _analytics != null)
             {
-                // Sends the class name of CurrentPage, the last constructed page, which may not be
-                // this instance.
-                var classPage = IntrospectionExtensions.GetTypeInfo(_currentPage.GetType()).AsType().Name;
+                // Sends the class name of this page instance.
+                var classPage = IntrospectionExtensions.GetTypeInfo(this.GetType()).AsType().Name;
                 _analytics.TrackApplicationPage(classPage);
             }
         }
