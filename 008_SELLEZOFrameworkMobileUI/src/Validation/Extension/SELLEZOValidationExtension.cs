@@ -21,9 +21,9 @@ namespace SELLEZO.Framework.Mobile.UI.Validation.Extension
         /// <param name="customMessage">Mensagem personalizada.</param>
         public static void AddValidation<TCriteria>(this ISMCModelValidation model, Expression<Func<Object>> expression, string customMessage = null) where TCriteria : class
         {
-            // The expression must be a direct property access, such as () => Name. Reference-type
-            // properties arrive this way because no conversion to Object is inserted.
-            PropertyInfo propertyInfo = (((expression.Body as MemberExpression).Member) as PropertyInfo);
+            // The expression must be a property access, such as () => Name. For value-type
+            // properties the compiler wraps it in a conversion to Object, which is unwrapped here.
+            PropertyInfo propertyInfo = (((expression.Body is UnaryExpression ? ((UnaryExpression)expression.Body).Operand : expression.Body) as MemberExpression).Member) as PropertyInfo;
             // TCriteria needs a public constructor taking (model, PropertyInfo, string) in that
             // order, and it must implement ISMCValidationCriteria for the cast below.
             Object criteria = Activator.CreateInstance(typeof(TCriteria), new Object[] { model, propertyInfo, customMessage });
@@ -40,10 +40,10 @@ namespace SELLEZO.Framework.Mobile.UI.Validation.Extension
         /// <param name="value">Valor da regra</param>
         public static void AddValidation<TCriteria>(this ISMCModelValidation model, Expression<Func<Object>> expression, Int32 value, string customMessage = null) where TCriteria : class
         {
-            // Here the property must be a value type, such as Int32 or DateTime. The compiler
-            // wraps it in a conversion to Object, so the member access is the operand of a
-            // UnaryExpression.
-            PropertyInfo propertyInfo = ((((expression.Body as UnaryExpression).Operand) as MemberExpression).Member) as PropertyInfo;
+            // For a value-type property, such as Int32 or DateTime, the compiler wraps it in a
+            // conversion to Object, so the member access is the operand of a UnaryExpression;
+            // a reference-type property arrives as a direct member access.
+            PropertyInfo propertyInfo = (((expression.Body is UnaryExpression ? ((UnaryExpression)expression.Body).Operand : expression.Body) as MemberExpression).Member) as PropertyInfo;
             // TCriteria needs a public constructor taking (model, PropertyInfo, Int32, string) in
             // that order.
             Object criteria = Activator.CreateInstance(typeof(TCriteria), new Object[] { model, propertyInfo, value, customMessage });
