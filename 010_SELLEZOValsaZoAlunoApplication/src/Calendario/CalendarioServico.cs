@@ -178,6 +178,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Calendario
                     // The calendar is deleted only after its events have been removed. Any
                     // exception along the way stops the remaining steps silently.
                     await CrossCalendars.Current.DeleteCalendarAsync(sgaCalendarDelete);
+                    sgaCalendar = null;
+                    ApplicationAlunoProperties.SGACalendarioAlunoID = string.Empty;
                 }
             }
             catch (Exception exc) { }
