@@ -22,10 +22,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Converter
             if (value == null)
                 return string.Empty;
 
-            HttpResponseMessage request = client.GetAsync(value.ToString()).GetAwaiter().GetResult();
+            HttpResponseMessage request = null;
 
             try
             {
+                request = client.GetAsync(value.ToString()).GetAwaiter().GetResult();
+
                 // A non-success status goes to the catch block, which returns the fallback
                 // "IconDowload".
                 request.EnsureSuccessStatusCode();
