@@ -107,7 +107,7 @@ namespace SELLEZO.Framework.Mobile.UI.CustomControls
         {
             var command = Command;
             if (command != null)
-                command.CanExecute(CommandParameter);
+                IsEnabled = command.CanExecute(CommandParameter);
         }
     }
 }

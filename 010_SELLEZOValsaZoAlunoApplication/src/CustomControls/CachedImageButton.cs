@@ -72,7 +72,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
             var cmd = Command;
             if (cmd != null)
             {
-                cmd.CanExecute(CommandParameter);
+                IsEnabled = cmd.CanExecute(CommandParameter);
             }
         }
     }
