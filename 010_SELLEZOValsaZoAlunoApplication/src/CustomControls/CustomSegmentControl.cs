@@ -58,7 +58,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
             var cmd = this.CommandRight;
             if (cmd != null)
             {
-                cmd.CanExecute(CommandRightParameter);
+                ButtonRight.IsEnabled = cmd.CanExecute(CommandRightParameter);
             }
         }
 
@@ -106,7 +106,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
             var cmd = this.CommandLeft;
             if (cmd != null)
             {
-                cmd.CanExecute(CommandLeftParameter);
+                ButtonLeft.IsEnabled = cmd.CanExecute(CommandLeftParameter);
             }
         }
 
@@ -179,7 +179,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
             ButtonRight.TextColor = Color.FromHex("#ca5117");
 
             // CommandLeft must be set before the user can tap this button.
-            CommandLeft.Execute(null);
+            CommandLeft.Execute(CommandLeftParameter);
         }
 
         private void ButtonRight_Clicked(object sender, System.EventArgs e)
@@ -191,7 +191,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
             ButtonLeft.TextColor = Color.FromHex("#ca5117");
 
             // CommandRight must be set before the user can tap this button.
-            CommandRight.Execute(null);
+            CommandRight.Execute(CommandRightParameter);
         }
     }
 }

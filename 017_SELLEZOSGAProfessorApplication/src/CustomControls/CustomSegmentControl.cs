@@ -106,7 +106,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
             var command = CommandRight;
             if (command != null)
             {
-                command.CanExecute(CommandRightParameter);
+                this.ButtonRight.IsEnabled = command.CanExecute(CommandRightParameter);
             }
         }
 
@@ -195,7 +195,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
             var command = CommandLeft;
             if (command != null)
             {
-                command.CanExecute(CommandLeftParameter);
+                this.ButtonLeft.IsEnabled = command.CanExecute(CommandLeftParameter);
             }
         }
 
@@ -268,8 +268,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
 
         /// <summary>
         /// The colours are swapped before the command runs. CommandLeft must be set before the
-        /// first tap, because Execute is called on it without a null check. The command always
-        /// receives null, not CommandLeftParameter.
+        /// first tap, because Execute is called on it without a null check.
         /// </summary>
         private void ButtonLeft_Clicked(object sender, EventArgs e)
         {
@@ -279,12 +278,12 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
             this.ButtonRight.BackgroundColor = Color.White;
             this.ButtonRight.TextColor = Color.FromHex("#ca5117");
 
-            CommandLeft.Execute(null);
+            CommandLeft.Execute(CommandLeftParameter);
         }
 
         /// <summary>
         /// This mirrors ButtonLeft_Clicked. CommandRight must be set before the first tap, and the
-        /// command receives null as its parameter.
+        /// command receives CommandRightParameter.
         /// </summary>
         private void ButtonRight_Clicked(object sender, EventArgs e)
         {
@@ -294,7 +293,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
             this.ButtonLeft.BackgroundColor = Color.White;
             this.ButtonLeft.TextColor = Color.FromHex("#ca5117");
 
-            CommandRight.Execute(null);
+            CommandRight.Execute(CommandRightParameter);
         }
     }
 }
