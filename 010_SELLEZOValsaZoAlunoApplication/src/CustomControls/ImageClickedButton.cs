@@ -74,7 +74,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
             _tapGesture = new TapGestureRecognizer { Command = new Command(() => 
             {
                     // With no Command set, a tap does nothing.
-                    Command?.Execute(CommandParameter);
+                    if (Command != null && Command.CanExecute(CommandParameter))
+                        Command.Execute(CommandParameter);
             })};
 
             GestureRecognizers.Add(_tapGesture);
@@ -96,7 +97,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
             ICommand command = Command;
             if (command != null)
             {
-                command.CanExecute(CommandParameter);
+                IsEnabled = command.CanExecute(CommandParameter);
             }
         }
     }
