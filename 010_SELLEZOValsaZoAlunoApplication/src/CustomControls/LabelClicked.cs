@@ -103,7 +103,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
                         _baseStack.BackgroundColor = Color.FromHex("e2e2e2");
                         // Execute is not awaited. The grey stays for 120 ms after Execute returns,
                         // then both backgrounds go back to transparent.
-                        Command?.Execute(CommandParameter);
+                        if (Command != null && Command.CanExecute(CommandParameter))
+                            Command.Execute(CommandParameter);
                         await Task.Delay(120);
                         BackgroundColor = Color.Transparent;
                         _baseStack.BackgroundColor = Color.Transparent;
@@ -129,7 +130,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
             ICommand command = Command;
             if (command != null)
             {
-                command.CanExecute(CommandParameter);
+                IsEnabled = command.CanExecute(CommandParameter);
             }
         }
     }
