@@ -119,12 +119,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.CustomControls
         }
         private static void OnPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var current = ((ShowHidePasswordEntry)bindable)?.Text;
+            var current = ((ShowHidePasswordEntry)bindable)?._passwordEntry?.Text;
 
             if ((string)newValue == current)
                 return;
 
-            ((ShowHidePasswordEntry)bindable).Text = newValue.ToString();
+            ((ShowHidePasswordEntry)bindable)._passwordEntry.Text = (string)newValue;
 
         }
     }
