@@ -34,7 +34,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Factory.StrictoSensu
                         SemestreTurma = turmas.SemestreTurma,
                         SequencialTurma = turmas.SequencialTurma,
                         DescricaoAula = aulas.DescricaoAula,
-                        SeqTurma = aulas.SeqAula,
+                        SeqTurma = aulas.SeqTurma,
                         DataAula = aulas.DataAula,
                         DataLimiteChamada = aulas.DataLimiteChamada,
                         HoraAula = aulas.HoraAula,
