@@ -77,13 +77,16 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Helpers
             T result = default(T);
 
             // The start hook runs before the connectivity check, so when offline the finish hook
-            // never runs and any loading state set here stays set.
+            // runs before throwing to clear any loading state set here.
             this.whenStarting?.Invoke();
 
             // Being offline throws to the caller rather than reaching the ConnectivityException
             // handler below.
             if (!this.connectivityService.IsConnected)
+            {
+                this.whenFinished?.Invoke();
                 throw ConnectivityException.New();
+            }
 
             bool keepTrying;
             do
