@@ -44,23 +44,28 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Helpers
                 }
                 else
                 {
-                    // Skips overlapping calls. The flag is reset only on the success path, so
-                    // after an exception later calls return here without fetching.
+                    // Skips overlapping calls. The flag is reset when the fetch ends, whether it
+                    // succeeds or throws.
                     if (_isBusy)
                         return;
 
                     _isBusy = true;
 
-                    var listaPesquisas = await questionarioService.BuscarQuestionarios(token, usuarioPesquisa);
-
-                    if (listaPesquisas != null)
+                    try
                     {
-                        // A null result shows nothing; only unanswered questionnaires get a
-                        // banner.
-                        await ChamarTelaQuestionarios(listaPesquisas);
-                    }
+                        var listaPesquisas = await questionarioService.BuscarQuestionarios(token, usuarioPesquisa);
 
-                    _isBusy = false;
+                        if (listaPesquisas != null)
+                        {
+                            // A null result shows nothing; only unanswered questionnaires get a
+                            // banner.
+                            await ChamarTelaQuestionarios(listaPesquisas);
+                        }
+                    }
+                    finally
+                    {
+                        _isBusy = false;
+                    }
 
                 }
             }
