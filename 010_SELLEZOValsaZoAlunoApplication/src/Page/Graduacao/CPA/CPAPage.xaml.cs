@@ -9,6 +9,7 @@ using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using SELLEZO.SGAProfessor.Core.Enumerators;
 using System.Net.Http;
 using System.IO;
+using System.Threading.Tasks;
 
 namespace SELLEZO.ValsaZo.Aluno.Application.Page.Graduacao.CPA
 {
@@ -32,13 +33,13 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page.Graduacao.CPA
 
       if (tipoAplicacao == TipoAplicacao.Professor)
       {
-        // The banner is fetched once, synchronously, while the page is built; the constructor
-        // blocks until the request ends or fails.
-        this.btnAbrirPPA.Source = DownloadBanner("https://web.university.example/Mobile.WebApi/v4/urlAplicativo/RecuperarProfessorImagemCPA");
+        // The banner is fetched once, on a background thread, while the page is built; the
+        // constructor does not wait for the request to end or fail.
+        CarregarBanner("https://web.university.example/Mobile.WebApi/v4/urlAplicativo/RecuperarProfessorImagemCPA");
       }
       else
       {
-        this.btnAbrirPPA.Source = DownloadBanner("https://web.university.example/Mobile.WebApi/v4/urlAplicativo/RecuperarAlunoImagemCPA?origem=" + (int)origem);
+        CarregarBanner("https://web.university.example/Mobile.WebApi/v4/urlAplicativo/RecuperarAlunoImagemCPA?origem=" + (int)origem);
       }
 
       this.btnAbrirPPA.Clicked += BtnAbrirPPA_Clicked;
@@ -57,6 +58,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.Page.Graduacao.CPA
       {
         await DisplayAlert("Aviso", "Ocorreu uma falha ao carregar a avaliação CPA. Utilize o portal do SGA Aluno para realizar a avaliação.", "Ok");
       }
+    }
+
+    private async void CarregarBanner(string url)
+    {
+      ImageSource banner = await Task.Run(() => DownloadBanner(url));
+      Device.BeginInvokeOnMainThread(() => this.btnAbrirPPA.Source = banner);
     }
 
     private ImageSource DownloadBanner(string url)
