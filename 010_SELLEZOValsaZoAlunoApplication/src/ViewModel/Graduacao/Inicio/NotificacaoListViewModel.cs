@@ -154,12 +154,14 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.Inicio
 
                 NotificacaoList = new ObservableCollection<NotificacaoViewModel>(listaDeNotificacoes);
                 // IsBusy is cleared before NotificacoesNaoEncontradas is raised because the
-                // property reads it. On an error IsBusy stays true.
+                // property reads it. On an error IsBusy is cleared in the catch.
                 IsBusy = false;
                 RaisedPropertyChanged(() => NotificacoesNaoEncontradas);
             }
             catch (Exception apiEx)
             {
+                IsBusy = false;
+                RaisedPropertyChanged(() => NotificacoesNaoEncontradas);
                 await this.Message.Show("Aviso", apiEx.Message, "OK");
             }
         }
