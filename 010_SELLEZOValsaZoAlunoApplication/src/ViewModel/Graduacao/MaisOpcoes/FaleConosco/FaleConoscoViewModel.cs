@@ -43,8 +43,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.MaisOpcoes.FaleC
                     {
                         _tapCounter = 0;
                         // Entries with no Url can be selected but open nothing.
-                        if (!string.IsNullOrEmpty(_selectedItem.Url))
-                            Xamarin.Forms.Device.BeginInvokeOnMainThread(async () => await this.NavigateToUrl(_selectedItem.Url));
+                        var url = _selectedItem.Url;
+                        if (!string.IsNullOrEmpty(url))
+                            Xamarin.Forms.Device.BeginInvokeOnMainThread(async () => await this.NavigateToUrl(url));
                     }
                     else
                     {
