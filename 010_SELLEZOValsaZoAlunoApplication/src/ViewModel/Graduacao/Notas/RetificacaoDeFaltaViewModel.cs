@@ -174,8 +174,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.Notas
             catch (AlunoServiceErrorException service)
             {
                 await base.Message.Show("Aviso", service.Message, "OK");
-                // This error pops a regular navigation page, whereas success pops a modal one.
-                await base.Navigation.PopAsync(false);
+                // This error closes the modal, as success does.
+                await base.Navigation.PopModalAsync(false);
             }
             catch (Exception ex)
             {
