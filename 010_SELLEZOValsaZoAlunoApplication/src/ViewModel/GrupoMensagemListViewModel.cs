@@ -269,7 +269,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                         await BuscarCodigoPessoaAluno();
                     }
 
-                    result = await _comunicacaoService.BuscarDadosGrupoMensagem(TokenHelper.Renew(User, Password, "1"), new SGAProfessor.Core.DTO.GruposMensagemParametroDTO(0, Convert.ToInt32(CodigoPessoa), TipoDeGrupoDeTurma, TipoAplicacao));
+                    var token = TipoAplicacao == TipoAplicacao.Aluno ? TokenHelper.Renew(User, Password, "1") : ApplicationPropertiesProfessor.Token;
+
+                    result = await _comunicacaoService.BuscarDadosGrupoMensagem(token, new SGAProfessor.Core.DTO.GruposMensagemParametroDTO(0, Convert.ToInt32(CodigoPessoa), TipoDeGrupoDeTurma, TipoAplicacao));
                     if (result != null)
                     {
                         if (result.Count() > 0)
