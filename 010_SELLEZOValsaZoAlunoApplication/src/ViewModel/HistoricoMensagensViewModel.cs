@@ -379,8 +379,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         }
 
         /// <summary>
-        /// Same as the sent fetch, but this one has no finally. An exception from the service
-        /// leaves IsPullToRefreshBusy true, and IsBusy is left for the caller to clear.
+        /// Same as the sent fetch, but its finally clears only IsPullToRefreshBusy, and IsBusy is
+        /// left for the caller to clear.
         /// </summary>
         public async Task CarregarMensagensRecebidas()
         {
@@ -390,26 +390,32 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
             if (QuantidadeMensagemGrupoViewModel == null)
                 return;
             IsPullToRefreshBusy = true;
-            IEnumerable<Services.DTO.MensagemRecebida> messageDto = await _comunicacaoService.BuscarMensagensRecebidasGrupo(
-            TokenHelper.Renew(User, Password, "1"),
-                      new BuscarMensagensParametroDTO(
-                          QuantidadeMensagemGrupoViewModel.CodigoParticipante,
-                          QuantidadeMensagemGrupoViewModel.CodigoGrupo,
-                          TipoAplicacao
-                          ));
-
-            if (messageDto != null && messageDto.Any())
+            try
             {
-                var messageDtoSort = messageDto.OrderByDescending(c => c.DataEnvio);
-                MensagensRecebidas = new ObservableCollection<MensagemRecebidaViewModel>(MensagemRecebidaViewModelFactory.ToViewModelCollection(messageDtoSort));
-            }
-            else
-            {
-                MensagensRecebidas = new ObservableCollection<MensagemRecebidaViewModel>();
-            }
+                IEnumerable<Services.DTO.MensagemRecebida> messageDto = await _comunicacaoService.BuscarMensagensRecebidasGrupo(
+                TokenHelper.Renew(User, Password, "1"),
+                          new BuscarMensagensParametroDTO(
+                              QuantidadeMensagemGrupoViewModel.CodigoParticipante,
+                              QuantidadeMensagemGrupoViewModel.CodigoGrupo,
+                              TipoAplicacao
+                              ));
 
-            RaisedPropertyChanged(() => NaoHaMensagens);
-            IsPullToRefreshBusy = false;
+                if (messageDto != null && messageDto.Any())
+                {
+                    var messageDtoSort = messageDto.OrderByDescending(c => c.DataEnvio);
+                    MensagensRecebidas = new ObservableCollection<MensagemRecebidaViewModel>(MensagemRecebidaViewModelFactory.ToViewModelCollection(messageDtoSort));
+                }
+                else
+                {
+                    MensagensRecebidas = new ObservableCollection<MensagemRecebidaViewModel>();
+                }
+
+                RaisedPropertyChanged(() => NaoHaMensagens);
+            }
+            finally
+            {
+                IsPullToRefreshBusy = false;
+            }
         }
 
         /// <summary>
