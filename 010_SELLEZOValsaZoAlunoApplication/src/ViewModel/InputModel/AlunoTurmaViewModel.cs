@@ -92,10 +92,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
         {
             get
             {
-                // Reads the field last written by the PercentualFrequencia getter. Until that
-                // getter has run, the field is 0 and this returns the second color. At 25% or
+                // Computes the absence percentage from Faltas and TotalAulas on each read. At 25% or
                 // more, the first color is used.
-                if (_percentualFrequencia >= _percentualMinimoFrequencia)
+                double percentual = 0;
+                if (Faltas > 0 && TotalAulas > 0)
+                    percentual = ((double)Faltas / TotalAulas) * 100;
+                if (percentual >= _percentualMinimoFrequencia)
                     return Xamarin.Forms.Color.FromHex("#ed4902");
 
                 return Xamarin.Forms.Color.FromHex("#38baa2");
