@@ -10,7 +10,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
     public class AtividadeViewModel : SELLEZOSimpleViewModel
     {
         private string _nome;
-        private object _nota;
+        private object _nota = "";
         private object _valor;
 
         public int ValorAprovacao { get; set; }
