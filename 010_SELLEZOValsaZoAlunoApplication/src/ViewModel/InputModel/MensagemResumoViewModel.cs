@@ -47,9 +47,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
 
         /// <summary>
         /// The escaped slashes keep a literal "/" whatever the culture's date separator, for
-        /// example "03/07/2024". The order is month first, unlike the "dd/MM" used elsewhere.
+        /// example "03/07/2024". The order is day first, matching the "dd/MM" used elsewhere.
         /// </summary>
-        public string DataString => _DataEnvio.ToString(@"MM\/dd\/yyyy");
+        public string DataString => _DataEnvio.ToString(@"dd\/MM\/yyyy");
 
         private bool _Lida;
         public bool Lida
