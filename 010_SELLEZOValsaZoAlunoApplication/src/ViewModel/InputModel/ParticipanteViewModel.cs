@@ -108,7 +108,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
 
         private ImageSource _imagemSource = ImageSource.FromFile("ico_login.png");
         /// <summary>
-        /// The setter raises no PropertyChanged. A bound view may therefore miss the placeholder
+        /// The setter raises PropertyChanged, so a bound view shows the placeholder
         /// and the fetched image that arrive after binding.
         /// </summary>
         public ImageSource ImageSource
@@ -117,6 +117,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
             set
             {
                 _imagemSource = value;
+                RaisedPropertyChanged(() => ImageSource);
             }
         }
 
