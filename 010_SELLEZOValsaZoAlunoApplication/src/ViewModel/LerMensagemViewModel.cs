@@ -381,11 +381,16 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                 CodigoMensagem = Convert.ToInt32(nDictionary["codMensagem"]);
                 int codParticipante = Convert.ToInt32(nDictionary["codParticipante"]);
                 int codGrupo = Convert.ToInt32(nDictionary["codGrupo"]);
+                CodigoParticipante = codParticipante;
+                CodigoGrupo = codGrupo;
 
                 // Only the Aluno app fetches the person code here, and only when CodigoPessoa is
                 // empty.
                 if (string.IsNullOrEmpty(CodigoPessoa) && TipoAplicacao == TipoAplicacao.Aluno)
+                {
                     await BuscarCodigoPessoaAluno();
+                    CodigoPessoa = ApplicationAlunoProperties.CodigoPessoa;
+                }
 
                 // Gets the user's groups and keeps only the one matching both the participant and
                 // the group codes from the notification. It uses the group's name for the title.
