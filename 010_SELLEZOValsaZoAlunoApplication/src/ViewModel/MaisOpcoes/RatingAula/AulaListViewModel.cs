@@ -41,9 +41,10 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.MaisOpcoes.RatingAula
                 {
                     // Navigation is queued on the main thread, so the setter returns before the
                     // page opens.
+                    var aulaSelecionada = _aulaSelected;
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        await NavitageTo(_aulaSelected);
+                        await NavitageTo(aulaSelecionada);
                     });
                 }
 
