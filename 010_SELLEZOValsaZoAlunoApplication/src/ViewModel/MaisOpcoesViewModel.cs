@@ -262,13 +262,14 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                             break;
                     }
 
-                    // The counter is reset only when the switch completes. If anything throws, the
-                    // counter stays raised until OnAppearing sets it back to zero.
+                    // The counter is reset when the switch completes. If anything throws, the
+                    // catch blocks below set it back to zero.
                     _tapCounter = 0;
                 }
             }
             catch (UsuarioInvalidoException ex)
             {
+                _tapCounter = 0;
                 await this.Message.Show("Aviso", ex.Message, "OK");
                 ApplicationAlunoProperties.PasswordAluno = string.Empty;
                 ApplicationAlunoProperties.UserNameAluno = string.Empty;
@@ -276,6 +277,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
             }
             catch (Exception ex)
             {
+                _tapCounter = 0;
                 await this.Message.Show("Aviso", ex.Message, "OK");
             }
         }
