@@ -140,12 +140,13 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         /// </summary>
         private async Task BuscarParcelasNegociacao()
         {
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
-                if (IsBusy)
-                {
-                    return;
-                }
                 IsBusy = true;
 
                 // The token is renewed before each service call. A WEB_APP origin is identified by
@@ -232,6 +233,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         {
             // ParcelasSelecionadas is rebuilt on every attempt, so it always matches the current
             // checkmarks. The summary screen receives this same collection.
+            if (this.GruposParcelas == null)
+                return;
+
             this.ParcelasSelecionadas = new ObservableCollection<ParcelaNegociacaoViewModel>(this.GruposParcelas.SelectMany(c => c.Where(d => d.Selecionada)));
             var mensagem = VerificarSelecaoInvalida(this.ParcelasSelecionadas);
 
@@ -271,14 +275,14 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
 
         private async Task NavegarParaTelaDeResumo()
         {
+            if (IsBusy)
+            {
+                return;
+            }
+            IsBusy = true;
+
             try
             {
-                if (IsBusy)
-                {
-                    return;
-                }
-                IsBusy = true;
-
                 ApplicationAlunoProperties.TokenAluno = TokenHelper.Renew(
                             ApplicationAlunoProperties.Origem == ((int)Origem.WEB_APP).ToString() ?
                             ApplicationAlunoProperties.SeqVinculo :
