@@ -225,14 +225,14 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         /// </summary>
         private async Task BuscarCalendario()
         {
+            // Guards against pull-to-refresh and first load running at the same time.
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
-                // Guards against pull-to-refresh and first load running at the same time.
-                if (IsBusy)
-                {
-                    return;
-                }
-
                 IsBusy = true;
                 IsPullToRefreshBusy = true;
                 NaoHaItems = false;

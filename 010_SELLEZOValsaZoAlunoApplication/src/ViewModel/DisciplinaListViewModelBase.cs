@@ -103,13 +103,13 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
 
         protected async Task PreencherListaDisciplinas()
         {
+            // Guards against overlapping loads, for example a pull-to-refresh arriving while
+            // the OnAppearing load is still running.
+            if (IsBusy)
+                return;
+
             try
             {
-                // Guards against overlapping loads, for example a pull-to-refresh arriving while
-                // the OnAppearing load is still running.
-                if (IsBusy)
-                    return;
-
                 // When offline the method returns before IsCanceled is reset, so the flags keep
                 // whatever the previous load left.
                 if (!_connection.IsConnected)

@@ -186,11 +186,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         private bool _ehCarregado = false;
         private async Task EnviarMensagem()
         {
+            // Guards against a double tap sending twice; the finally block clears the flag on
+            // every path, including the early return for length.
+            if (IsBusy) return;
+
             try
             {
-                // Guards against a double tap sending twice; the finally block clears the flag on
-                // every path, including the early return for length.
-                if (IsBusy) return;
                 IsBusy = true;
 
                 string message = string.Empty;

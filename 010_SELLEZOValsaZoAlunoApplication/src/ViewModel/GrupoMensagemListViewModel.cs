@@ -200,11 +200,11 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         /// <returns></returns>
         private async Task PreencherGruposMensagens()
         {
+            if (this.IsBusy)
+                return;
+
             try
             {
-                if (this.IsBusy)
-                    return;
-
                 if (_connection.IsConnected)
                 {
                     EhOffline = false;

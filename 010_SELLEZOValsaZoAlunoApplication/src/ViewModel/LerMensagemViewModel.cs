@@ -262,13 +262,13 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
 
         private async Task BuscarInformacoesDaPagina()
         {
+            // A load that is already running makes later calls return without a request. So
+            // when a second code is set during a load, that code is never fetched.
+            if (IsBusy)
+                return;
+
             try
             {
-                // A load that is already running makes later calls return without a request. So
-                // when a second code is set during a load, that code is never fetched.
-                if (IsBusy)
-                    return;
-
                 IsBusy = true;
 
                 // A new token is made from User and Password on every call instead of keeping one.

@@ -179,15 +179,15 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
             // When offline, no request is made and the page is closed after the warning.
             if (_connectivity.IsConnected)
             {
+                // A load already in progress makes this call return without fetching, so
+                // pull-to-refresh and OnAppearing cannot start two requests from here at once.
+                if (IsBusy)
+                {
+                    return;
+                }
+
                 try
                 {
-                    // A load already in progress makes this call return without fetching, so
-                    // pull-to-refresh and OnAppearing cannot start two requests from here at once.
-                    if (IsBusy)
-                    {
-                        return;
-                    }
-                
                     IsBusy = true;
                     IsPullToRefreshBusy = true;
 
@@ -334,14 +334,15 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
 
         private async Task CarregarItensDaTurma()
         {
+            // Same busy guard as the root load. The finally block clears both flags on every
+            // exit path, errors included.
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
-                // Same busy guard as the root load. The finally block clears both flags on every
-                // exit path, errors included.
-                if (IsBusy)
-                {
-                    return;
-                }
                 IsBusy = true;
                 IsPullToRefreshBusy = true;
                

@@ -173,28 +173,42 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         {
             DependencyService.Get<ISMCGoogleAnalytics>().TrackApplicationEventAluno("cancelamento_boleto");
 
-            // A fresh token is taken from the stored credentials before each call, not reused from
-            // the list load.
-            var token = TokenHelper.Renew(ApplicationAlunoProperties.UserNameAluno, ApplicationAlunoProperties.PasswordAluno, ApplicationAlunoProperties.Origem);
+            try
+            {
+                // A fresh token is taken from the stored credentials before each call, not reused from
+                // the list load.
+                var token = TokenHelper.Renew(ApplicationAlunoProperties.UserNameAluno, ApplicationAlunoProperties.PasswordAluno, ApplicationAlunoProperties.Origem);
 
-            var urlregociar = await _urlapplicationService.RecuperarUrlCancelarFormaDeEnvioDoBoleto(token, ApplicationAlunoProperties.Origem);
-            // Device.OpenUri hands the address to the system browser. new Uri throws on a relative
-            // or empty string, and nothing here catches it.
-            Device.OpenUri(new Uri(urlregociar));
+                var urlregociar = await _urlapplicationService.RecuperarUrlCancelarFormaDeEnvioDoBoleto(token, ApplicationAlunoProperties.Origem);
+                // Device.OpenUri hands the address to the system browser. new Uri throws on a relative
+                // or empty string, and the catch below reports it.
+                Device.OpenUri(new Uri(urlregociar));
+            }
+            catch (Exception ex)
+            {
+                await this.Message.Show("Aviso", ex.Message, "OK");
+            }
         }
 
         private async Task AbriregociacaoCartaoCreditoDebito()
         {
             DependencyService.Get<ISMCGoogleAnalytics>().TrackApplicationEventAluno("renegociacao_com_cartao");
 
-            var token = TokenHelper.Renew(ApplicationAlunoProperties.UserNameAluno, ApplicationAlunoProperties.PasswordAluno, ApplicationAlunoProperties.Origem);
+            try
+            {
+                var token = TokenHelper.Renew(ApplicationAlunoProperties.UserNameAluno, ApplicationAlunoProperties.PasswordAluno, ApplicationAlunoProperties.Origem);
 
-            // The second argument is the literal "1", not ApplicationAlunoProperties.Origem as in
-            // the cancellation call.
-            var url = await _urlapplicationService.RecuperarNegociacaoDeParcelasComCartao(token, "1");
+                // The second argument is the literal "1", not ApplicationAlunoProperties.Origem as in
+                // the cancellation call.
+                var url = await _urlapplicationService.RecuperarNegociacaoDeParcelasComCartao(token, "1");
 
-            //Abre no navegador!!
-            Device.OpenUri(new Uri(url));
+                //Abre no navegador!!
+                Device.OpenUri(new Uri(url));
+            }
+            catch (Exception ex)
+            {
+                await this.Message.Show("Aviso", ex.Message, "OK");
+            }
         }
 
         /// <summary>
@@ -240,17 +254,16 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
 
         private async Task PreencherListaDeParcelas()
         {
+            // IsBusy guards against overlapping loads from appearing, pull-to-refresh and push
+            // arriving together. A second call returns before the try, so it clears nothing and
+            // the finally block does not run for it.
+            if (this.IsBusy)
+            {
+                return;
+            }
+
             try
             {
-                // IsBusy guards against overlapping loads from appearing, pull-to-refresh and push
-                // arriving together. A second call returns without clearing anything. The finally
-                // block still runs, so it also resets IsBusy and IsPullToRefreshBusy while the
-                // first load is still running.
-                if (this.IsBusy)
-                {
-                    return;
-                }
-
                 this.IsBusy = true;
                 this.IsPullToRefreshBusy = true;
 
@@ -269,14 +282,14 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
                 }
 
                 // Built lazily and enumerated twice, by the Any check and by the collection below.
-                // Each pass creates new view models. p.Boletos.FirstOrDefault() without ?. throws
-                // for an instalment with no slips, and the general catch reports it.
+                // Each pass creates new view models. An instalment with no slips gets default
+                // situation values.
                 var listParcelasCabecaria = primeiroItem.Parcelas.Select(p => new ParcelaFinanceiroViewModel
                 {
                     Descricao = p.NumeroParcela.ToString(),
                     Vencimento = p.DataLimitePagamento,
-                    SeqSituacaoTitulo = p.Boletos.FirstOrDefault().SeqSituacaoTitulo,
-                    TipoSituacaoTitulo = p.Boletos.FirstOrDefault().TipoSituacaoTitulo,
+                    SeqSituacaoTitulo = p.Boletos.Select(b => b.SeqSituacaoTitulo).FirstOrDefault(),
+                    TipoSituacaoTitulo = p.Boletos.Select(b => b.TipoSituacaoTitulo).FirstOrDefault(),
                     NumeroParcela = p.NumeroParcela,
                     AnoParcela = p.AnoParcela,
                     DataLimitePagamento = p.DataLimitePagamento,

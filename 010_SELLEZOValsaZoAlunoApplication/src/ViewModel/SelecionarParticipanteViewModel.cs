@@ -174,11 +174,11 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
 
         private async Task BuscarInformacoesDaPagina()
         {
+            if (IsBusy)
+                return;
+
             try
             {
-                if (IsBusy)
-                    return;
-
                 IsBusy = true;
 
                 IEnumerable<Participante> participantesGrupo = null;

@@ -116,11 +116,11 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.Graduacao.RetificarFalta
                 return;
             }
 
+            if (IsBusy)
+                return;
+
             try
             {
-                if (IsBusy)
-                    return;
-
                 IsBusy = true;
 
                 var faltas = await _alunoTurmaService.RecuperarFaltas(
