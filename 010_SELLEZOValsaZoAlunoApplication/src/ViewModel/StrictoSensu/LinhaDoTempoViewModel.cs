@@ -55,9 +55,8 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.StrictoSensu
             // message never triggers two loads.
             MessagingCenter.Unsubscribe<string>(this, "carregarLinhaDoTempo");
 
-            // The load runs only when a "carregarLinhaDoTempo" message is sent with the string
-            // "carregarLinhaDoTempo" as its sender.
-            MessagingCenter.Subscribe<string>("carregarLinhaDoTempo", "carregarLinhaDoTempo", async (sender) =>
+            // The load runs whenever a "carregarLinhaDoTempo" message is sent by a string sender.
+            MessagingCenter.Subscribe<string>(this, "carregarLinhaDoTempo", async (sender) =>
             {
                 Device.BeginInvokeOnMainThread(async () =>
                 {

@@ -87,7 +87,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.StrictoSensu
             Xamarin.Forms.MessagingCenter.Unsubscribe<string>(this, "listaDeMaterialIsBusy");
             // Any "listaDeMaterialIsBusy" message turns off the busy indicator that Navigate turns
             // on while a file opens.
-            Xamarin.Forms.MessagingCenter.Subscribe<string>("listaDeMaterialIsBusy", "listaDeMaterialIsBusy",
+            Xamarin.Forms.MessagingCenter.Subscribe<string>(this, "listaDeMaterialIsBusy",
                 async (sender) => {
                     IsBusy = false;
                 });
