@@ -240,8 +240,10 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.StrictoSensu
                     }
                 }
             }
-            catch
+            catch (System.Exception e)
             {
+                IsBusy = false;
+                await Message.Show("Aviso", e.Message, "OK");
                 
             }
         }
