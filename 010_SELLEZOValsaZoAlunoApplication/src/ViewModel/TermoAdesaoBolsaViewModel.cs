@@ -136,6 +136,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 await Message.Show("Aviso", ex.Message, "OK");
                 return;
             }
@@ -153,6 +154,10 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
             catch(Exception)
             {
                 Message.Show("Aviso", "Não foi possível abrir o termo de adesão. Tente novamente pelo portal web do SGA", "OK");
+            }
+            finally
+            {
+                this.IsBusy = false;
             }
         }
 
