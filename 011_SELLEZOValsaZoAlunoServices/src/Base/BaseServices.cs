@@ -236,13 +236,15 @@ namespace SELLEZO.ValsaZo.Aluno.Services.Base
         }
 
         /// <summary>
-        /// Encrypts the whole JSON body before sending it. No token is set here, so the header left
-        /// by an earlier call is the one that gets sent.
+        /// Encrypts the whole JSON body before sending it. The token is set as the Authorization
+        /// header on the shared client.
         /// </summary>
         public async Task<HttpResponseMessage> PostAsyncEncrypt(string token, string uri, string jsonString)
         {
             var response = await RetryExecutionHelper.Execute(async () =>
             {
+                _client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Token", token);
+
                 HttpContent _content = new StringContent(SELLEZO.ValsaZo.Aluno.Services.Helpers.ParametersHelper.Encrypt(jsonString), Encoding.UTF8, "application/json");
 
                 if (!Connectivity.IsConnected)

@@ -154,9 +154,8 @@ namespace Server.Rotas
 
         /// <summary>
         /// POST RegistrarRetificacaoDaFalta (corpo encriptado {SeqAula, DesJustRetificaFalta}): guarda o
-        /// pedido de retificação. Valor "" quando aceito; falha com o motivo quando não. O aplicativo não
-        /// manda o token nesta chamada (vai o cabeçalho da anterior): vale o aluno desse cabeçalho quando
-        /// é válido; sem ele, o aluno a quem a falta (SeqAula) pertence.
+        /// pedido de retificação. Valor "" quando aceito; falha com o motivo quando não. Vale o aluno do
+        /// token do cabeçalho quando é válido; sem ele, o aluno a quem a falta (SeqAula) pertence.
         /// </summary>
         private static async Task<IResult> RegistrarRetificacaoDaFalta(Dados dados, HttpRequest request)
         {
@@ -208,7 +207,7 @@ namespace Server.Rotas
         /// POST BuscarDadosHorarios (corpo encriptado {CodigoDoAluno, DiaReferencia "/Date(ms)/"}): as aulas
         /// da semana (domingo a sábado, como o aplicativo as mostra) do dia de referência, pelos horários semanais das disciplinas,
         /// só nos dias do período letivo. O
-        /// aplicativo não manda o token nesta chamada: o aluno é o CodigoDoAluno (matrícula) do corpo encriptado.
+        /// aluno é o CodigoDoAluno (matrícula) do corpo encriptado.
         /// </summary>
         private static async Task<IResult> BuscarDadosHorarios(Dados dados, HttpRequest request)
         {
