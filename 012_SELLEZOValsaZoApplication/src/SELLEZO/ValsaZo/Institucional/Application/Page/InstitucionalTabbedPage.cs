@@ -48,7 +48,7 @@ namespace SELLEZO.ValsaZo.Institucional.Application.Page
             // case gets the custom selected-tab colour.
             if (!AppResources.UrlSite.Contains("sistemas"))
             {
-                BarTextColor = Xamarin.Forms.Color.Red;
+                BarTextColor = Xamarin.Forms.Color.White;
                 BarBackgroundColor = Xamarin.Forms.Color.Red;
             }
             else
