@@ -257,7 +257,7 @@ namespace SELLEZO.ValsaZo.Application
                     }
                 }
             };
-            resource.Add("tamanhoImagemInsticucional", itemFeaturedSubTitleColorStyle);
+            resource.Add("tamanhoImagemInsticucional", tamanhoImagemInstitucional);
 
             #endregion
 
