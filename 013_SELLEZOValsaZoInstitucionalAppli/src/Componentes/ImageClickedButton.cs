@@ -69,7 +69,8 @@ namespace SELLEZO.ValsaZo.Institucional.Application.Componentes
                 Command = new Command(() =>
                 {
                     // A tap does nothing while Command is null.
-                    Command?.Execute(CommandParameter);
+                    if (IsEnabled)
+                        Command?.Execute(CommandParameter);
                 })
             };
 
@@ -90,7 +91,7 @@ namespace SELLEZO.ValsaZo.Institucional.Application.Componentes
         {
             var cmd = Command;
             if (cmd != null)
-                cmd.CanExecute(CommandParameter);
+                IsEnabled = cmd.CanExecute(CommandParameter);
         }
 
 
