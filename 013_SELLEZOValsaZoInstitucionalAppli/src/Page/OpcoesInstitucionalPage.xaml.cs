@@ -13,7 +13,7 @@ namespace SELLEZO.ValsaZo.Institucional.Application.Page
         /// <summary>
         /// ListClass events are wired to OpcoesInputViewModel here, once per page instance.
         /// </summary>
-        public OpcoesInstitucionalPage(ISMCGoogleAnalytics analytics)
+        public OpcoesInstitucionalPage(ISMCGoogleAnalytics analytics) : base(analytics)
         {
             InitializeComponent();
 
