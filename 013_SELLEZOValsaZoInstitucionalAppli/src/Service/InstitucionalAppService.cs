@@ -377,7 +377,7 @@ namespace SELLEZO.ValsaZo.Institucional.Application.Service
                 {
                     extensao = JsonConvert.DeserializeObject<ExtensaoDetalheViewModel>(resultado.Json);
                    
-                    extensao.TipoInfo = InstitucionalResources.SELLEZOLabelPesquisa;
+                    extensao.TipoInfo = InstitucionalResources.SELLEZOLabelExtensao;
                     extensao.TipoImagem = InstitucionalResources.SELLEZOLabelExtensao;
 
                     return extensao;
