@@ -73,7 +73,14 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel.FormasIngresso
             // Loaded only once; later appearances keep the list already shown.
             if (ListaFormasDeIngresso == null)
             {
-                await CarregarInformacoes();
+                try
+                {
+                    await CarregarInformacoes();
+                }
+                catch (Exception)
+                {
+                    // The list stays null, so the next appearance tries again.
+                }
             }
         }
 
