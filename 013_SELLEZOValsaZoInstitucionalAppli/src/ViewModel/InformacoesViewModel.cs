@@ -108,9 +108,13 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
         /// </summary>
         private async Task CarregarLinkExterno()
         {
-            // Throws if Informacoes is not loaded yet, and the Uri constructor rejects a null or
-            // relative LinkAcessoExterno.
-            Device.OpenUri(new Uri(Informacoes.LinkAcessoExterno));
+            // Does nothing if Informacoes is not loaded yet or LinkAcessoExterno is null or not an
+            // absolute address.
+            Uri link;
+            if (Informacoes != null && Uri.TryCreate(Informacoes.LinkAcessoExterno, UriKind.Absolute, out link))
+            {
+                Device.OpenUri(link);
+            }
             await Task.FromResult(true);
         }
     }

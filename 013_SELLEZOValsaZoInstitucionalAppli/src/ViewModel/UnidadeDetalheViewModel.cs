@@ -58,8 +58,13 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
         /// </summary>
         private async Task CarregarLinkExterno()
         {
-            // Throws if LinkAcessoExterno is null or not an absolute URI.
-            Device.OpenUri(new Uri(UnidadeDetalhe.LinkAcessoExterno));
+            // Does nothing if UnidadeDetalhe is not loaded yet or LinkAcessoExterno is null or not an
+            // absolute address.
+            Uri link;
+            if (UnidadeDetalhe != null && Uri.TryCreate(UnidadeDetalhe.LinkAcessoExterno, UriKind.Absolute, out link))
+            {
+                Device.OpenUri(link);
+            }
             await Task.FromResult(true);           
         }
 

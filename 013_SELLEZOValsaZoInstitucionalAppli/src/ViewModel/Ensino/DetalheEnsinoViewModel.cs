@@ -55,7 +55,13 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel.Ensino
         /// </summary>
         private async Task CarregarLinkExterno()
         {
-            Device.OpenUri(new Uri(Ensino.LinkAcessoExterno));
+            // Does nothing if Ensino is not loaded yet or LinkAcessoExterno is null or not an
+            // absolute address.
+            Uri link;
+            if (Ensino != null && Uri.TryCreate(Ensino.LinkAcessoExterno, UriKind.Absolute, out link))
+            {
+                Device.OpenUri(link);
+            }
             await Task.FromResult(true);
         }
 

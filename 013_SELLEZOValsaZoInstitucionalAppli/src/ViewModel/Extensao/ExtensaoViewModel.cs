@@ -55,7 +55,13 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel.Extensao
         /// </summary>
         private async Task CarregarLinkExterno()
         {
-            Device.OpenUri(new Uri(Extensao.LinkAcessoExterno));
+            // Does nothing if Extensao is not loaded yet or LinkAcessoExterno is null or not an
+            // absolute address.
+            Uri link;
+            if (Extensao != null && Uri.TryCreate(Extensao.LinkAcessoExterno, UriKind.Absolute, out link))
+            {
+                Device.OpenUri(link);
+            }
             await Task.FromResult(true);
         }
 

@@ -62,8 +62,13 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel.FormasIngresso
         /// </summary>
         private async Task CarregarLinkExterno()
         {
-            // Throws if the link is null or not an absolute URI.
-            Device.OpenUri(new Uri(FormaDeIngresso.LinkAcessoExterno));
+            // Does nothing if FormaDeIngresso is not loaded yet or LinkAcessoExterno is null or not an
+            // absolute address.
+            Uri link;
+            if (FormaDeIngresso != null && Uri.TryCreate(FormaDeIngresso.LinkAcessoExterno, UriKind.Absolute, out link))
+            {
+                Device.OpenUri(link);
+            }
             await Task.FromResult(true);
         }
 

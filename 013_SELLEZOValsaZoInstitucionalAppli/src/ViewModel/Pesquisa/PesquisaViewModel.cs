@@ -57,9 +57,13 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel.Pesquisa
         /// </summary>
         private async Task CarregarLinkExterno()
         {
-            // Throws if Pesquisa or its LinkAcessoExterno is null, or the link is not an absolute
-            // URI.
-            Device.OpenUri(new Uri(Pesquisa.LinkAcessoExterno));
+            // Does nothing if Pesquisa is not loaded yet or LinkAcessoExterno is null or not an
+            // absolute address.
+            Uri link;
+            if (Pesquisa != null && Uri.TryCreate(Pesquisa.LinkAcessoExterno, UriKind.Absolute, out link))
+            {
+                Device.OpenUri(link);
+            }
             await Task.FromResult(true);
         }
         #endregion
