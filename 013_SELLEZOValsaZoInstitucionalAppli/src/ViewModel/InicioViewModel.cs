@@ -99,7 +99,10 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
                 // Clearing the selection to null raises the change without navigating, so the view
                 // can reset the selected row.
                 if (_noticiaSelcionada != null)
+                {
                     this.CarregarPagina(_noticiaSelcionada);
+                    _noticiaSelcionada = null;
+                }
                 this.RaisedPropertyChanged(() => this.NoticiaSelecionada);
 
             }
@@ -192,6 +195,7 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
             {
                 await this.Message.Show(this["SELLEZOAviso"], "Não é possível carregar as notícias. Verifique sua conexão com à internet.", this["SMCOK"]);
                 // Offline, only the welcome text is loaded and the news feed stays empty.
+                this.IsBusy = false;
                 BemVindo = await _institucionalAppService.RecuperarBemVindo();
 
             }
@@ -307,7 +311,7 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
                 FeedNoticias = null;
                 _noticias = null;
                 _noticias = await _institucionalAppService.RecuperarNoticias();
-                // Not reset on failure: if the request throws, IsPullToRefreshBusy stays true.
+                // Also reset in finally, so a failed request clears IsPullToRefreshBusy too.
                 IsPullToRefreshBusy = false;
 
                 // If the service returns null, this constructor throws and the failure alert is
@@ -318,6 +322,10 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
             {
 
                 await this.Message.Show(this["SELLEZOAviso"], "Não foi possível recuperar novas notícias.", this["SMCOK"]);
+            }
+            finally
+            {
+                IsPullToRefreshBusy = false;
             }
         }
 
