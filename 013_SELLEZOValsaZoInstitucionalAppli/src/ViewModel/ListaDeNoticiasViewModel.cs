@@ -52,7 +52,10 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
                 _noticiaSelcionada = value;
 
                 if (_noticiaSelcionada != null)
+                {
                     this.CarregarPagina(_noticiaSelcionada);
+                    _noticiaSelcionada = null;
+                }
                 this.RaisedPropertyChanged(() => this.NoticiaSelecionada);
 
             }
