@@ -126,12 +126,12 @@ namespace SELLEZO.ValsaZo.Institucional.Services.Helpers
                 }
                 catch (ConnectivityException)
                 {
-                    if (++numberOfFails > attempts)
+                    if (++numberOfFails >= attempts)
                         throw;
                 }
                 catch (Exception)
                 {
-                    if (++numberOfFails > attempts)
+                    if (++numberOfFails >= attempts)
                         throw;
                 }
 
@@ -168,12 +168,12 @@ namespace SELLEZO.ValsaZo.Institucional.Services.Helpers
                 }
                 catch (ConnectivityException ex)
                 {
-                    if (++numberOfFails > attempts)
+                    if (++numberOfFails >= attempts)
                         throw;
                 }
                 catch (Exception ex)
                 {
-                    if (++numberOfFails > attempts)
+                    if (++numberOfFails >= attempts)
                         throw;
                 }
 

@@ -29,7 +29,7 @@ namespace SELLEZO.ValsaZo.Institucional.Services.Services
         private readonly int ATTEMPTS = 2;
         /// <summary>
         /// Base delay in milliseconds. The helper multiplies it by the failure count, so with two
-        /// attempts the waits are 400 ms and then 800 ms.
+        /// attempts there is one wait of 400 ms, before the second attempt.
         /// </summary>
         private readonly int TIME_TO_RETRY = 400;
 
