@@ -56,6 +56,7 @@ namespace SELLEZO.ValsaZo.Institucional.Services
                         }
                     }
                 } 
+                ExecutarAposProcessamento?.Invoke();
                 return true;
             }
             catch (Exception)
