@@ -17,6 +17,8 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
             null,
             defaultBindingMode: BindingMode.TwoWay);
 
+        private bool _showingDefaultDate;
+
         public DateTime? NullableDate
         {
             get
@@ -70,7 +72,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
                 });
 
             // If the user changes the picker date we update our nullable date
-            if (propertyName == DateProperty.PropertyName)
+            if (propertyName == DateProperty.PropertyName && !_showingDefaultDate)
             {
                 NullableDate = Date;
             }
@@ -95,7 +97,9 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
             {
 
                 // When there is no value, the picker shows the DateProperty default.
+                _showingDefaultDate = true;
                 this.Date = (DateTime)DateProperty.DefaultValue;
+                _showingDefaultDate = false;
             }
         }
     }
