@@ -18,6 +18,8 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
 				null,
 				defaultBindingMode: BindingMode.TwoWay);
 
+		private bool _clearingTime;
+
 		public TimeSpan? NullableTime
 		{
 			get
@@ -71,7 +73,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
 				});
 
 			// If the user changes the picker date we update our nullable date
-			if (propertyName == TimeProperty.PropertyName)
+			if (propertyName == TimeProperty.PropertyName && !_clearingTime)
 			{
 				NullableTime = Time;
 			}
@@ -96,7 +98,9 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
 			{
 
 				// When there is no value, the picker shows the TimeProperty default.
+				_clearingTime = true;
 				this.Time = (TimeSpan)TimeProperty.DefaultValue;
+				_clearingTime = false;
 			}
 		}
 	}
