@@ -86,6 +86,9 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
 		/// <param name="source">Lista dos aluno</param>
 		private void Create(ObservableCollection<IHorarioViewModel> source)
 		{
+			this._boxes.Clear();
+			this.Children.Clear();
+
 			// Reads Source rather than the parameter. Both hold the same value, because this runs
 			// from the property-changed callback.
 			if (this.Source != null && this.Source.Any())
