@@ -52,7 +52,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
             // re-subscription. With a null Command a tap does nothing.
             _tapGesture = new TapGestureRecognizer
             {
-                Command = new Command(() => Command?.Execute(CommandParameter))
+                Command = new Command(() => { if (Command?.CanExecute(CommandParameter) == true) Command.Execute(CommandParameter); })
             };
             GestureRecognizers.Add(_tapGesture);
         }
@@ -75,7 +75,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
             var cmd = Command;
             if (cmd != null)
             {
-                cmd.CanExecute(CommandParameter);
+                IsEnabled = cmd.CanExecute(CommandParameter);
             }
         }
     }

@@ -115,7 +115,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
         void CommandCanExecuteChanged(object sender, EventArgs eventArgs)
         {
             var cmd = Command;
-            cmd?.CanExecute(CommandParameter);
+            if (cmd != null) IsEnabled = cmd.CanExecute(CommandParameter);
         }
     }
 }
