@@ -7,7 +7,7 @@ namespace SELLEZO.SGAProfessor.Application.CustomControls
     /// </summary>
     public class MessageBarStack : StackLayout
     {
-        private static readonly BindableProperty TextMessageProperty =
+        public static readonly BindableProperty TextMessageProperty =
         BindableProperty.Create(
             propertyName: "TextMessage",
             returnType: typeof(string),
