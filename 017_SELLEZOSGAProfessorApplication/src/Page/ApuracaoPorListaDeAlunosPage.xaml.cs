@@ -64,7 +64,6 @@ namespace SELLEZO.SGAProfessor.Application.Page
 
         protected override void OnDisappearing()
         {
-            ListaAlunosView = null;
             base.OnDisappearing();
         }
     }
