@@ -62,12 +62,8 @@ namespace SELLEZO.SGAProfessor.Application.Page
             ListaAlunosView.EndRefresh();
         }
 
-        /// <summary>
-        /// The list reference is cleared on leaving, so the search handler must not run after this.
-        /// </summary>
         protected override void OnDisappearing()
         {
-            ListaAlunosView = null;
             base.OnDisappearing();
         }
     }
