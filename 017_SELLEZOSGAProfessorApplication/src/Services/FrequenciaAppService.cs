@@ -353,8 +353,8 @@ namespace SELLEZO.SGAProfessor.Application.Services
                     }
                     else
                     {
-                        // Invalid token returns false without saving locally, unlike the offline
-                        // path.
+                        // Invalid token saves locally and returns false, like the offline path.
+                        await SalvarApuracaoLocalmente(frequenciaAluno);
                         return false;
                     }
                 }
