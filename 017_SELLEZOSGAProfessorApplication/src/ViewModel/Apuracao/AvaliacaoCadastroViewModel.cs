@@ -136,6 +136,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Apuracao
             catch (Exception)
             {
                 IsBusy = false;
+                await Message.Show("Atenção", "Não foi possível salvar a avaliação", "OK");
             }
         }
         #endregion
