@@ -69,8 +69,9 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Frequencia
             {
                 _alunoSelecionado = value;
                 // Assigning a student toggles its selection, so picking the same student twice
-                // marks and then unmarks it. A null value throws here.
-                _alunoSelecionado.EhSelecionado = !_alunoSelecionado.EhSelecionado;
+                // marks and then unmarks it. A null value only clears the selection.
+                if (_alunoSelecionado != null)
+                    _alunoSelecionado.EhSelecionado = !_alunoSelecionado.EhSelecionado;
                 // Raises Alunos rather than AlunoSelecionado, so bindings on the list refresh
                 // after the toggle.
                 RaisedPropertyChanged(() => Alunos);
@@ -152,8 +153,9 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Frequencia
             base.OnAppearing();
             // The load runs only on the first appearance, so returning to this page keeps the
             // markings already made.
+            bool primeiraCarga = !_isLoaded;
             await CarregarInformacaoesAluno();
-            DefineModoVisualizacao(Alunos);
+            DefineModoVisualizacao(primeiraCarga ? Alunos : null);
             IsBusy = false;
         }
 

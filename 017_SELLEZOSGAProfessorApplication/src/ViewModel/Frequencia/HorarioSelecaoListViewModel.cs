@@ -75,8 +75,9 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Frequencia
             set
             {
                 _horarioSelecionado = value;
-                // Assigning toggles the session's selection; a null value throws.
-                _horarioSelecionado.EhSelecionado = !_horarioSelecionado.EhSelecionado;
+                // Assigning toggles the session's selection; a null value only clears it.
+                if (_horarioSelecionado != null)
+                    _horarioSelecionado.EhSelecionado = !_horarioSelecionado.EhSelecionado;
                 RaisedPropertyChanged(() => HorarioSelecionado);
             }
         }
