@@ -140,7 +140,14 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Frequencia
                 // again on each appearance.
                 MessageCenter();
                 Items = new ObservableCollection<TurmaFrequenciaViewModel>();
-                await BuscarTurmasFrequencia();
+                try
+                {
+                    await BuscarTurmasFrequencia();
+                }
+                catch (ServiceException)
+                {
+                    IsBusy = false;
+                }
                 IsPullToRefreshBusy = false;
             }
 
@@ -160,7 +167,16 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Frequencia
            // Set by the "AtualizarTurmasFrequencia" message while this page was not visible; the
            // list is reloaded from local data once and the flag is then cleared.
            if (_recarregarDados)
-               await BuscarTurmasFrequencia();
+           {
+               try
+               {
+                   await BuscarTurmasFrequencia();
+               }
+               catch (ServiceException)
+               {
+                   IsBusy = false;
+               }
+           }
 
         }
         private async void ChamarPaginaAulas()
@@ -220,8 +236,9 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Frequencia
             }
             catch
             {
-                // Any other failure leaves IsBusy unchanged and shows a connectivity message.
+                // Any other failure clears the busy state and shows a connectivity message.
                 IsPullToRefreshBusy = false;
+                IsBusy = false;
                 await Message.Show("Erro", "Ocorreu um erro ao recuperar turmas para apuraçao de frequência. " +
                                           "Verifique sua conexão com a internet e tente novamente.", "OK");
             }
