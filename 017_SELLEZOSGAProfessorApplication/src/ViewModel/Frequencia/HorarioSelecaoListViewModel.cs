@@ -235,11 +235,14 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Frequencia
             // throws.
             IEnumerable<HorarioViewModel> horarios = await _horarioAppService.RecuperaHorariosTurma<HorarioViewModel>(TurmaGradeSelecionada.Turma.SeqTurma, TurmaGradeSelecionada.Turma.AnoTurma, TurmaGradeSelecionada.Turma.SemestreTurma);
 
-            // An empty result leaves Horarios as before, possibly null, and Count in the commands
-            // would then throw.
+            // An empty result sets Horarios to an empty list, so Count in the commands returns zero.
             if (horarios.Any())
             {
                 Horarios = ObservableCollectionFactory.Create<IHorarioViewModel>(horarios);
+            }
+            else
+            {
+                Horarios = new ObservableCollection<IHorarioViewModel>();
             }
         }
 
