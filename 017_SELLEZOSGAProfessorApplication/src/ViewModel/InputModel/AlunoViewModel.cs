@@ -348,13 +348,14 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.InputModel
             }
             finally
             {
-                // Runs on success and failure alike and publishes whatever imagemSource holds at
+                // Runs on success and failure alike and publishes imagemSource, when it was set, at
                 // that point, after a one-second delay.
-                Device.BeginInvokeOnMainThread(async () =>
-                {
-                    await Task.Delay(1000);
-                    this.ImagemAlunoApresentacao = imagemSource;
-                });
+                if (imagemSource != null)
+                    Device.BeginInvokeOnMainThread(async () =>
+                    {
+                        await Task.Delay(1000);
+                        this.ImagemAlunoApresentacao = imagemSource;
+                    });
             }
         }
         #endregion
