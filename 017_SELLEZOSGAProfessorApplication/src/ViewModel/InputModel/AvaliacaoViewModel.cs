@@ -587,11 +587,11 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.InputModel
                     IsNaoSubistituirReavaliacaoMenorVisible = true;
                     IsReavaliacaoPorModuloVisible = true;
 
-                    // Weights are re-enabled even if ReavaliacaoPorModulo is true, because line
-                    // 545 runs its setter first and that setter only locks the partial-grade
-                    // weight.
-                    IsPesoNotaParcialEnabled = true;
-                    IsPesoReavaliacaoEnabled = true;
+                    // Weights are re-enabled unless ReavaliacaoPorModulo is true, whose setter
+                    // forced both to "0" and locked them; the IsReavaliacaoPorModuloVisible setter
+                    // above only locks the partial-grade weight.
+                    IsPesoNotaParcialEnabled = ReavaliacaoPorModulo != true;
+                    IsPesoReavaliacaoEnabled = ReavaliacaoPorModulo != true;
                     break;
             }
         }
