@@ -228,6 +228,11 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel
             }
             catch (Exception ex)
             {
+                Analytics.TrackApplicationException("OnAppearing" + ex.Message);
+
+                IsVisible = true;
+
+                IsBusy = false;
                 
             }
         }
@@ -358,9 +363,9 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel
         {
             try
             {
-                // Stored data is wiped only when both the user name and the password differ. A new
+                // Stored data is wiped only when the user name differs. A new
                 // password for the same user keeps the previous profile and master-data flag.
-                if (ApplicationPropertiesProfessor.UserName != userName && ApplicationPropertiesProfessor.Password != password)
+                if (ApplicationPropertiesProfessor.UserName != userName)
                 {
                     ApplicationPropertiesProfessor.UserName = string.Empty;
 
