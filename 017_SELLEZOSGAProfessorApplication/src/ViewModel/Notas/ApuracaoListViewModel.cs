@@ -50,6 +50,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
         private TurmaViewModel _turmaSelecionada;
         private IApuracaoAppService _apuracaoService;
         private bool _isSegmentControlVisible = true;
+        private bool _falhaAoCarregarAvaliacoes;
         /// <summary>
         /// Resolved from the container on every access rather than held in a field.
         /// </summary>
@@ -364,8 +365,10 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
             // Assessments are loaded before students, then the assessment list is shown. Each step
             // sets and clears IsBusy itself, so the final assignment keeps the flag consistent
             // once both have finished.
+            _falhaAoCarregarAvaliacoes = false;
             await CarregarAvaliacoesAlunos(isPullToRefresh: false);
-            await RecuperarAlunos();
+            if (!_falhaAoCarregarAvaliacoes)
+                await RecuperarAlunos();
             // Self-assignment only to raise PropertyChanged, so bindings on the class's fields
             // refresh after the loads.
             TurmaSelecionada = TurmaSelecionada;
@@ -431,6 +434,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
             {
                 IsBusy = false;
 
+                _falhaAoCarregarAvaliacoes = true;
                 await Message.Show(this["SELLEZOAviso"], this["SELLEZOFalhaAoRecuperarAvaliacao"], this["SMCOK"]);
 
                 // Any unexpected failure while loading closes this page, since it cannot work
@@ -508,6 +512,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
                 IsPullToRefreshBusy = false;
                 IsBusy = false;
 
+                _falhaAoCarregarAvaliacoes = true;
                 await Message.Show(this["SELLEZOErro"], this["SELLEZOErroAoRecuperarAvaliacao"], "OK");
                 await Navigation.PopAsync(false);
             }
@@ -681,8 +686,10 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
                         // Assessments are reloaded with refresh forced, then the students. Each
                         // call clears IsBusy, so the flags are set again for the class lookup that
                         // follows.
+                        _falhaAoCarregarAvaliacoes = false;
                         await RecuperarAvaliacao(true);
-                        await RecuperarAlunos();
+                        if (!_falhaAoCarregarAvaliacoes)
+                            await RecuperarAlunos();
                         IsBusy = true;
                         IsPullToRefreshBusy = true;
                         if (_connectivity.IsConnected)
