@@ -234,7 +234,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
                     await this.Message.Show(this["SELLEZOAviso"], this["SELLEZONotasSalvasSincronizadas"], this["SMCOK"]);
 
                     // The page closes only after the export and its confirmation succeed. Errors
-                    // are logged, and the page stays open.
+                    // are logged and shown, and the page stays open.
                     await Navigation.PopAsync(false);
 
                     return;
@@ -244,7 +244,11 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
 
                 await this.Message.Show(this["SELLEZOAviso"], this["SELLEZONotasSalvasOffLine"], this["SMCOK"]);
             }
-            catch (Exception ex) { Logger.Error(ex.Message); }
+            catch (Exception ex)
+            {
+                Logger?.Error(ex.Message);
+                await this.Message.Show(this["SELLEZOAviso"], ex.Message, this["SMCOK"]);
+            }
         }
 
         private async Task ExportarApuracao()
@@ -252,23 +256,27 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Notas
             var delay = 0;
 
             // The loading message stays visible until Hide. If SalvaApuracaoEmLote throws,
-            // execution skips past Hide.
+            // Hide still runs in the finally block.
             var loadinMessage = DependencyService.Get<ILoadingMessage>();
             loadinMessage.Show("Exportando nota(s)");
 
-            await  _apuracaoService.SalvaApuracaoEmLote(ListaAvaliacao);
-
-            // delay goes from 0 to 2 in one pass, so this loop waits exactly one second before the
-            // loading message hides.
-            while (delay < 2)
+            try
             {
+                await  _apuracaoService.SalvaApuracaoEmLote(ListaAvaliacao);
 
-                await Task.Delay(1000);
-                delay = delay + 2;
+                // delay goes from 0 to 2 in one pass, so this loop waits exactly one second before the
+                // loading message hides.
+                while (delay < 2)
+                {
+
+                    await Task.Delay(1000);
+                    delay = delay + 2;
+                }
             }
-
-
-            loadinMessage.Hide();
+            finally
+            {
+                loadinMessage.Hide();
+            }
         }
     }
 }
