@@ -83,6 +83,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
             }
             catch (Exception e)
             {
+                IsBusy = false;
                 await base.Message.Show("Aviso", e.Message, "OK");
             }
         }

@@ -72,12 +72,12 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.Opcoes
                     ContentSource = new HtmlWebViewSource() { Html = html };
                 }
 
-                // This line is skipped on an exception, so after an error IsBusy stays true and
-                // later appearances return early.
+                // Cleared here on success; the catch block clears it when an exception occurs.
                 IsBusy = false;
             }
             catch (Exception err)
             {
+                IsBusy = false;
                 await Message.Show("Aviso", err.Message, "OK");
             }
         }
