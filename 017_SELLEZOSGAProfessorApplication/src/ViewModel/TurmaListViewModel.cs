@@ -139,18 +139,28 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        // When offline, the update message is ignored and no warning is shown.
-                        if (_connectivity.IsConnected)
+                        try
                         {
-                            var lista = await _turmaAppService.RecuperaTodasTurmasPorProfessor<TurmaViewModel>(
-                                    ApplicationPropertiesProfessor.NumeroMatricula, ApplicationPropertiesProfessor.SemestreApp, ApplicationPropertiesProfessor.AnoApp);
-
-                            if (lista != null)
+                            // When offline, the update message is ignored and no warning is shown.
+                            if (_connectivity.IsConnected)
                             {
-                                // Sorted by Codigo so the refresh shows the same order as the
-                                // normal load.
-                                ListaDeTurmas = ObservableCollectionFactory.Create(lista.OrderBy(p => p.Codigo));
+                                var lista = await _turmaAppService.RecuperaTodasTurmasPorProfessor<TurmaViewModel>(
+                                        ApplicationPropertiesProfessor.NumeroMatricula, ApplicationPropertiesProfessor.SemestreApp, ApplicationPropertiesProfessor.AnoApp);
+
+                                if (lista != null)
+                                {
+                                    // Sorted by Codigo so the refresh shows the same order as the
+                                    // normal load.
+                                    ListaDeTurmas = ObservableCollectionFactory.Create(lista.OrderBy(p => p.Codigo));
+                                }
                             }
+                        }
+                        catch (ServiceException ex)
+                        {
+                            ValidarMensagemDoServidor.ValidarMensagemEnvidaPeloServidor(Message, ex.Message);
+                        }
+                        catch
+                        {
                         }
                     });
                 });
