@@ -73,9 +73,9 @@ namespace SELLEZO.SGAProfessor.Droid
                 var messageLogin = data.ContainsKey("login") ? data["login"] : string.Empty;
                 var messageBadge = data.ContainsKey("badge") ? data["badge"] : string.Empty;
 
-                // A message is shown only when it names a login and an app type and that login
-                // matches the stored user.
-                if (!string.IsNullOrEmpty(messageLogin) && !string.IsNullOrEmpty(messageAppType) && IsAllowedViewingNotification(messageLogin, messageAppType))
+                // A message is shown only when it names a login and an app type, that login
+                // matches the stored user and notifications are enabled for that app type.
+                if (!string.IsNullOrEmpty(messageLogin) && !string.IsNullOrEmpty(messageAppType) && IsAllowedViewingNotification(messageLogin, messageAppType) && IsEnableToReceiveNotification(messageAppType))
                 {
                     SendNotification(messageMessage, messageAppType);
 
