@@ -210,9 +210,11 @@ namespace SELLEZO.SGAProfessor.Repository.Repositories
                         LEFT JOIN APURACAO AP ON AP.COD_ALUNO =  A.cod_aluno
                         AND AP.SEQ_AVALIACAO == AV.SEQ_AVALIACAO
                         WHERE MAT.COD_ALUNO = ?                      
-                          AND T.SEQ_TURMA = ? ORDER BY NomeAluno";
+                          AND T.SEQ_TURMA = ?
+                          AND T.ANO_TURMA = ?
+                          AND T.SEM_TURMA = ? ORDER BY NomeAluno";
 
-                return await this.Db.QueryAsync<TModel>(query, codigoAluno, seqTurma).ConfigureAwait(false);
+                return await this.Db.QueryAsync<TModel>(query, codigoAluno, seqTurma, anoTurma, semestreTurma).ConfigureAwait(false);
             }
             catch (Exception ex)
             {
