@@ -129,14 +129,17 @@ namespace SELLEZO.SGAProfessor.Services.Base
         }
 
         /// <summary>
-        /// The token argument is not applied; whatever Authorization the shared client holds is
-        /// sent.
+        /// A non-empty token argument is set as the Authorization of the shared client before
+        /// each attempt; an empty one leaves the header as it is.
         /// </summary>
         public async Task<HttpResponseMessage> PostAsync(string token, string uri, string jsonString)
         {
             var response = await RetryExecutionHelper.Execute(async () =>
             {
                 var httpContent = new StringContent(jsonString, Encoding.UTF8, "application/json");
+
+                if (!string.IsNullOrEmpty(token))
+                    _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Token", token);
 
                 if (!Connectivity.IsConnected)
                 {
