@@ -101,9 +101,9 @@ namespace SELLEZO.SGAProfessor.Services
                 {
                     var result = JsonConvert.DeserializeObject<Result>(content);
                     // A Valor shorter than 3 characters counts as "no error text"; a longer one
-                    // means the server returned a message even with Sucesso set. Valor must not be
-                    // null here or Length throws.
-                    if (result.Resultado != null && result.Resultado.Sucesso && result.Valor.Length < 3)
+                    // means the server returned a message even with Sucesso set. A null Valor also
+                    // counts as no error text.
+                    if (result.Resultado != null && result.Resultado.Sucesso && (result.Valor?.Length ?? 0) < 3)
                     {
                         return true;
                     }
@@ -199,7 +199,7 @@ namespace SELLEZO.SGAProfessor.Services
                     var result = JsonConvert.DeserializeObject<Result>(content);
                     // Same success rule as SalvarFrequenciaAluno: Valor under 3 characters means
                     // no error text.
-                    if (result.Resultado != null && result.Resultado.Sucesso && result.Valor.Length < 3)
+                    if (result.Resultado != null && result.Resultado.Sucesso && (result.Valor?.Length ?? 0) < 3)
                     {
                         return true;
                     }
