@@ -112,7 +112,7 @@ namespace SELLEZO.SGAProfessor.Services.Helper
                 catch (ConnectivityException)
                 {
                     numberOfFails++;
-                    if (numberOfFails > attempts)
+                    if (numberOfFails >= attempts)
                     {
                         throw;
                     }
@@ -120,7 +120,7 @@ namespace SELLEZO.SGAProfessor.Services.Helper
                 catch (Exception)
                 {
                     numberOfFails++;
-                    if (numberOfFails > attempts)
+                    if (numberOfFails >= attempts)
                     {
                         throw;
                     }
