@@ -107,7 +107,7 @@ namespace SELLEZO.SGAProfessor.Services
 
                 // A successful envelope with a null Valor falls through to the branch below, so it
                 // throws instead of returning an empty list.
-                if (teste.Resultado != null && teste.Resultado.Sucesso && teste.Valor != null)
+                if (teste != null && teste.Resultado != null && teste.Resultado.Sucesso && teste.Valor != null)
                 {
                     return teste.Valor;
                 }
@@ -180,11 +180,11 @@ namespace SELLEZO.SGAProfessor.Services
                 {
                     var teste = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
 
-                    if (teste.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
+                    if (teste?.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
                     {
                         return true;
                     }
-                    else if (!string.IsNullOrEmpty(teste.Valor))
+                    else if (!string.IsNullOrEmpty(teste?.Valor))
                     {
                         throw new ServiceException(teste?.Valor);
                     }
@@ -222,9 +222,9 @@ namespace SELLEZO.SGAProfessor.Services
                 {
                     var teste = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
 
-                    if (teste.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
+                    if (teste?.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
                         return string.Empty;
-                    else
+                    else if (teste != null)
                         return teste.Valor;
                 }
 
@@ -261,7 +261,7 @@ namespace SELLEZO.SGAProfessor.Services
                 {
                     var teste = JsonConvert.DeserializeObject<ResultadoServico<TModel>>(result);
 
-                    if (teste.Resultado != null && teste.Resultado.Sucesso && teste.Valor != null)
+                    if (teste?.Resultado != null && teste.Resultado.Sucesso && teste.Valor != null)
                         return teste.Valor;
                     else
                         return default(TModel);
@@ -301,9 +301,9 @@ namespace SELLEZO.SGAProfessor.Services
                 {
                     var teste = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
 
-                    if (teste.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
+                    if (teste?.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
                         return string.Empty;
-                    else
+                    else if (teste != null)
                         return teste.Valor;
                 }
 
@@ -343,9 +343,9 @@ namespace SELLEZO.SGAProfessor.Services
                 {
                     var teste = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
 
-                    if (teste.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
+                    if (teste?.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
                         return string.Empty;
-                    else
+                    else if (teste != null)
                         return teste.Valor;
                 }
 
