@@ -189,8 +189,9 @@ namespace SELLEZO.ValsaZo.Tests
             var tela = Fazer("linha", "Concessão de bolsas");
             Assert.Equal(new[] { "Bolsa de mérito acadêmico - 30% | Mensalidade - Engenharia de Software | Validade: | 1 | / | 2027 | 30% | Aguardando adesão", "Bolsa de mérito acadêmico - 30% | Mensalidade - Engenharia de Software | Validade: | 2 | / | 2026 | 30% | Aderido" }, Linhas(tela));
 
-            Fazer("linha", "Aguardando adesão");
+            tela = Fazer("linha", "Aguardando adesão");
             Assert.Equal("https://sga.zenderen.example/bolsas/termo/7102/adesao?tipo=1&matricula=1234567", Aberto);
+            Assert.DoesNotContain("(atualizando)", tela.Texto);
         }
 
         [Fact]

@@ -109,7 +109,9 @@ namespace SELLEZO.ValsaZo.Tests
             var falta = Executar(() => servico.RecuperarFaltas(Token, Matricula, "51201")).Single(f => f.SeqAula == 9100103);
             Assert.True(falta.PermiteRegistrarRetificacao);
 
-            Assert.True(string.IsNullOrEmpty(Executar(() => servico.RegistrarSolictacaoDeRetificacaoDaFalta(Token, "9100103", "Atestado médico entregue na secretaria."))));
+            // Another student's call just before: the request goes as Mariana (its token), not as the header that call left.
+            Executar(() => servico.RecuperaAlunoTurma(TokenHelper.Renew("1234568", "senha1234", "1"), 771201));
+            Assert.Equal(string.Empty, Executar(() => servico.RegistrarSolictacaoDeRetificacaoDaFalta(Token, "9100103", "Atestado médico entregue na secretaria.")));
 
             falta = Executar(() => servico.RecuperarFaltas(Token, Matricula, "51201")).Single(f => f.SeqAula == 9100103);
             Assert.Equal("Atestado médico entregue na secretaria.", Assert.Single(falta.FaltaComRetificacao).DescricaoJustificativaRetificacaoFalta);

@@ -211,6 +211,12 @@ namespace SELLEZO.ValsaZo.Tests
                 Assert.Same(abas.Children[3], abas.CurrentPage);
                 Assert.Null(AlertasHost.Atual);
                 Assert.Contains(mensagem.Texto, _usuario.Mostrar().Texto);
+
+                // The reply goes to the push's group, from the push's participant.
+                Usuario("tocar", "Responder");
+                Ate(() => PaginasVisiveisHost.Topo?.BindingContext is IEnviarMensagemViewModel);
+                var resposta = (IEnviarMensagemViewModel)PaginasVisiveisHost.Topo.BindingContext;
+                Assert.Equal((4103, 610301), (resposta.CodigoGrupo, resposta.CodigoParticipante));
             }
             finally
             {
