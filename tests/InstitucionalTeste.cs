@@ -89,7 +89,7 @@ namespace SELLEZO.ValsaZo.Tests
         public void Imagem_BaixadaFicaNoBancoEDaliEServida_AReitoriaSempreBaixaDeNovo()
         {
             var servico = Resolver<IInstitucionalAppService>();
-            Banco.Execute("DELETE FROM institucionalimagem WHERE imagem_info IN ('Pesquisa', 'Reitoria')");
+            Banco.Execute("DELETE FROM institucionalimagem WHERE imagem_info IN ('Pesquisa', 'Extensao', 'Reitoria')");
 
             var pesquisa = Executar(async () =>
             {
@@ -101,6 +101,15 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.Equal(Png("pesquisa"), Sql("SELECT imagem FROM institucionalimagem WHERE imagem_info = 'Pesquisa'"));
             Banco.Execute("UPDATE institucionalimagem SET imagem = 'AAAA' WHERE imagem_info = 'Pesquisa'");
             Assert.Equal("AAAA", Executar(() => servico.ValidarImagem(pesquisa, "Pesquisa")));
+
+            // The extension image is kept under its own record, so a change of Extensao (not of Pesquisa) clears it.
+            Executar(async () =>
+            {
+                var extensao = await servico.RecuperarExtensao();
+                await Esperar(() => extensao.ImagemApresentacao != null);
+                return true;
+            });
+            Assert.Equal("Extensao", Sql("SELECT tipo_info FROM institucionalimagem WHERE imagem_info = 'Extensao'"));
 
             var reitor = Executar(async () =>
             {
@@ -141,6 +150,10 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.Equal(Campo("BemVindo", "Titulo"), inicio.BemVindo.Titulo);
             Assert.Equal(Ler(d => Institucional.Noticias.OrderByDescending(n => n.DataOrdenacao).Select(n => n.Titulo).ToList()), inicio.FeedNoticias.Select(n => n.Titulo));
 
+            // A news item opens again when its row is tapped again after closing it.
+            Assert.Equal(inicio.FeedNoticias[0].Link, Noticia(raiz, 0));
+            Assert.Equal(inicio.FeedNoticias[0].Link, Noticia(raiz, 0));
+
             var nova = new servidor::Server.Modelos.NoticiaInstitucional { Id = 99, Titulo = "Resultado do vestibular", DataOrdenacao = DateTime.Now };
 
             try
@@ -179,20 +192,13 @@ namespace SELLEZO.ValsaZo.Tests
         }
 
         [Fact]
-        public void Noticias_ListaEUmaNoticiaNaWebView_FecharVolta()
+        public void Noticias_ListaEUmaNoticiaNaWebView_FecharVolta_TocarDeNovoAbreDeNovo()
         {
             var raiz = Raiz();
             var lista = (ListaDeNoticiasViewModel)Abrir<IListaDeNoticiasPage, IListaDeNoticiasViewModel>(raiz, vm => vm.FeedNoticias != null);
 
-            var detalhe = Tocar<DetalheNoticiaInstitucionalViewModel>(() => raiz.Navigation.ModalStack.LastOrDefault(), () => Linha(raiz, 1));
-            Assert.Equal(lista.FeedNoticias[1].Link, detalhe.Url.Url);
-
-            NaFila(async () =>
-            {
-                detalhe.FecharNoticiaCommand.Execute(null);
-                await Esperar(() => raiz.Navigation.ModalStack.Count == 0);
-            });
-            Assert.Empty(raiz.Navigation.ModalStack);
+            Assert.Equal(lista.FeedNoticias[1].Link, Noticia(raiz, 1));
+            Assert.Equal(lista.FeedNoticias[1].Link, Noticia(raiz, 1));
         }
 
         [Fact]
@@ -218,6 +224,26 @@ namespace SELLEZO.ValsaZo.Tests
 
             Assert.Equal(Campo("Informacoes", "TextoApresentacao"), informacoes.Informacoes.TextoApresentacao);
             Assert.Equal(Campo("Informacoes", "LinkAcessoExterno"), Link(informacoes.CarregarLinkExternoCommand));
+        }
+
+        [Fact]
+        public void Informacoes_SemConteudoAntesDaSincronizacao_OLinkNaoAbreNada()
+        {
+            Banco.Execute("UPDATE institucional SET json = NULL WHERE tipo_info = 'Informacoes'");
+
+            try
+            {
+                var informacoes = (InformacoesViewModel)Abrir<IInformacoesPage, IInformacoesViewModel>(Raiz(), null);
+                var antes = PlataformaHost.Servicos.EnderecosAbertos.Count;
+                NaFila(() => { informacoes.CarregarLinkExternoCommand.Execute(null); return Task.CompletedTask; });
+
+                Assert.Null(informacoes.Informacoes);
+                Assert.Equal(antes, PlataformaHost.Servicos.EnderecosAbertos.Count);
+            }
+            finally
+            {
+                Sincronizar();
+            }
         }
 
         [Fact]
@@ -248,6 +274,26 @@ namespace SELLEZO.ValsaZo.Tests
 
             Assert.Equal((string)esperada[1]["TextoApresentacao"], forma.FormaDeIngresso.TextoApresentacao);
             Assert.Equal((string)esperada[1]["LinkAcessoExterno"], Link(forma.CarregarLinkExternoCommand));
+        }
+
+        [Fact]
+        public void Mais_FormasDeIngresso_SemConteudoAntesDaSincronizacao_AbreSemLista()
+        {
+            Banco.Execute("UPDATE institucional SET json = NULL WHERE tipo_info = 'FormasIngresso'");
+
+            try
+            {
+                var raiz = Raiz();
+                var formas = Mais<FormasDeIngressoOpcoesViewModel>(raiz, AbrirMais(raiz), "FormasIngresso");
+                // The load, a query on the app's SQLite file, ends well within the host's 300 ms of silence.
+                NaFila(() => Task.Delay(300));
+
+                Assert.Null(formas.ListaFormasDeIngresso);
+            }
+            finally
+            {
+                Sincronizar();
+            }
         }
 
         [Fact]
@@ -361,6 +407,23 @@ namespace SELLEZO.ValsaZo.Tests
         private static void Linha(NavigationPage raiz, int indice)
         {
             ((IElementController)raiz.CurrentPage).Descendants().OfType<ListView>().First().NotifyRowTapped(indice, null);
+        }
+
+        /// <summary>
+        /// Taps the news row, closes the detail it opens and returns the address the detail showed
+        /// (null if no detail opened).
+        /// </summary>
+        private static string Noticia(NavigationPage raiz, int indice)
+        {
+            var detalhe = Tocar<DetalheNoticiaInstitucionalViewModel>(() => raiz.Navigation.ModalStack.LastOrDefault(), () => Linha(raiz, indice));
+
+            NaFila(async () =>
+            {
+                detalhe?.FecharNoticiaCommand.Execute(null);
+                await Esperar(() => raiz.Navigation.ModalStack.Count == 0);
+            });
+            Assert.Empty(raiz.Navigation.ModalStack);
+            return detalhe?.Url.Url;
         }
 
         private static void Voltar(NavigationPage raiz)
