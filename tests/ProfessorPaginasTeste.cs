@@ -252,6 +252,11 @@ namespace SELLEZO.ValsaZo.Tests
 
                 var avaliacao = Turma(Marcos, 310101).Avaliacao(7001);
                 Assert.Equal((24.5m, true), Ler(d => (avaliacao.Nota(1235011).Nota, avaliacao.Nota(1235014).Comparecimento == true)));
+
+                // The page left on saving: opened again, its search still filters the list.
+                Fazer("linha", " - P1 - ");
+                Fazer("tocar", "barra \"Pesquisar\"");
+                Assert.StartsWith("Diego Martins Araújo", Assert.Single(Linhas(Fazer("digitar", "busca", "diego"))));
             }
             finally
             {
@@ -273,6 +278,10 @@ namespace SELLEZO.ValsaZo.Tests
                 Fazer("tocar", "botão \"Salvar\"");
                 Fazer("responder", resto: "1");
                 Assert.Equal(100m, Ler(d => seminario.Nota(larissa)?.Nota));
+
+                Fazer("linha", "linha \"Seminário");
+                Fazer("tocar", "barra \"Pesquisar\"");
+                Assert.StartsWith("Larissa", Assert.Single(Linhas(Fazer("digitar", "busca", "lari"))));
             }
             finally
             {
@@ -284,6 +293,7 @@ namespace SELLEZO.ValsaZo.Tests
         public void NotasDeUmAluno_TotalEPercentualDoDistribuido_EditadaESalva()
         {
             var restaurar = new[] { 7001, 7002, 7003 }.Select(s => GuardarNotas(Marcos, 310101, s)).ToList();
+            var turma = Turma(Marcos, 310101);
             Abrir();
 
             try
@@ -302,6 +312,15 @@ namespace SELLEZO.ValsaZo.Tests
                 Assert.Contains("texto \"35.00\"\n  texto \"50.00% de aproveitamento\"", tela.Texto);
 
                 Fazer("digitar", Apos("Segunda prova", "entrada"), "27.5");
+
+                // Refused by the server: the user is told, and the loading message goes.
+                Ler(d => turma.PermiteLancamentoNota = false);
+                Fazer("tocar", "botão \"Salvar\"");
+                Assert.Equal("Esta turma não permite lançamento de notas.", AlertasHost.Atual?.Mensagem);
+                Assert.Null(LoadingMessageHost.Mensagem);
+                Fazer("responder", resto: "1");
+                Ler(d => turma.PermiteLancamentoNota = true);
+
                 Fazer("tocar", "botão \"Salvar\"");
                 // The app shows "Exportando nota(s)" for a second before its alert.
                 Fazer("esperar", resto: "1.5");
@@ -310,6 +329,7 @@ namespace SELLEZO.ValsaZo.Tests
             }
             finally
             {
+                Ler(d => turma.PermiteLancamentoNota = true);
                 restaurar.ForEach(r => r());
             }
         }
@@ -379,6 +399,34 @@ namespace SELLEZO.ValsaZo.Tests
             finally
             {
                 Ler(d => turma.Avaliacoes.RemoveAll(a => a.Sigla == "S3"));
+            }
+        }
+
+        [Fact]
+        public void Avaliacao_ReavaliacaoPorModuloAlterada_PesosBloqueados()
+        {
+            var turma = Turma(Marcos, 310101);
+            Ler(d =>
+            {
+                var reavaliacao = new ProfessorAvaliacao { SeqAvaliacao = d.Professor.ProximoSeqAvaliacao(), TipoAvaliacao = 7, Sigla = "R1", Descricao = "Reavaliação por módulo", Valor = 10, DiasAvaliacao = 7, PesoReavaliacao = 0, PesoNotaParcial = 0, ReavaliacaoPorModulo = true };
+                reavaliacao.Preparar(d.Professor.Hoje);
+                turma.Avaliacoes.Add(reavaliacao);
+                return reavaliacao;
+            });
+            Abrir();
+
+            try
+            {
+                AbrirNotas();
+                AbrirTurma("Cálculo Diferencial e Integral I");
+                Fazer("atualizar", "lista (puxar para atualizar)");
+                var tela = Fazer("tocar", Apos("Reavaliação por módulo - R1", "ação \"Alterar\""));
+                Assert.Contains("entrada \"Peso da nota parcial\": \"0\" (desabilitado)", tela.Texto);
+                Assert.Contains("entrada \"Peso da reavaliação\": \"0\" (desabilitado)", tela.Texto);
+            }
+            finally
+            {
+                Ler(d => turma.Avaliacoes.RemoveAll(a => a.Sigla == "R1"));
             }
         }
 

@@ -165,6 +165,9 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.StartsWith("As faltas de Eduarda Pinto Salgado devem estar entre 0 e 2.", Assert.Throws<ServiceException>(() => Executar(() => frequencia.SalvarFrequenciaAluno(Token, excesso))).Message);
 
             Assert.Throws<UserInvalidException>(() => Executar(() => frequencia.BuscarFlags("token-recusado", Matricula, 310102)));
+
+            // The refused token left on the shared client: a post with a valid token gets the server's own answer.
+            Assert.StartsWith("As faltas de Eduarda Pinto Salgado devem estar entre 0 e 2.", Assert.Throws<ServiceException>(() => Executar(() => frequencia.SalvarFrequenciaAluno(Token, excesso))).Message);
         }
 
         [Fact]
