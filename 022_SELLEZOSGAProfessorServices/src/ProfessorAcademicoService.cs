@@ -103,17 +103,17 @@ namespace SELLEZO.SGAProfessor.Services
 
             if (result != null)
             {
-                var teste = JsonConvert.DeserializeObject<ResultadoServico<IEnumerable<TModel>>>(result);
+                var resultadoServico = JsonConvert.DeserializeObject<ResultadoServico<IEnumerable<TModel>>>(result);
 
                 // A successful envelope with a null Valor falls through to the branch below, so it
                 // throws instead of returning an empty list.
-                if (teste != null && teste.Resultado != null && teste.Resultado.Sucesso && teste.Valor != null)
+                if (resultadoServico != null && resultadoServico.Resultado != null && resultadoServico.Resultado.Sucesso && resultadoServico.Valor != null)
                 {
-                    return teste.Valor;
+                    return resultadoServico.Valor;
                 }
-                else if (teste?.Resultado != null)
+                else if (resultadoServico?.Resultado != null)
                 {
-                    throw new ServiceException(teste?.Resultado.Mensagem.ToString());
+                    throw new ServiceException(resultadoServico?.Resultado.Mensagem.ToString());
                 }
 
                 // Reached when the envelope has no Resultado at all; callers must handle a null
@@ -171,22 +171,22 @@ namespace SELLEZO.SGAProfessor.Services
             {
                 var param = Newtonsoft.Json.JsonConvert.SerializeObject(listaDeApuracao);
 
-                var resul = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/AtualizarNotas", param);
+                var resposta = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/AtualizarNotas", param);
 
 
-                string result = await resul.Content.ReadAsStringAsync();
+                string result = await resposta.Content.ReadAsStringAsync();
 
                 if (result != null)
                 {
-                    var teste = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
+                    var resultadoServico = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
 
-                    if (teste?.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
+                    if (resultadoServico?.Resultado != null && resultadoServico.Resultado.Sucesso && string.IsNullOrEmpty(resultadoServico.Valor))
                     {
                         return true;
                     }
-                    else if (!string.IsNullOrEmpty(teste?.Valor))
+                    else if (!string.IsNullOrEmpty(resultadoServico?.Valor))
                     {
-                        throw new ServiceException(teste?.Valor);
+                        throw new ServiceException(resultadoServico?.Valor);
                     }
 
                     return false;
@@ -213,19 +213,19 @@ namespace SELLEZO.SGAProfessor.Services
 
                 var param = Newtonsoft.Json.JsonConvert.SerializeObject(avaliacao);
 
-                var resul = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/SalvarAvaliacao", param);
+                var resposta = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/SalvarAvaliacao", param);
 
 
-                string result = await resul.Content.ReadAsStringAsync();
+                string result = await resposta.Content.ReadAsStringAsync();
 
                 if (result != null)
                 {
-                    var teste = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
+                    var resultadoServico = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
 
-                    if (teste?.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
+                    if (resultadoServico?.Resultado != null && resultadoServico.Resultado.Sucesso && string.IsNullOrEmpty(resultadoServico.Valor))
                         return string.Empty;
-                    else if (teste != null)
-                        return teste.Valor;
+                    else if (resultadoServico != null)
+                        return resultadoServico.Valor;
                 }
 
                 return "Não foi encontrado dados para esta avaliação";
@@ -252,17 +252,17 @@ namespace SELLEZO.SGAProfessor.Services
 
                 var param = Newtonsoft.Json.JsonConvert.SerializeObject(parametro);
 
-                var resul = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/BuscarAvaliacao", param);
+                var resposta = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/BuscarAvaliacao", param);
 
 
-                string result = await resul.Content.ReadAsStringAsync();
+                string result = await resposta.Content.ReadAsStringAsync();
 
                 if (result != null)
                 {
-                    var teste = JsonConvert.DeserializeObject<ResultadoServico<TModel>>(result);
+                    var resultadoServico = JsonConvert.DeserializeObject<ResultadoServico<TModel>>(result);
 
-                    if (teste?.Resultado != null && teste.Resultado.Sucesso && teste.Valor != null)
-                        return teste.Valor;
+                    if (resultadoServico?.Resultado != null && resultadoServico.Resultado.Sucesso && resultadoServico.Valor != null)
+                        return resultadoServico.Valor;
                     else
                         return default(TModel);
                 }
@@ -292,19 +292,19 @@ namespace SELLEZO.SGAProfessor.Services
 
                 var param = Newtonsoft.Json.JsonConvert.SerializeObject(parametro);
 
-                var resul = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/ExcluirAvaliacao", param);
+                var resposta = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/ExcluirAvaliacao", param);
 
 
-                string result = await resul.Content.ReadAsStringAsync();
+                string result = await resposta.Content.ReadAsStringAsync();
 
                 if (result != null)
                 {
-                    var teste = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
+                    var resultadoServico = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
 
-                    if (teste?.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
+                    if (resultadoServico?.Resultado != null && resultadoServico.Resultado.Sucesso && string.IsNullOrEmpty(resultadoServico.Valor))
                         return string.Empty;
-                    else if (teste != null)
-                        return teste.Valor;
+                    else if (resultadoServico != null)
+                        return resultadoServico.Valor;
                 }
 
                 return $"Falha ao excluir esta avaliação";
@@ -334,19 +334,19 @@ namespace SELLEZO.SGAProfessor.Services
 
                 var param = Newtonsoft.Json.JsonConvert.SerializeObject(parametro);
 
-                var resul = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/AtualizarEAD", param);
+                var resposta = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/AtualizarEAD", param);
 
 
-                string result = await resul.Content.ReadAsStringAsync();
+                string result = await resposta.Content.ReadAsStringAsync();
 
                 if (result != null)
                 {
-                    var teste = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
+                    var resultadoServico = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);
 
-                    if (teste?.Resultado != null && teste.Resultado.Sucesso && string.IsNullOrEmpty(teste.Valor))
+                    if (resultadoServico?.Resultado != null && resultadoServico.Resultado.Sucesso && string.IsNullOrEmpty(resultadoServico.Valor))
                         return string.Empty;
-                    else if (teste != null)
-                        return teste.Valor;
+                    else if (resultadoServico != null)
+                        return resultadoServico.Valor;
                 }
 
                 return "Falha ao atualizar  EAD";
@@ -377,10 +377,10 @@ namespace SELLEZO.SGAProfessor.Services
 
                 var param = Newtonsoft.Json.JsonConvert.SerializeObject(parametro);
 
-                var resul = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/FecharDiario", param);
+                var resposta = await PostAsyncEncrypt(token, "https://academico.example/Mobile.WebApi/v4/Nota/FecharDiario", param);
 
 
-                string result = await resul.Content.ReadAsStringAsync();
+                string result = await resposta.Content.ReadAsStringAsync();
                 // There is no null check on the body or on Resultado, so an empty or malformed
                 // answer surfaces as an exception.
                 var retorno = JsonConvert.DeserializeObject<ResultadoServico<string>>(result);

@@ -973,9 +973,9 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
         {
             try
             {
-                var teste = nDictionary["codMensagem"];
-                var teste2 = nDictionary["codMensagemDestinatario"];
-                await LerMensagemNotificacao(int.Parse(teste.ToString()), int.Parse(teste2.ToString()));
+                var codMensagem = nDictionary["codMensagem"];
+                var codMensagemDestinatario = nDictionary["codMensagemDestinatario"];
+                await LerMensagemNotificacao(int.Parse(codMensagem.ToString()), int.Parse(codMensagemDestinatario.ToString()));
             }
             catch (Exception)
             {

@@ -56,14 +56,14 @@ namespace SELLEZO.SGAProfessor.Repository.Factory
                 return null;
             }
 
-            var teste = new List<AulaFrequenciaDataModel>();
+            var lista = new List<AulaFrequenciaDataModel>();
 
 
             foreach (var item in aulaFrequencias)
             {
-                teste.Add(item.CreateDataModel());
+                lista.Add(item.CreateDataModel());
             }
-            return teste;
+            return lista;
         }
 
         public static AulaFrequencia CreateDomain(this AulaFrequenciaDataModel model)
@@ -101,14 +101,14 @@ namespace SELLEZO.SGAProfessor.Repository.Factory
                 return null;
             }
 
-            var teste = new List<AulaFrequencia>();
+            var lista = new List<AulaFrequencia>();
 
 
             foreach (var item in aulaFrequencias)
             {
-                teste.Add(item.CreateDomain());
+                lista.Add(item.CreateDomain());
             }
-            return teste;
+            return lista;
         }
         
 

@@ -34,14 +34,14 @@ namespace SELLEZO.SGAProfessor.Repository.Factory
                 return null;
             }
 
-            var teste = new List<TurmaFrequenciaDataModel>();
+            var lista = new List<TurmaFrequenciaDataModel>();
 
 
             foreach (var item in turmaFrequencias)
             {
-                teste.Add(item.CreateDataModel());
+                lista.Add(item.CreateDataModel());
             }
-            return teste;
+            return lista;
         }
 
 
@@ -77,14 +77,14 @@ namespace SELLEZO.SGAProfessor.Repository.Factory
                 return null;
             }
 
-            var teste = new List<TurmaFrequencia>();
+            var lista = new List<TurmaFrequencia>();
 
 
             foreach (var item in turmaFrequencias)
             {
-                teste.Add(item.CreateDomain());
+                lista.Add(item.CreateDomain());
             }
-            return teste;
+            return lista;
         }
     }
 }
