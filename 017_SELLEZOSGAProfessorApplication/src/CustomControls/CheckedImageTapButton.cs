@@ -2,16 +2,16 @@ using Xamarin.Forms;
 
 namespace SELLEZO.SGAProfessor.Application.CustomControls
 {
-#region agd-editor-2
+#region Declaration
 /// <summary>
 /// Image button whose picture follows IsChecked. Each tap flips the state and then runs the
 /// command.
 /// </summary>
 public class CheckedImageTapButton : ImageTapButton
-#endregion agd-editor-2
+#endregion Declaration
 {
 
-    #region agd-editor-1
+    #region Bindable properties
 
     /// <summary>
     /// Setting IsChecked swaps Source between the checked and unchecked images.
@@ -24,24 +24,24 @@ public class CheckedImageTapButton : ImageTapButton
         set { SetValue(IsCheckedProperty, value); }
     }
 
-    #endregion agd-editor-1
+    #endregion Bindable properties
 
-    #region agd-editor-3 
+    #region Fields
 
     IGestureRecognizer _tapGesture;
 
-    #endregion agd-editor-3
+    #endregion Fields
 
-    #region agd-editor-4 
+    #region Constructor
 
     public CheckedImageTapButton()
     {
         RegisterInitialConfiguration();
     }
 
-    #endregion agd-editor-4
+    #endregion Constructor
 
-    #region agd-editor-5 
+    #region Gestures
 
     void RegisterInitialConfiguration()
     {
@@ -67,7 +67,7 @@ public class CheckedImageTapButton : ImageTapButton
         this.GestureRecognizers.Add(_tapGesture);
     }
 
-    #endregion agd-editor-5
+    #endregion Gestures
 
 
 }

@@ -7,17 +7,17 @@ using Xamarin.Forms;
 
 namespace SELLEZO.SGAProfessor.Application.CustomControls
 {
-#region agd-editor-2
+#region Declaration
 /// <summary>
 /// Editable attendance marker. Each tap steps CurrentTapNumber through an absence countdown. A null
 /// or zero count shows the present image and "Presente". Any other count shows the absent image
 /// with the count over it and "Ausente".
 /// </summary>
 public class FrequencyControl : Grid
-#endregion agd-editor-2
+#endregion Declaration
 {
 
-    #region agd-editor-1 
+    #region Bindable properties
 
     public Label LabelAbsentInfo { get; set; }
     public Label LabelAbsentStatus { get; set; }
@@ -129,18 +129,18 @@ BindableProperty.Create(nameof(CurrentTapNumber), typeof(short?), typeof(Frequen
         set { SetValue(CommandParameterProperty, value); }
     }
 
-    #endregion agd-editor-1
+    #endregion Bindable properties
 
 
-    #region agd-editor-0 
+    #region Fields
 
     private CircleImage _frequencyImage;
     private IGestureRecognizer _tapGesture;
     private int _tapCounter;
 
-    #endregion agd-editor-0
+    #endregion Fields
 
-    #region agd-editor-3
+    #region Constructor
 
     /// <summary>
     /// CreateUI must finish before anything repaints, because the repaint methods use the image and
@@ -153,10 +153,10 @@ BindableProperty.Create(nameof(CurrentTapNumber), typeof(short?), typeof(Frequen
         CreateUI();
     }
 
-    #endregion agd-editor-3
+    #endregion Constructor
 
 
-    #region agd-editor-4 
+    #region UI and gestures
 
     void CreateUI()
     {
@@ -250,10 +250,10 @@ BindableProperty.Create(nameof(CurrentTapNumber), typeof(short?), typeof(Frequen
         this.GestureRecognizers.Add(_tapGesture);
     }
 
-    #endregion agd-editor-4
+    #endregion UI and gestures
 
 
-    #region agd-editor-5 
+    #region Appearance
 
     /// <summary>
     /// The branch is chosen from CurrentTapNumber itself, so the flag is read only when the count
@@ -363,10 +363,10 @@ BindableProperty.Create(nameof(CurrentTapNumber), typeof(short?), typeof(Frequen
         LabelAbsentInfo.Text = currentTap;
     }
 
-    #endregion agd-editor-5
+    #endregion Appearance
 
 
-    #region agd-editor-6 
+    #region Command
 
     private void OnCommandChanged()
     {
@@ -384,6 +384,6 @@ BindableProperty.Create(nameof(CurrentTapNumber), typeof(short?), typeof(Frequen
         command?.CanExecute(CommandParameter);
     }
 
-    #endregion agd-editor-6
+    #endregion Command
 }
 }

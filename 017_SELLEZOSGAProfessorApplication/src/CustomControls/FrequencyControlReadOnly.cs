@@ -3,22 +3,22 @@ using Xamarin.Forms;
 
 namespace SELLEZO.SGAProfessor.Application.CustomControls
 {
-#region agd-editor-4
+#region Declaration
 /// <summary>
 /// Display-only counterpart of FrequencyControl, with no tap handling. FrequencyStatus is the
 /// absence count, and 0 means present.
 /// </summary>
 public class FrequencyControlReadOnly : Grid
-#endregion agd-editor-4
+#endregion Declaration
 {
 
-    #region agd-editor-3 
+    #region Fields
 
     private CircleImage _frequencyImage;
     private Label _labelAbsentInfo;
     private Label _labelAbsentStatus;
 
-    #endregion agd-editor-3
+    #endregion Fields
 
     void DefineFrequencyStatus(int quantity, string imgSource, string absentStatus,Color color)
     {
@@ -39,7 +39,7 @@ public class FrequencyControlReadOnly : Grid
         _frequencyImage.Source = imgSource;
     }
 
-    #region agd-editor-2
+    #region Bindable properties
 
     /// <summary>
     /// Any nonzero value, including a negative one, shows as absent with its number. Both states
@@ -67,18 +67,18 @@ public class FrequencyControlReadOnly : Grid
         set { SetValue(FrequencyStatusProperty, value); }
     }
 
-    #endregion agd-editor-2
+    #endregion Bindable properties
 
 
-    #region agd-editor-0 
+    #region Constructor
     public FrequencyControlReadOnly()
     {
         CreateUI();
     }
 
-    #endregion agd-editor-0
+    #endregion Constructor
 
-    #region agd-editor-1
+    #region UI
 
     void CreateUI()
     {
@@ -120,6 +120,6 @@ public class FrequencyControlReadOnly : Grid
 
     }
 
-    #endregion agd-editor-1
+    #endregion UI
 }
 }
