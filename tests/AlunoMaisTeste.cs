@@ -25,7 +25,7 @@ using static SELLEZO.ValsaZo.Tests.TelaTeste;
 namespace SELLEZO.ValsaZo.Tests
 {
     /// <summary>
-    /// Issue 7, the student app's second half (jobs A11-A22 of JOBS.md) through its pages, with the host's
+    /// The student app's second half (jobs A11-A22 of JOBS.md) through its pages, with the host's
     /// finger and screen: each step is a host command on the element the screen shows, as a user types it
     /// at ./start.sh. Seed students: Pedro (graduação, 1234568) and Mariana (1234567), who share the
     /// message group of Estatística Aplicada.

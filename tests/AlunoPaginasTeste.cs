@@ -33,7 +33,7 @@ using static SELLEZO.ValsaZo.Tests.TelaTeste;
 namespace SELLEZO.ValsaZo.Tests
 {
     /// <summary>
-    /// Issue 6, the student app's first half (jobs A1-A10 and A23 of JOBS.md) through its pages, with the
+    /// The student app's first half (jobs A1-A10 and A23 of JOBS.md) through its pages, with the
     /// host's finger and screen: each step is a host command on the element the screen shows, as a user
     /// types it at ./start.sh. Seed student: Mariana (graduação, 1234567).
     /// </summary>

@@ -23,7 +23,7 @@ using static SELLEZO.ValsaZo.Tests.AjudaTeste;
 namespace SELLEZO.ValsaZo.Tests
 {
     /// <summary>
-    /// Issue 4, the student services (part 011) as AlunoServiceModule registers them, against the
+    /// The student services (part 011) as AlunoServiceModule registers them, against the
     /// stand-in, with the token the app builds (TokenHelper.Renew through MainActivity's IValidarToken).
     /// Seed student: Mariana (graduação, matrícula 1234567, person 810101); stricto: Carla.
     /// </summary>

@@ -28,7 +28,7 @@ using static SELLEZO.ValsaZo.Tests.TelaTeste;
 namespace SELLEZO.ValsaZo.Tests
 {
     /// <summary>
-    /// Issue 8, the stricto sensu student (jobs A24-A28 and the stricto paths of A1 and A13): the pages and
+    /// The stricto sensu student (jobs A24-A28 and the stricto paths of A1 and A13): the pages and
     /// view models of part 010 as the app joins them, driven through the screen as the host's finger drives
     /// it, against the stand-in. Student: Carla, two vínculos (Mestrado 900101, formed; Doutorado 900102).
     /// Her pending questionnaire is marked answered while these tests run, so no banner covers the tabs.

@@ -34,7 +34,7 @@ using static SELLEZO.ValsaZo.Tests.AjudaTeste;
 namespace SELLEZO.ValsaZo.Tests
 {
     /// <summary>
-    /// Issue 10, the entry (jobs E1-E5 and I1 of JOBS.md): App started as the host starts it, driven
+    /// The entry (jobs E1-E5 and I1 of JOBS.md): App started as the host starts it, driven
     /// through the screen with the host's own commands (logins with "keep connected" through the
     /// login pages), pushes handed in as the host's "push" does. Every test starts and ends with no login kept.
     /// </summary>

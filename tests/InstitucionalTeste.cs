@@ -34,7 +34,7 @@ using static SELLEZO.ValsaZo.Tests.AjudaTeste;
 namespace SELLEZO.ValsaZo.Tests
 {
     /// <summary>
-    /// Issue 3, the institutional app (jobs I2-I12 of JOBS.md): its view models as the navigation service
+    /// The institutional app (jobs I2-I12 of JOBS.md): its view models as the navigation service
     /// builds them from 013's registrations, on the content the sync brings into the test SQLite file.
     /// </summary>
     [Collection(ColecaoApp.Nome)]

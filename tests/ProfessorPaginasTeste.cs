@@ -22,7 +22,7 @@ using static SELLEZO.ValsaZo.Tests.TelaTeste;
 namespace SELLEZO.ValsaZo.Tests
 {
     /// <summary>
-    /// Issue 9, the teacher app's jobs (P1-P22 of JOBS.md) through its pages and view models, with the
+    /// The teacher app's jobs (P1-P22 of JOBS.md) through its pages and view models, with the
     /// host's finger and screen: each step is a host command on the element the screen shows, as a user
     /// types it at ./start.sh. Seed teachers: Marcos (840101, matrícula 40101) and Fernanda (840102).
     /// The stand-in's data a test changes is put back at its end (ProfessorServicosTeste shares it).

@@ -24,7 +24,7 @@ using static SELLEZO.ValsaZo.Tests.AjudaTeste;
 namespace SELLEZO.ValsaZo.Tests
 {
     /// <summary>
-    /// Issue 5, the teacher's services and repositories (parts 018, 019, 021, 022) as the teacher modules
+    /// The teacher's services and repositories (parts 018, 019, 021, 022) as the teacher modules
     /// register them, on the test SQLite file and the stand-in. The steps of the app services of part 017
     /// (not in the build) are done here in their order. Seed teacher: Marcos (login 840101, matrícula 40101).
     /// </summary>
