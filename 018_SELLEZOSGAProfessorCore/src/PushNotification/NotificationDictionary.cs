@@ -147,7 +147,7 @@ namespace SELLEZO.SGAProfessor.Core.PushNotification
         {
             try
             {
-                JObject o = JObject.Parse((string)pushStringParameter);
+                JObject o = JObject.Parse(pushStringParameter);
                 foreach (KeyValuePair<string, JToken> property in o)
                 {
                     Add(property.Key, property.Value);

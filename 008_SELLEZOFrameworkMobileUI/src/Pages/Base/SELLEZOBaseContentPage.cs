@@ -69,7 +69,7 @@ namespace SELLEZO.Framework.Mobile.UI.Pages.Base
             if(enable && _analytics != null)
             {
                 // Sends the class name of this page instance.
-                var classPage = IntrospectionExtensions.GetTypeInfo(this.GetType()).AsType().Name;
+                var classPage = this.GetType().Name;
                 _analytics.TrackApplicationPage(classPage);
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Xamarin.Forms;
 
 namespace SELLEZO.Framework.Mobile.UI.Pages.Base
@@ -15,7 +14,7 @@ namespace SELLEZO.Framework.Mobile.UI.Pages.Base
             // Compares the child's simple class name exactly, case-sensitive and without
             // namespace. The first match wins, and with no match the current tab stays.
             var page = this.Children.FirstOrDefault(c =>
-                              IntrospectionExtensions.GetTypeInfo(c.GetType()).AsType().Name.Equals(pageName));
+                              c.GetType().Name.Equals(pageName));
             if (page != null) this.CurrentPage = page;
         }
     }

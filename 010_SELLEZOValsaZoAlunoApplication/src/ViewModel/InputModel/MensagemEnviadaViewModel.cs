@@ -193,7 +193,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
                             };
 
                             byte[] imagem = await _turmaService.RecuperaImagem(ApplicationPropertiesProfessor.Token, PessoaParametroDTO);
-                            if (imagem != null && imagem != null)
+                            if (imagem != null)
                             {
                                 // The factory builds a new MemoryStream on each call, so the image
                                 // source can be read more than once.

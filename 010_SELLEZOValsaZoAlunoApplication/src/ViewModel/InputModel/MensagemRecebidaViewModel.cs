@@ -213,7 +213,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
 
                             byte[] imagem = await _turmaService.RecuperaImagem(ApplicationPropertiesProfessor.Token, PessoaParametroDTO);
                             // A null response leaves the no-image placeholder showing.
-                            if (imagem != null && imagem != null)
+                            if (imagem != null)
                             {
                                 this.Imagem = ImageSource.FromStream(() =>
                                 {

@@ -160,7 +160,7 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
                             };
 
                             byte[] Imagem = await _turmaService.RecuperaImagem(ApplicationPropertiesProfessor.Token, PessoaParametroDTO);
-                            if (Imagem != null && Imagem != null)
+                            if (Imagem != null)
                             {
                                 // A fresh stream is made per read from the fetched bytes.
                                 ImageSource = ImageSource.FromStream(() =>

@@ -358,7 +358,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.InputModel
 
         public bool? NaoSubstituiReavaliacaoSeMenor
         {
-            get { return _naoSubstituiReavaliacaoSeMenor ?? null; }
+            get { return _naoSubstituiReavaliacaoSeMenor; }
             set
             {
                 _naoSubstituiReavaliacaoSeMenor = value;
@@ -368,7 +368,7 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.InputModel
 
         public bool? ReavaliacaoPorModulo
         {
-            get { return _reavaliacaoPorModulo ?? null; }
+            get { return _reavaliacaoPorModulo; }
             set
             {
                 _reavaliacaoPorModulo = value;

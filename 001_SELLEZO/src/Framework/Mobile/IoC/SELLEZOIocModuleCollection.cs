@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using SELLEZO.Framework.Mobile.Model.Interface;
 
 namespace SELLEZO.Framework.Mobile.IoC
@@ -30,7 +29,7 @@ namespace SELLEZO.Framework.Mobile.IoC
             {
                 // Keeps only the runtime type of each instance; any state set on the instance is
                 // lost.
-                _modules.Add(item.GetType().GetTypeInfo().AsType());
+                _modules.Add(item.GetType());
             }
         }
 
