@@ -1,8 +1,10 @@
 using SELLEZO.Framework.Mobile.IoC;
+using SELLEZO.Framework.Mobile.Model.Enumerators;
 using SELLEZO.Framework.Mobile.Model.Authentication;
 using SELLEZO.Framework.Mobile.Model.Interfaces;
 using SELLEZO.Framework.Mobile.Repository.Interfaces;
 using SELLEZO.Framework.Mobile.Service.Interface;
+using SELLEZO.Framework.Mobile.SimpleInjector;
 using SELLEZO.Framework.Mobile.SQLite.Context;
 using SELLEZO.Framework.Mobile.SQLite.Interfaces;
 using SELLEZO.Framework.Mobile.UI.Navigation;
@@ -35,6 +37,18 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.Same(container.Resolve<IServicoTeste>(), container.Resolve<IServicoTeste>());
             Assert.Same(container.Resolve<ISMCAuthenticationServiceSAS>(), container.Resolve<ISMCAuthenticationServiceSAS>());
             Assert.NotSame(container.Resolve<ServicoTeste>(), container.Resolve<ServicoTeste>());
+        }
+
+        [Fact]
+        public void Register_InstanciaPorSuaInterface_ResolveEssaInstancia()
+        {
+            var container = new SELLEZOFrameworkSimpleInjectorContainer();
+            var servico = new ServicoTeste();
+
+            container.Register<IServicoTeste>(servico, Lifestyle.Singleton);
+            container.Configure();
+
+            Assert.Same(servico, container.Resolve<IServicoTeste>());
         }
     }
 }

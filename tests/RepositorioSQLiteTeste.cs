@@ -33,6 +33,9 @@ namespace SELLEZO.ValsaZo.Tests
                 await repositorio.DeleteAsync(item);
                 Assert.Empty(await repositorio.QueryAsync("select * from ItemTeste where Nome = ?", "b"));
                 Assert.Equal(2, await repositorio.Count());
+
+                await repositorio.DeleteAllAsync(await repositorio.SearchAll());
+                Assert.Equal(0, await repositorio.Count());
             }
             finally
             {

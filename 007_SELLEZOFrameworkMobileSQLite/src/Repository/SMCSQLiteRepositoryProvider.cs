@@ -37,11 +37,11 @@ namespace SELLEZO.Framework.Mobile.SQLite.Repository
             return await Db.Table<T>().CountAsync().ConfigureAwait(false);
         }
 
-        public virtual async Task DeleteAllAsync(IEnumerable<Type> collection)
+        public virtual async Task DeleteAllAsync(IEnumerable<T> collection)
         {
             foreach (var item in collection)
             {
-                await Db.DeleteAsync((object)item).ConfigureAwait(false);
+                await Db.DeleteAsync(item).ConfigureAwait(false);
             }
         }
 

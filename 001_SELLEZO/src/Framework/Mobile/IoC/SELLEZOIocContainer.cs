@@ -136,12 +136,12 @@ namespace SELLEZO.Framework.Mobile.IoC
         }
 
         /// <summary>
-        /// TService is not recorded; the entry holds only the instance, lifetime and proxy flag.
+        /// The instance is recorded under TService, as a factory that hands it back.
         /// </summary>
         public virtual void Register<TService>(object instance, Lifestyle lifestyle, bool isDependencyProxy = false)
             where TService : class
         {
-            this.Dependencies.Add(instance, lifestyle, isDependencyProxy);
+            this.Dependencies.Add<TService>(() => (TService)instance, lifestyle, isDependencyProxy);
         }
 
         /// <summary>

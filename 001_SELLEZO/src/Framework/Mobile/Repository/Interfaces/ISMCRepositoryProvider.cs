@@ -11,7 +11,7 @@ namespace SELLEZO.Framework.Mobile.Repository.Interfaces
     {
         Task<int> Count();
 
-        Task DeleteAllAsync(IEnumerable<Type> collection);
+        Task DeleteAllAsync(IEnumerable<T> collection);
 
         Task DeleteAsync(T model);
 
