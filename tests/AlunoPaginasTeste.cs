@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Plugin.Calendars;
 using SELLEZO.SGAProfessor.Core.Helpers;
@@ -17,7 +18,9 @@ using SELLEZO.ValsaZo.Aluno.Application.Page.Graduacao.CPA;
 using SELLEZO.ValsaZo.Aluno.Application.Page.Graduacao.Notas;
 using SELLEZO.ValsaZo.Aluno.Application.Page.Graduacao.RetificacaoFalta;
 using SELLEZO.ValsaZo.Aluno.Application.Page.Login;
+using SELLEZO.ValsaZo.Aluno.Application.Factory;
 using SELLEZO.ValsaZo.Aluno.Application.ViewModel;
+using SELLEZO.ValsaZo.Aluno.Services.DTO;
 using SELLEZO.ValsaZo.Application;
 using SELLEZO.ValsaZo.Host;
 using Xamarin.Forms;
@@ -183,6 +186,14 @@ namespace SELLEZO.ValsaZo.Tests
         }
 
         [Fact]
+        public void NotaEFrequencia_AtividadeAbaixoDaAprovacaoEmDestaque()
+        {
+            // Half of the value is below the 60% that approves.
+            Assert.Equal(Color.FromHex("#ed4902"), new Atividade { Nota = 5, Valor = 10 }.Create().StatusNotaCor);
+            Assert.Equal(Color.FromHex("#38baa2"), new Atividade { Nota = 6, Valor = 10 }.Create().StatusNotaCor);
+        }
+
+        [Fact]
         public void RetificacaoDeFalta_JustificativaEnviadaFicaAguardandoParecer()
         {
             var falta = Falta(9100101);
@@ -264,6 +275,37 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.Equal(aulas.Count == 0, tela.Texto.Contains("Não há horários para o período."));
             Assert.Equal(aulas.OrderBy(a => a.Dia).ThenBy(a => a.Texto.Split(" | ")[1]).Select(a => a.Texto + " | "), Linhas(tela).Select(l => l.Substring(0, l.LastIndexOf(" | ") + 3)));
             Assert.All(aulas, a => Assert.Contains(" - " + a.Dia.Day + " de ", tela.Texto));
+
+            // A week chosen while another week loads is left aside: the load keeps its busy state and its week.
+            var horario = (HorarioListViewModel)Pagina.BindingContext;
+            var mostrada = horario.SelectedWeek;
+            var escolhida = string.Empty;
+            Monitor.Enter(Dados.Trava);
+
+            try
+            {
+                NaFila(async () =>
+                {
+                    foreach (var botao in new[] { 2, 3 })
+                    {
+                        _ = horario.ShowFiltroPeriodos();
+                        await Esperar(() => AlertasHost.Atual != null);
+                        escolhida = escolhida == string.Empty ? AlertasHost.Atual.Botoes[botao] : escolhida;
+                        AlertasHost.Atual.Responder(botao);
+                        await Task.Delay(200);
+                    }
+                });
+
+                Assert.True(horario.IsBusy);
+                Assert.Equal(mostrada, horario.SelectedWeek);
+            }
+            finally
+            {
+                Monitor.Exit(Dados.Trava);
+            }
+
+            NaFila(() => Esperar(() => !horario.IsBusy));
+            Assert.Equal(escolhida, horario.SelectedWeek);
         }
 
         [Fact]

@@ -129,6 +129,8 @@ namespace SELLEZO.ValsaZo.Tests
             Assert.Contains(semana, h => h.NomeDisciplina == "Algoritmos e Estruturas de Dados II" && h.DataInicio == segunda.AddDays(1).AddHours(19));
             Assert.All(semana, h => Assert.InRange(h.DataInicio, segunda, segunda.AddDays(7)));
             Assert.Equal(semana.Select(h => h.DataInicio.AddDays(7)), seguinte.Select(h => h.DataInicio));
+            // A refusal of the server is an error, not a week without classes.
+            Assert.Throws<AlunoServiceErrorException>(() => Executar(() => servico.RecuperaHorarios(Token, "7654321", segunda)));
         }
 
         [Fact]

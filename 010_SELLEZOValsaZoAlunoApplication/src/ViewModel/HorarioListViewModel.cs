@@ -183,13 +183,14 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel
 
         private async Task BuscarHorario(DateTime dataReferencia, string textoOpcao)
         {
+            // Outside the try, so a week chosen during a load leaves that load's flags and label alone.
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
-                if (IsBusy)
-                {
-                    return;
-                }
-
                 // Checked before IsBusy is set, so an offline attempt leaves the flags untouched.
                 if (!_connection.IsConnected)
                 {

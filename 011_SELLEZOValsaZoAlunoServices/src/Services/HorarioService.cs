@@ -56,8 +56,12 @@ namespace SELLEZO.ValsaZo.Aluno.Services.Services
                         return null;
                     }
                     
-                    // When Resultado is missing or unsuccessful, whatever Valor holds is still
+                    // An unsuccessful Resultado becomes the exception for the server's message, as
+                    // in the other services. When Resultado is missing, whatever Valor holds is
                     // returned. A null resultado throws here and is converted by the catch below.
+                    if (resultado.Resultado != null && !resultado.Resultado.Sucesso)
+                        throw ExceptionHelper.Create(resultado.Resultado.Mensagem.ToString());
+
                     return resultado.Valor;
                 }
 

@@ -72,12 +72,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.InputModel
                 if (!string.IsNullOrEmpty(Nota.ToString()))
                 {
                     double notaDouble = Convert.ToDouble(_nota);
-                    // Gives the percentage of the value that was lost. For example, Nota 3 of
-                    // Valor 10 gives 70. Since 70 is at least 60, the first color is used. An
+                    // Gives the percentage of the value that was scored. For example, Nota 5 of
+                    // Valor 10 gives 50. Since 50 is below 60, the first color is used. An
                     // empty Nota gives white.
-                    double resultNota = ((1 - (notaDouble / Convert.ToDouble(_valor))) * 100);
+                    double resultNota = notaDouble * 100 / Convert.ToDouble(_valor);
 
-                    if (resultNota >= ValorAprovacao)
+                    if (resultNota < ValorAprovacao)
                         return Color.FromHex("#ed4902");
 
                     return Color.FromHex("#38baa2");

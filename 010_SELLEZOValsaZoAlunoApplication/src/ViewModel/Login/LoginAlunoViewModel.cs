@@ -221,12 +221,12 @@ namespace SELLEZO.ValsaZo.Aluno.Application.ViewModel.Login
             {
                 IsBusy = true;
                 _usuario = await AutenticarAluno(userName, password);
-                ApplicationAlunoProperties.CodigoPessoa = _usuario.CodigoPessoa.ToString();
                 if (_usuario == null || string.IsNullOrEmpty(_usuario.NomeAluno))
                 {
                     await AutenticacaoInvalida();
                     return;
                 }
+                ApplicationAlunoProperties.CodigoPessoa = _usuario.CodigoPessoa.ToString();
                 ApplicationAlunoProperties.NomeAluno = _usuario.NomeAluno;
                 await AutenticacaoValida();
             }
