@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
+using SELLEZO.Framework.Mobile.Droid1;
 using SELLEZO.Framework.Mobile.IoC;
 using SELLEZO.Framework.Mobile.SQLite.Interfaces;
 using SELLEZO.Framework.Mobile.UI.Navigation.Interfaces;
@@ -54,7 +55,9 @@ namespace SELLEZO.ValsaZo.Tests
         [Fact]
         public void Sincronizacao_NoBancoComoOAppTrazPreencheTudo_DepoisTrocaOAlteradoELimpaSuasImagens()
         {
-            Banco.Execute("UPDATE institucional SET json = NULL");
+            // As the app ships (no content, an older date), and one content not stored at all.
+            Banco.Execute("UPDATE institucional SET json = NULL, dt_alteracao = 637134336000000000");
+            Banco.Execute("DELETE FROM institucional WHERE tipo_info = 'Ensino'");
             Banco.Execute("DELETE FROM institucionalimagem");
 
             Assert.True(Sincronizar());
@@ -66,21 +69,25 @@ namespace SELLEZO.ValsaZo.Tests
             }
 
             Executar(async () => { await Resolver<IInstitucionalRepository>().UpdateImagem("BemVindo", "AAAA", "BemVindo"); return true; });
+            Executar(async () => { await Resolver<IInstitucionalRepository>().UpdateImagem("Pesquisa", "AAAA", "Pesquisa"); return true; });
             var original = Conteudo("BemVindo");
+            var data = Ler(d => Institucional.Conteudo("BemVindo").DataAtualizacao);
             var alterado = (JObject)original.DeepClone();
             alterado["Titulo"] = "Boas-vindas ao novo semestre";
 
             try
             {
-                Ler(d => Institucional.Conteudo("BemVindo").Conteudo = alterado);
+                Ler(d => { Institucional.Conteudo("BemVindo").Conteudo = alterado; Institucional.Conteudo("BemVindo").DataAtualizacao = data.AddDays(1); return true; });
                 Assert.True(Sincronizar());
 
                 Assert.Equal("Boas-vindas ao novo semestre", (string)JObject.Parse(Sql("SELECT json FROM institucional WHERE tipo_info = 'BemVindo'"))["Titulo"]);
                 Assert.Equal(string.Empty, Sql("SELECT imagem FROM institucionalimagem WHERE imagem_info = 'BemVindo'"));
+                // What did not change is not downloaded again, so its image stays.
+                Assert.Equal("AAAA", Sql("SELECT imagem FROM institucionalimagem WHERE imagem_info = 'Pesquisa'"));
             }
             finally
             {
-                Ler(d => Institucional.Conteudo("BemVindo").Conteudo = original);
+                Ler(d => { Institucional.Conteudo("BemVindo").Conteudo = original; Institucional.Conteudo("BemVindo").DataAtualizacao = data; return true; });
                 Sincronizar();
             }
         }
@@ -171,6 +178,33 @@ namespace SELLEZO.ValsaZo.Tests
                 Ler(d => Institucional.Noticias.Remove(nova));
             }
 
+            // The list starts with the news of Início (the one removed above too), then its own load brings the server's.
+            var lista = Tocar<ListaDeNoticiasViewModel>(() => raiz.CurrentPage, () => inicio.MaisNoticiasCommand.Execute(null), vm => vm.FeedNoticias?.Count == Ler(d => Institucional.Noticias.Count));
+            Assert.Equal(Ler(d => Institucional.Noticias.Count), lista.FeedNoticias.Count);
+            Assert.False(lista.IsBusy);
+        }
+
+        [Fact]
+        public void Inicio_AbertoSemRede_DepoisComRedeMaisNoticiasAbreALista()
+        {
+            var raiz = Raiz();
+            InicioViewModel inicio;
+            ConectividadeHost.Conectado = false;
+
+            try
+            {
+                inicio = (InicioViewModel)Abrir<IInicioPage, IInicioViewModel>(raiz, vm => AlertasHost.Atual != null);
+                NaFila(async () =>
+                {
+                    AlertasHost.Responder("OK");
+                    await Esperar(() => inicio.BemVindo != null);
+                });
+            }
+            finally
+            {
+                ConectividadeHost.Conectado = true;
+            }
+
             var lista = Tocar<ListaDeNoticiasViewModel>(() => raiz.CurrentPage, () => inicio.MaisNoticiasCommand.Execute(null), vm => vm.FeedNoticias != null);
             Assert.Equal(Ler(d => Institucional.Noticias.Count), lista.FeedNoticias.Count);
         }
@@ -199,6 +233,7 @@ namespace SELLEZO.ValsaZo.Tests
 
             Assert.Equal(lista.FeedNoticias[1].Link, Noticia(raiz, 1));
             Assert.Equal(lista.FeedNoticias[1].Link, Noticia(raiz, 1));
+            Assert.False(lista.IsBusy);
         }
 
         [Fact]
@@ -229,7 +264,7 @@ namespace SELLEZO.ValsaZo.Tests
         [Fact]
         public void Informacoes_SemConteudoAntesDaSincronizacao_OLinkNaoAbreNada()
         {
-            Banco.Execute("UPDATE institucional SET json = NULL WHERE tipo_info = 'Informacoes'");
+            Banco.Execute("UPDATE institucional SET json = NULL, dt_alteracao = 0 WHERE tipo_info = 'Informacoes'");
 
             try
             {
@@ -279,7 +314,7 @@ namespace SELLEZO.ValsaZo.Tests
         [Fact]
         public void Mais_FormasDeIngresso_SemConteudoAntesDaSincronizacao_AbreSemLista()
         {
-            Banco.Execute("UPDATE institucional SET json = NULL WHERE tipo_info = 'FormasIngresso'");
+            Banco.Execute("UPDATE institucional SET json = NULL, dt_alteracao = 0 WHERE tipo_info = 'FormasIngresso'");
 
             try
             {

@@ -46,10 +46,10 @@ namespace SELLEZO.ValsaZo.Institucional.Services
                 {
                     foreach (IAtualizacaoModel alteracao in alteracoes)
                     {
-                        // Content is fetched only when the repository already holds at least one
-                        // stored date. With an empty store the loop fetches nothing and the method
-                        // still returns true.
-                        if (datasDoConteudo.Any())
+                        // Content is fetched unless the repository holds it at the date the server
+                        // reports, so an empty store fetches everything and a later run only what
+                        // changed.
+                        if (!datasDoConteudo.Any(c => c.TipoInfo == alteracao.NomeConteudo && c.DataAlteracao == alteracao.DataAtualizacao))
                         {
                             var fm = await InstitucionalService.RecuperarConteudo(alteracao.NomeConteudo);
                             await InstitucionalRepository.InsertOrReplaceAsync(fm, alteracao.NomeConteudo, alteracao.DataAtualizacao);

@@ -2,8 +2,8 @@
 -- SQLiteDroid copies on first use (the host's SQLiteDroid copies it from beside the host assembly).
 -- It holds the institutional tables (part 015's InstitucionalDataModel and InstitucionalImagem, as
 -- sqlite-net creates them) and one row per content key (InstitucionalResources.SELLEZOLabel*), with no
--- content yet: the content sync downloads content only for a table that already holds rows, and fills
--- these on the first run online. Regenerate the asset with:
+-- content yet and an older date than the server's: the content sync fills these on the first run
+-- online. Regenerate the asset with:
 --   rm -f ValsaZo.db3 && python3 -c "import sqlite3; sqlite3.connect('ValsaZo.db3').executescript(open('ValsaZo.sql').read())"
 CREATE TABLE IF NOT EXISTS "institucional" (
 "json" varchar ,

@@ -212,9 +212,10 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
                     this.IsBusy = true;
                     await this.Navigation.PushAsync<IListaDeNoticiasPage, IListaDeNoticiasViewModel>((vm) =>
                     {
-                        // Runs inside the navigation callback but assigns this home view model's
-                        // FeedNoticias, not the new page's; _noticias may be null here.
-                        FeedNoticias = new ObservableCollection<FeedNoticias>(_noticias);
+                        // The list page starts with the news already loaded here; _noticias is null
+                        // when that load failed, and the page then shows what its own load brings.
+                        if (_noticias != null)
+                            vm.FeedNoticias = new ObservableCollection<FeedNoticias>(_noticias);
                     });
                 }
                 else

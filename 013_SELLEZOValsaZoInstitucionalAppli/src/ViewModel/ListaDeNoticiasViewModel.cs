@@ -102,9 +102,8 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
 
         public override void OnAppearing()
         {
-            // Nothing shown clears IsBusy here; loading and refresh only change FeedNoticias and
-            // IsPullToRefreshBusy.
-            this.IsBusy = true;
+            // Busy only while the feed has not arrived; the load started at construction clears it.
+            this.IsBusy = FeedNoticias == null;
             base.OnAppearing();
         }
 
@@ -115,6 +114,7 @@ namespace SELLEZO.ValsaZo.Institucional.Application.ViewModel
             // A null result keeps the current feed, including any list set by the caller.
             if (noticias != null)
                 FeedNoticias = new ObservableCollection<FeedNoticias>(noticias);
+            this.IsBusy = false;
         }
 
         public async Task CarregarNoticias()

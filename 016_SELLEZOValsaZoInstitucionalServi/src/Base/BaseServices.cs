@@ -152,21 +152,21 @@ namespace SELLEZO.ValsaZo.Institucional.Services.Base
         /// </returns>
         public async Task<string> GetStringAsync(string token, string url, object parametro)
         {
-            // The Authorization header is set on the shared client's default headers. It stays in
-            // place for every later request from any service using that client until it is
-            // overwritten.
+            // The Authorization header goes on this request only, so calls that run at the same
+            // time on the shared client each send their own token.
             var result = await RetryExecutionHelper.Execute(async () =>
             {
                 string requestUrl = ParametersHelper.EncryptForUrl(url, parametro);
 
                 // Configuração do Token Institucional via Authorization Header.
-                _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Token", token);
+                var request = new HttpRequestMessage(HttpMethod.Get, requestUrl);
+                request.Headers.Authorization = new AuthenticationHeaderValue("Token", token);
 
                 // Checked inside the lambda so connectivity is tested again on every attempt.
                 if (!Connectivity.IsConnected)
                     throw ConnectivityException.New();
 
-                return await _client.GetAsync(requestUrl);
+                return await _client.SendAsync(request);
             }, ATTEMPTS, TIME_TO_RETRY);
 
             // Null when every attempt failed; otherwise the response had status 200.
@@ -192,17 +192,18 @@ namespace SELLEZO.ValsaZo.Institucional.Services.Base
         /// </returns>
         public async Task<byte[]> GetByteArrayAsync(string token, string uri)
         {
-            // HttpClient.GetByteArrayAsync throws on a non-success status, and the byte array
+            // EnsureSuccessStatusCode throws on a non-success status, and the byte array
             // overload retries that exception.
             var result = await RetryExecutionHelper.Execute(async () =>
             {
                 // Configuração do Token Institucional via Authorization Header.
-                _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Token", token);
+                var request = new HttpRequestMessage(HttpMethod.Get, uri);
+                request.Headers.Authorization = new AuthenticationHeaderValue("Token", token);
 
                 if (!Connectivity.IsConnected)
                     throw ConnectivityException.New();
 
-                return await _client.GetByteArrayAsync(uri);
+                return await (await _client.SendAsync(request)).EnsureSuccessStatusCode().Content.ReadAsByteArrayAsync();
             }, ATTEMPTS, TIME_TO_RETRY);
 
             if (result == null)
@@ -266,11 +267,13 @@ namespace SELLEZO.ValsaZo.Institucional.Services.Base
                // ByteArrayContent carries no Content-Type header, unlike the StringContent in the
                // other overload.
                ByteArrayContent content = new ByteArrayContent(Encoding.UTF8.GetBytes(jsonString));
+               var request = new HttpRequestMessage(HttpMethod.Post, uri) { Content = content };
+               request.Headers.Authorization = new AuthenticationHeaderValue("Token", token);
 
                if (!Connectivity.IsConnected)
                    throw ConnectivityException.New();
 
-              return await _client.PostAsync(uri, content);
+              return await _client.SendAsync(request);
            }, ATTEMPTS, TIME_TO_RETRY, Analytics);
 
             if (result == null)
