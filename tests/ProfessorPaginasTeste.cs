@@ -244,6 +244,8 @@ namespace SELLEZO.ValsaZo.Tests
                 AbrirTurma("Cálculo Diferencial e Integral I");
                 Fazer("linha", " - P1 - ");
                 Assert.Equal("ApuracaoPorListaDeAlunosPage", NomePagina);
+                // A lone separator, as while typing, is not a grade yet.
+                Fazer("digitar", Apos("Ana Clara Duarte", "entrada"), ",");
                 Fazer("digitar", Apos("Ana Clara Duarte", "entrada"), "24.5");
                 Fazer("alternar", Apos("Diego Martins Araújo", "caixa"));
                 Fazer("tocar", "botão \"Salvar\"");

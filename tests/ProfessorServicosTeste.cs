@@ -6,12 +6,14 @@ using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using SELLEZO.Framework.Mobile.Droid1;
 using SELLEZO.Framework.Mobile.IoC;
+using SELLEZO.Framework.Mobile.SQLite.Interfaces;
 using SELLEZO.Framework.Security.Portable;
 using SELLEZO.SGAProfessor.Core.DTO;
 using SELLEZO.SGAProfessor.Core.DTO.Frequencia;
 using SELLEZO.SGAProfessor.Core.Helpers;
 using SELLEZO.SGAProfessor.Domain.Entities;
 using SELLEZO.SGAProfessor.Domain.Repositories.Interfaces;
+using SELLEZO.SGAProfessor.Repository.DataModel;
 using SELLEZO.SGAProfessor.Repository.Factory;
 using SELLEZO.SGAProfessor.Services;
 using SELLEZO.SGAProfessor.Services.Exceptions;
@@ -180,6 +182,32 @@ namespace SELLEZO.ValsaZo.Tests
             var parametro = Turma(310101);
             Assert.Equal(new[] { "P1", "T1", "P2" }, Executar(() => dadosMestre.ProcessaAvaliacoesDaTurma<JObject>(Token, parametro)).Select(a => (string)a["SiglaAvaliacao"]));
             Assert.Contains(Executar(() => dadosMestre.ProcessaMatricula(Token, parametro)), a => a.NomeAluno == "Mariana Costa Ribeiro");
+        }
+
+        [Fact]
+        public void Repositorios_AlunosMatriculadosNaTurma_TrocaDeAvaliacoesQueFalhaGuardaAsAnteriores()
+        {
+            _ = Token;
+            var banco = Servico<ISMCSQLite>().GetConnection();
+            banco.Execute("INSERT INTO aluno (cod_aluno, nom_aluno) VALUES ('1234567', 'Mariana Costa Ribeiro')");
+            banco.Execute("INSERT INTO matricula (seq_turma, ano_turma, sem_turma, cod_aluno, status_matricula) VALUES (310101, ?, ?, '1234567', 0)", Ano, Semestre);
+
+            try
+            {
+                var alunos = Executar(() => Servico<IAlunoRepository>().RecuperaAlunosPorTurma<AlunoDataModel>(310101, int.Parse(Ano), int.Parse(Semestre)));
+                Assert.Equal("Mariana Costa Ribeiro", Assert.Single(alunos).NomeAluno);
+
+                var avaliacoes = Servico<IAvaliacaoRepository>();
+                Executar(async () => { await avaliacoes.InsertAllAsync(new[] { new Avaliacao { SeqAvaliacao = 7001, SeqTurma = 310101, Sigla = "P1" } }); return true; });
+                Assert.Throws<NullReferenceException>(() => Executar(async () => { await avaliacoes.InsertAllAsync(new[] { new Avaliacao { SeqAvaliacao = 7002, SeqTurma = 310101, Sigla = "T1" }, null }); return true; }));
+                Assert.Equal("P1", banco.ExecuteScalar<string>("SELECT group_concat(sigla) FROM avaliacao"));
+            }
+            finally
+            {
+                banco.Execute("DELETE FROM aluno WHERE cod_aluno = '1234567'");
+                banco.Execute("DELETE FROM matricula WHERE cod_aluno = '1234567'");
+                banco.Execute("DELETE FROM avaliacao");
+            }
         }
 
         [Fact]

@@ -23,12 +23,12 @@ namespace SELLEZO.SGAProfessor.Application.Services
         {
         }
 
-        public async Task<IEnumerable<TModel>> RecuperaAlunosPorTurma<TModel>(string codigoTurma)
+        public async Task<IEnumerable<TModel>> RecuperaAlunosPorTurma<TModel>(long seqTurma, int anoTurma, int semestreTurma)
             where TModel : class, new()
         {
             // The cast throws InvalidCastException if Repository is not an IAlunoRepository; the
             // result shape is chosen by the caller through TModel.
-            return await ((IAlunoRepository)Repository).RecuperaAlunosPorTurma<TModel>(codigoTurma);
+            return await ((IAlunoRepository)Repository).RecuperaAlunosPorTurma<TModel>(seqTurma, anoTurma, semestreTurma);
         }
     }
 }

@@ -51,7 +51,7 @@ namespace SELLEZO.SGAProfessor.Repository.Repositories
             }
         }
 
-        public async Task<IEnumerable<TModel>> RecuperaAlunosPorTurma<TModel>(string codigoTurma) where TModel : class, new()
+        public async Task<IEnumerable<TModel>> RecuperaAlunosPorTurma<TModel>(long seqTurma, int anoTurma, int semestreTurma) where TModel : class, new()
 
         {
             // Only enrollments with status_matricula 0 are joined, so students with any other
@@ -60,8 +60,7 @@ namespace SELLEZO.SGAProfessor.Repository.Repositories
                         INNER JOIN matricula m on m.cod_aluno == a.cod_aluno and m.status_matricula == 0
                         where m.sem_turma = ? and   m.seq_turma = ? and m.ano_turma = ? ";
 
-            // The query has three placeholders but only one argument is passed here.
-            return await Db.QueryAsync<TModel>(sql,codigoTurma);
+            return await Db.QueryAsync<TModel>(sql, semestreTurma, seqTurma, anoTurma);
         }
 
         public async Task SalvaImagemDoAluno(Aluno Aluno)

@@ -29,12 +29,13 @@ namespace SELLEZO.SGAProfessor.Repository.Repositories
                 IEnumerable<AvaliacaoDataModel> avaliacoes = from c in collection
                                                 select AvaliacaoModelFactory.Create(c); ;
                 
-                // The delete and the insert run as separate statements, so an insert failure
-                // leaves the table empty.
-                await this.Db.ExecuteAsync("DELETE FROM AVALIACAO");
-                // The batch runs in one transaction, so either all assessments are inserted or
-                // none are.
-                await this.Db.InsertAllAsync(avaliacoes, true);
+                // The delete and the insert run in one transaction, so an insert failure rolls
+                // the delete back and the stored assessments stay.
+                await this.Db.RunInTransactionAsync(db =>
+                {
+                    db.Execute("DELETE FROM AVALIACAO");
+                    db.InsertAll(avaliacoes, false);
+                });
             }
             catch (SELLEZOBaseException ex)
             {

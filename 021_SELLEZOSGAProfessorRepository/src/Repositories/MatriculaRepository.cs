@@ -41,9 +41,12 @@ namespace SELLEZO.SGAProfessor.Repository.Repositories
 
             IEnumerable<MatriculaDataModel> collectionToInsert = collection.Select(c => MatriculaFactory.Create(c));
             // The delete must run before the insert, or re-downloaded enrolments would be stored
-            // twice.
-            await Db.ExecuteAsync("DELETE FROM MATRICULA");
-            await Db.InsertAllAsync(collectionToInsert);
+            // twice; both run in one transaction, so an insert failure keeps the stored ones.
+            await Db.RunInTransactionAsync(db =>
+            {
+                db.Execute("DELETE FROM MATRICULA");
+                db.InsertAll(collectionToInsert, false);
+            });
                
         }
     }

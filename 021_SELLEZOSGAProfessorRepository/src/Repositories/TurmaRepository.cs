@@ -50,10 +50,14 @@ namespace SELLEZO.SGAProfessor.Repository.Repositories
             {
                 var listaTurmas = collection.Select(c => { return TurmaDataModelFactory.Create(c); });
                 var turmaProfessor = collection.Select(c => { return TurmaDataModelFactory.CreateTurmaProfessor(c); });
-                await this.Db.ExecuteAsync("DELETE FROM TURMA");
-                await this.Db.ExecuteAsync("DELETE FROM TURMA_PROF");
-                await this.Db.InsertAllAsync(turmaProfessor, true).ConfigureAwait(false);
-                await this.Db.InsertAllAsync(listaTurmas, true).ConfigureAwait(false);
+                // One transaction, so an insert failure keeps the stored classes.
+                await this.Db.RunInTransactionAsync(db =>
+                {
+                    db.Execute("DELETE FROM TURMA");
+                    db.Execute("DELETE FROM TURMA_PROF");
+                    db.InsertAll(turmaProfessor, false);
+                    db.InsertAll(listaTurmas, false);
+                }).ConfigureAwait(false);
             }
             catch (Exception ex)
             {

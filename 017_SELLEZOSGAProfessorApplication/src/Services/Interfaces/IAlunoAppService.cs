@@ -14,6 +14,6 @@ namespace SELLEZO.SGAProfessor.Application.Services.Interfaces
 		/// TModel needs a public parameterless constructor so that results can be built as new
 		/// instances.
 		/// </summary>
-		Task<IEnumerable<TModel>> RecuperaAlunosPorTurma<TModel>(string codigoTurma) where TModel : class, new();
+		Task<IEnumerable<TModel>> RecuperaAlunosPorTurma<TModel>(long seqTurma, int anoTurma, int semestreTurma) where TModel : class, new();
 	}
 }

@@ -129,9 +129,10 @@ namespace SELLEZO.SGAProfessor.Application.ViewModel.InputModel
 
         private void VerificaAlteracaoNotaEmAlunoAusente(string valorNota)
         {
-            // double.Parse uses the current culture and throws on text that is not numeric. The
-            // value "0" leaves attendance unchanged.
-            if (!string.IsNullOrEmpty(valorNota) && double.Parse(valorNota) > 0)
+            // double.TryParse uses the current culture; text that is not numeric yet, such as a
+            // lone separator while typing, and the value "0" leave attendance unchanged.
+            double nota;
+            if (!string.IsNullOrEmpty(valorNota) && double.TryParse(valorNota, out nota) && nota > 0)
             {
                 Comparecimento = true;
             }

@@ -9,9 +9,9 @@ namespace SELLEZO.SGAProfessor.Domain.Repositories.Interfaces
     {
         /// <summary>
         /// Generic over TModel, so the caller chooses the projection type, which needs a public
-        /// parameterless constructor. The class code is a string here.
+        /// parameterless constructor. The class is named by its sequence, year and semester.
         /// </summary>
-        Task<IEnumerable<TModel>> RecuperaAlunosPorTurma<TModel>(string codigoTurma) where TModel : class, new();
+        Task<IEnumerable<TModel>> RecuperaAlunosPorTurma<TModel>(long seqTurma, int anoTurma, int semestreTurma) where TModel : class, new();
 
         /// <summary>
         /// Takes the whole Aluno, though its name refers to the student's image.
