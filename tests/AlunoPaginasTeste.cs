@@ -279,7 +279,7 @@ namespace SELLEZO.ValsaZo.Tests
             // A week chosen while another week loads is left aside: the load keeps its busy state and its week.
             var horario = (HorarioListViewModel)Pagina.BindingContext;
             var mostrada = horario.SelectedWeek;
-            var escolhida = string.Empty;
+            var escolhida = "De " + semanas[1].ToString("dd/MM", PtBr) + " à " + semanas[1].AddDays(6).ToString("dd/MM", PtBr);
             Monitor.Enter(Dados.Trava);
 
             try
@@ -290,7 +290,6 @@ namespace SELLEZO.ValsaZo.Tests
                     {
                         _ = horario.ShowFiltroPeriodos();
                         await Esperar(() => AlertasHost.Atual != null);
-                        escolhida = escolhida == string.Empty ? AlertasHost.Atual.Botoes[botao] : escolhida;
                         AlertasHost.Atual.Responder(botao);
                         await Task.Delay(200);
                     }
