@@ -75,6 +75,10 @@ namespace SELLEZO.ValsaZo.Tests
             var noticias = Executar(() => Servico<INoticiaService>().RecuperaNoticias(2, 840101)).ToList();
             Assert.Contains(noticias, n => n.Titulo == "Calendário de lançamento de notas");
             Assert.Equal(noticias.OrderByDescending(n => n.Data), noticias);
+
+            // Disposing one service leaves the shared client to the others.
+            ((SELLEZO.SGAProfessor.Services.Base.BaseServices)Servico<INoticiaService>()).Dispose();
+            Assert.True(Executar(() => Servico<IProfessorService>().VerificarSePessoaEhAmostra(Token, 840101)).IsAmostra);
         }
 
         [Fact]

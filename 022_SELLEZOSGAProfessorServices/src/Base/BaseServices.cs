@@ -205,11 +205,10 @@ namespace SELLEZO.SGAProfessor.Services.Base
         }
 
         /// <summary>
-        /// Clears the static client for every instance, so Client returns null afterwards.
+        /// The client is shared by every service, so disposing one instance leaves it to the others.
         /// </summary>
         public void Dispose()
         {
-            _client = null;
         }
     }
 }
